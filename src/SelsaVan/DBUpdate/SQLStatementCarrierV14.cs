@@ -1,0 +1,10 @@
+namespace SelsaVan.DBUpdate
+{
+    public class SQLStatementCarrierV14
+    {
+        public static string getSQLStatement(string targetPath)
+        {
+            return "ALTER TABLE Carrier ADD COLUMN Status INTEGER";
+        }
+    }
+}

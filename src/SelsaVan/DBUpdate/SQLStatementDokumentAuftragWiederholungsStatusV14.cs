@@ -1,0 +1,10 @@
+namespace SelsaVan.DBUpdate
+{
+    public class SQLStatementDokumentAuftragWiederholungsStatusV14
+    {
+        public static string getSQLStatement(string targetPath)
+        {
+            return "ALTER TABLE DokumentAuftrag ALTER COLUMN WiederholungStatus YESNO";
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace SelsaVan.DBUpdate
+{
+    public class SQLStatementDokumentRechnungPositionV13
+    {
+        public static string getSQLStatement(string targetPath)
+        {
+            return "ALTER TABLE DokumentRechnungPosition ADD COLUMN IsAlternativposition BIT";
+        }
+    }
+}

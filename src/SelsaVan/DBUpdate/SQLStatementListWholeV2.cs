@@ -1,0 +1,23 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+
+namespace SelsaVan.DBUpdate
+{
+    public class SQLStatementListWholeV2
+    {
+        public static List<string> getSQLStatement(string targetPath)
+        {
+            return new List<string>()
+            {
+                "Create Table ActionLog (ID COUNTER CONSTRAINT "+
+                    "PrimaryKey PRIMARY KEY,"+
+                    "Task long,"+
+                    "FromTyp long,"+
+                    "FromID long,"+
+                    "ToTyp long,"+
+                    "ToID long,"+
+                    "ActionTime DATETIME DEFAULT NOW() NOT NULL)"
+            };
+        }
+    }
+}

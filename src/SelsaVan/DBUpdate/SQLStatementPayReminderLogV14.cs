@@ -1,0 +1,10 @@
+namespace SelsaVan.DBUpdate
+{
+    public class SQLStatementPayReminderLogV14
+    {
+        public static string getSQLStatement(string targetPath)
+        {
+            return "ALTER TABLE PayReminderLog ADD COLUMN TemplateDatei TEXT(255)";
+        }
+    }
+}

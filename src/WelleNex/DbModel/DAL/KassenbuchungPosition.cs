@@ -1,0 +1,104 @@
+using Form = System.Windows.Forms;
+using System;
+using System.Linq;
+using System.Data;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using System.Collections.ObjectModel;
+using WelleNex.Model.Common;
+
+// ReSharper disable CheckNamespace
+
+namespace WelleNex.DbModel.DAL
+{
+    public static class KassenbuchungPosition
+    {
+        private static readonly DalTableSicher<TableDescription.KassenbuchungPosition> Tabelle =
+            new DalTableSicher<TableDescription.KassenbuchungPosition>("RegKassenbuchungPosition");
+
+        ///#Summary: 
+        ///Prüfsumme
+        ///#CongressCopy: true
+        public static long Checksum()
+        {
+            return Tabelle.Checksum();
+        }
+
+        ///#Summary: 
+        ///Lese alle Sätze mit einer höheren ID
+        ///#CongressCopy: false
+        public static ObservableCollection<TableDescription.KassenbuchungPosition> GetHigherIdThen(int id)
+        {
+            return Tabelle.GetIdHigherThan(id);
+        }
+
+        ///#Summary: 
+        ///Der erste Satz
+        ///#CongressCopy: true
+        public static TableDescription.KassenbuchungPosition First(int id)
+        {
+            var obskunden = Tabelle.Get(null);
+            var ret = obskunden.Any() ? obskunden[0] : null;
+            return ret;
+        }
+
+        ///#Summary: 
+        ///Alle Sätze
+        public static ObservableCollection<TableDescription.KassenbuchungPosition> Get()
+        { return Tabelle.Get(null); }
+        ///#Summary:
+        ///Erhalte die Tabelle einer einzelnen oder aller Kassenbuchungspositionen
+        ///#Param: 
+        ///Anweisung: zusätzliche Anweisung an die permanente Anweisung
+        ///tab COMPANY.RegKassenbuchungPosition kbkp WHERE KASSAID={0} AND SESSIONID={1}
+        ///0: KassenbuchungPosition.ErhalteDataTable("KASSAID=" + _selectedkassa.ID + " AND SESSIONID=" + _selectedkassentag.ID);
+        ///1: KassenbuchungPosition.ErhalteDataTable("KASSAID=" + MainViewModel.Selectedkasse.ID);
+        ///#AutoNameWithTilde: Datatable
+        ///#CongressCopy:true;
+        public static DataTable ErhalteDataTable(string anweisung = null)
+        {
+            return Tabelle.GetDataTable(anweisung);
+        }
+        ///#Summary: 
+        ///Lese einen Satz nach ID oder alle (ID=0)
+        ///#CongressCopy: false
+        public static ObservableCollection<TableDescription.KassenbuchungPosition> GetOneOrAll(int id = 0)
+        {
+            return id != 0 ? Tabelle.GetId(id) : Get();
+        }
+
+        ///#Summary: 
+        ///Update/Insert vom KassenbuchungPosition
+        ///#CongressCopy: false
+        public static int UpdateInsert(TableDescription.KassenbuchungPosition element)
+        {
+            try
+            {
+                // dupletten vermeiden
+                if (element.ID > 0)
+                {
+                    var vorhanden = StaticTables.KassenbuchungPositionen.Collection.FirstOrDefault(x => x.ID == element.ID);
+                    if (vorhanden != null)
+                    {
+                        StaticTables.KassenbuchungPositionen.Collection.Remove(vorhanden);
+                        // neu aufsetzen wegen der listenelement.id!
+                    }
+                }
+                element.Datum = DateTime.Now;
+                if (element.ID <= 0)
+                    DalBase.SicherheitsUpdateInsert<TableDescription.KassenbuchungPosition>(Tabelle.TabelleName, element, false);
+
+                //Hash erzeugen
+                element.Hash = Kassenaufgaben.GetHashFromProps(element);
+                //erst jetzt speichern. Hash darf nur mit Hash und ID gemacht werden!!!
+                element.ID = DalBase.SicherheitsUpdateInsert<TableDescription.KassenbuchungPosition>(Tabelle.TabelleName, element, false);
+                StaticTables.KassenbuchungPositionen.Collection.Add(element);
+            }
+            catch (Exception ex)
+            {
+                Logger.Warning("KassenbuchungPosition Datenbankeintrag fehlgeschlagen: " + ex);
+            }
+            return element.ID;
+        }
+    }
+}

@@ -1,0 +1,313 @@
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using WelleNex.Apps.Kasse;
+using WelleNex.Credentials;
+using WelleNex.DbModel;
+using WelleNex.DbModel.DAL;
+using WelleNex.DbModel.TableDescription;
+using WelleNex.Extensions.Lists;
+using WelleNex._Resources.Languages;
+using WelleNex.Wizard;
+using Kassenbewegung = WelleNex.DbModel.TableDescription.Kassenbewegung;
+
+namespace WelleNex.ListViews.Documents
+{
+    public partial class InvoicesTopListView
+    {
+        public static InvoicesTopListView Instance { get; private set; }
+
+        static InvoicesTopListView()
+        {
+            Instance = new InvoicesTopListView();
+        }
+
+        private InvoicesTopListView()
+        {
+            InitializeComponent();
+        }
+
+        #region Click-Events
+
+        private void ButtonDelete_Click(object sender, RoutedEventArgs e)
+        {
+            if (InvoicesListView.Instance.SelectedRechnung != null)
+            {
+                if (InvoicesListView.Instance.SelectedRechnung.Payments.Any(x => x.IdRegKassenbewegung > 0))
+                {
+                    MessageBox.Show("Diese Rechnung beinhaltet eine Registrierkassenzahlung und darf nicht mehr bearbeitet werden?");
+                    return;
+                }
+                InvoicesListView.Instance.Helper.DoInsertUpdateDelete(InvoicesListView.Instance.SelectedRechnung, ElementAction.Delete);
+                InvoicesListView.Instance.SelectedRechnung = null;
+            }
+        }
+
+        private bool RechnungBeinhaltetProvisionen(DokumentRechnung rechnung)
+        {
+            if (StaticTables.Provisionen.Collection.Any(prov => prov.ID_DokumentRechnung == rechnung.ID))
+            {
+                return true;
+            }
+            foreach (var position in rechnung.Positionen)
+            {
+                if (StaticTables.Provisionen.Collection.Any(prov => prov.ID_DokumentRechnungPosition == position.ID))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        private void ButtonStorno_Click(object sender, RoutedEventArgs e)
+        {
+            if (InvoicesListView.Instance.SelectedRechnung != null)
+            {
+                MessageBoxResult messageBoxResult;
+                if (RechnungBeinhaltetProvisionen(InvoicesListView.Instance.SelectedRechnung))
+                {
+                    messageBoxResult = MessageBox.Show(Strings.FUER_DIESE_RECHNUNG_PROVISONEN_DENNOCH_STORNIEREN, Strings.HINWEIS, MessageBoxButton.OKCancel);
+                }
+                else
+                {
+                    messageBoxResult = MessageBox.Show(Strings.AUS_DER_DATENBANK_ENDGUELTIG_ALS_STORNIERT_EINTRAGEN, Strings.WARNUNG, MessageBoxButton.OKCancel);
+                }
+
+                if (messageBoxResult == MessageBoxResult.OK)
+                {
+                    if (InvoicesListView.Instance.SelectedRechnung.Status != DokStatus.Storno)
+                    {
+                        var newRechnung = (DokumentRechnung)InvoicesListView.Instance.SelectedRechnung.Clone();
+                        if (!RegistrierkassenEinlagenEntnehmen())
+                        {
+                            return;
+                        }
+
+                        if (newRechnung.Positionen.Where(p => p.Product != null && p.Product.UseStock).Count() > 0)
+                        {
+                            var toChangeRechnung = (DokumentRechnung)InvoicesListView.Instance.SelectedRechnung.Clone();
+                            toChangeRechnung.Positionen = new ObservableCollection<DokumentPosition>();
+                            var actionLog = new ActionLog
+                                {
+                                    Source_ID_DokumentRechnung = newRechnung.ID
+                                };
+                            Wizard._wiLagerKontrolle.Instance.ShowDialog(toChangeRechnung, newRechnung, actionLog, false);
+                            if (!Wizard._wiLagerKontrolle.Instance.DialogResult)
+                            {
+                                return;
+                            }
+                        }
+                        newRechnung.Status = DokStatus.Storno;
+                        newRechnung.WiederholungStatus = false;
+                        newRechnung.OffeneBetrag = 0;
+                        InvoicesListView.Instance.Helper.DoInsertUpdateDelete(newRechnung, ElementAction.Update, InvoicesListView.Instance.SelectedRechnung);
+                        InvoicesListView.Instance.SelectedRechnung = newRechnung;
+                    }
+                    else
+                    {
+                        MessageBox.Show(Strings.SIE_KOENNEN_STORNIERTE_RECHNUNGEN_NICHT_ENTSTORNIEREN);
+                    }
+                }
+            }
+        }
+
+        private bool RegistrierkassenEinlagenEntnehmen()
+        {
+            if (!CredentialManager.Credential.Registrierkasse.Aktiv || !InvoicesListView.Instance.RegistrierkassenErweiterung.Einlagenliste.Any())
+            {
+                return true;
+            }
+            if (!InvoicesListView.Instance.RegistrierkassenErweiterung.KassentagErmitteln())
+            {
+                MessageBox.Show(InvoicesListView.Instance.RegistrierkassenErweiterung.Fehlertext);
+                return false;
+            }
+            foreach (var item in InvoicesListView.Instance.RegistrierkassenErweiterung.Einlagenliste)
+            {
+                var kbEntnahme = new Kassenbewegung(InvoicesListView.Instance.RegistrierkassenErweiterung.EmpKassenkassa.ID, InvoicesListView.Instance.RegistrierkassenErweiterung.EmpKassentag.ID, InvoicesListView.Instance.RegistrierkassenErweiterung.Mitarbeiter.ID,
+                    InvoicesListView.Instance.RegistrierkassenErweiterung.Mitarbeiter.Vorname, InvoicesListView.Instance.RegistrierkassenErweiterung.Mitarbeiter.Nachname, item.Text, RegKasseJournalAnsicht.Entnahme, item.Betrag, item.BewegungTyp)
+                    { IdDokumentRechnung = InvoicesListView.Instance.SelectedRechnung.ID };
+                DbModel.DAL.Kassenbewegung.UpdateInsert(kbEntnahme);
+                var detail = (RegKasseLogger.LogTatDetail)
+                    (kbEntnahme.BewegungTyp == RegKasseZahlArt.Bar ? RegKasseLogger.LogTatDetail.BarBezahltRechnung :
+                    (kbEntnahme.BewegungTyp == RegKasseZahlArt.EcKarte ? RegKasseLogger.LogTatDetail.EcBezahltRechnung :
+                    (kbEntnahme.BewegungTyp == RegKasseZahlArt.Gutschein ? RegKasseLogger.LogTatDetail.GutscheinBezahltRechnung : 0)));
+                RegKasseLogger.Beleg(kbEntnahme, InvoicesListView.Instance.RegistrierkassenErweiterung.Mitarbeiter).Add(detail, InvoicesListView.Instance.SelectedRechnung, RegKasseLogger.LogTatDetail.Storno, kbEntnahme.Betrag);
+
+                RegKasseInstance.RegKasseBelegdruck(kbEntnahme.ID, true, false);
+
+            }
+            return true;
+        }
+
+        private void ButtonBezahltJaNein_Click(object sender, RoutedEventArgs e)
+        {
+            if (InvoicesListView.Instance.SelectedRechnung != null)
+            {
+                var origin = InvoicesListView.Instance.SelectedRechnung;
+                var newone = (DokumentRechnung)origin.Clone();
+                if (InvoicesListView.Instance.SelectedRechnung.Status == DokStatus.Bezahlt)
+                {
+                    if (origin.Payments.Count > 1)
+                    {
+                        var result = MessageBox.Show("Es gibt mehr als eine Zahlung zu dieser Rechnung. Möchten Sie alle Zahlungen löschen?", "Warnung", MessageBoxButton.OKCancel);
+                        if (result != MessageBoxResult.OK)
+                        {
+                            return;
+                        }
+                    }
+                    newone.Payments.Clear();
+                    newone.Status = DokStatus.NichtBezahlt;
+                    newone.OffeneBetrag = origin.SummeBrutto;
+                    InvoicesListView.Instance.Helper.DoInsertUpdateDelete(newone, ElementAction.Update, origin);
+                    InvoicesListView.Instance.SelectedRechnung = newone;
+                }
+                else if (InvoicesListView.Instance.SelectedRechnung.Status == DokStatus.NichtBezahlt)
+                {
+                    var payment = new Payment();
+                    if (origin.IstAnInkassoBueroGesendetWorden)
+                    {
+                        MessageBox.Show(Strings.BITTE_INFORMIEREN_SIE_DAS_INKASSOBUERO_USW);
+                    }
+                    payment.Bemerkungen = "";
+                    payment.Betrag = origin.OffeneBetrag;
+                    payment.ID_DokumentRechnung = origin.ID;
+                    newone.Payments.Add(payment);
+                    newone.Status = DokStatus.Bezahlt;
+                    newone.OffeneBetrag = 0;
+                    InvoicesListView.Instance.Helper.DoInsertUpdateDelete(newone, ElementAction.Update, origin);
+                    InvoicesListView.Instance.SelectedRechnung = newone;
+                }
+                else
+                {
+                    MessageBox.Show("Stornierte Rechnungen können nicht bezahlt werden");
+                }
+            }
+        }
+
+        private void ButtonExport_Click(object sender, RoutedEventArgs e)
+        {
+            var exportView = new Common.ExportView(Strings.RECHNUNGEN, InvoicesListView.Instance.Rechnungen);
+            exportView.ShowDialog();
+        }
+
+        private void ButtonCopyToAngebot_Click(object sender, RoutedEventArgs e)
+        {
+            if (InvoicesListView.Instance.SelectedRechnung != null)
+            {
+                var dialog = new WiDokumentKopieren(InvoicesListView.Instance.SelectedRechnung, CopyTargetType.Angebot);
+                dialog.ShowDialog();
+            }
+            else
+            {
+                MessageBox.Show(Strings.BITTE_WAEHLEN_SIE_EIN_DOKUMENT_ZUM_KOPIEREN_AUS);
+            }
+        }
+
+        private void ButtonCopyToAuftrag_Click(object sender, RoutedEventArgs e)
+        {
+            if (InvoicesListView.Instance.SelectedRechnung != null)
+            {
+                var dialog = new WiDokumentKopieren(InvoicesListView.Instance.SelectedRechnung, CopyTargetType.Auftrag);
+                dialog.ShowDialog();
+            }
+            else
+            {
+                MessageBox.Show(Strings.BITTE_WAEHLEN_SIE_EIN_DOKUMENT_ZUM_KOPIEREN_AUS);
+            }
+        }
+
+        private void ButtonCopyToLieferschein_Click(object sender, RoutedEventArgs e)
+        {
+            if (InvoicesListView.Instance.SelectedRechnung != null)
+            {
+                var dialog = new WiDokumentKopieren(InvoicesListView.Instance.SelectedRechnung, CopyTargetType.Lieferschein);
+                dialog.ShowDialog();
+            }
+            else
+            {
+                MessageBox.Show(Strings.BITTE_WAEHLEN_SIE_EIN_DOKUMENT_ZUM_KOPIEREN_AUS);
+            }
+        }
+
+        private void ButtonCopyToRechnung_Click(object sender, RoutedEventArgs e)
+        {
+            if (InvoicesListView.Instance.SelectedRechnung != null)
+            {
+                var dialog = new WiDokumentKopieren(InvoicesListView.Instance.SelectedRechnung, CopyTargetType.Rechnung);
+                dialog.ShowDialog();
+            }
+            else
+            {
+                MessageBox.Show(Strings.BITTE_WAEHLEN_SIE_EIN_DOKUMENT_ZUM_KOPIEREN_AUS);
+            }
+        }
+
+        private void ButtonCopyToGutschrift_Click(object sender, RoutedEventArgs e)
+        {
+            if (InvoicesListView.Instance.SelectedRechnung != null)
+            {
+                var dialog = new WiDokumentKopieren(InvoicesListView.Instance.SelectedRechnung, CopyTargetType.Gutschrift);
+                dialog.ShowDialog();
+            }
+            else
+            {
+                MessageBox.Show(Strings.BITTE_WAEHLEN_SIE_EIN_DOKUMENT_ZUM_KOPIEREN_AUS);
+            }
+        }
+
+        private void ButtonCopyToBestellung_Click(object sender, RoutedEventArgs e)
+        {
+            if (InvoicesListView.Instance.SelectedRechnung != null)
+            {
+                var dialog = new WiDokumentKopieren(InvoicesListView.Instance.SelectedRechnung, CopyTargetType.Bestellung);
+                dialog.ShowDialog();
+            }
+            else
+            {
+                MessageBox.Show(Strings.BITTE_WAEHLEN_SIE_EIN_DOKUMENT_ZUM_KOPIEREN_AUS);
+            }
+        }
+
+        private void ButtonBack_Click(object sender, RoutedEventArgs e)
+        {
+            Start.Instance.SwitchContent(SwitchContentType.Last, null);
+        }
+
+        private void ButtonStatus_Click(object sender, RoutedEventArgs e)
+        {
+            InvoicesListView.Instance.OpenStatus();
+        }
+
+        private void ButtonAdd_Click(object sender, RoutedEventArgs e)
+        {
+            Start.Instance.SwitchContent(SwitchContentType.Wizard, new BodyWizardViewModel(new DokumentRechnung(true)));
+        }
+
+        private void ButtonEdit_Click(object sender, RoutedEventArgs e)
+        {
+            if (InvoicesListView.Instance.SelectedRechnung != null)
+            {
+                var wizardElements = new BodyWizardViewModel((DokumentRechnung)InvoicesListView.Instance.SelectedRechnung.Clone(), InvoicesListView.Instance.SelectedRechnung);
+                wizardElements.NewDocument.Positionen = new ObservableCollection<DokumentPosition>();
+                foreach (var position in wizardElements.SelectedDocument.Positionen)
+                {
+                    wizardElements.NewDocument.Positionen.Add((DokumentPosition)position.Clone());
+                }
+                Start.Instance.SwitchContent(SwitchContentType.Wizard, wizardElements);
+            }
+        }
+
+        #endregion Click-Events
+
+        #region Help-Touch
+
+        private void ButtonHelp_Click(object sender, RoutedEventArgs e)
+        {
+            Start.Instance.ShowHelp(Start.SwitchHelp.Documents);
+        }
+
+        #endregion Help-Touch
+    }
+}
