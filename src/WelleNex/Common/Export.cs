@@ -13,8 +13,6 @@ using System.Text.RegularExpressions;
 
 using WelleNex.Annotations;
 using WelleNex.Extensions.Converter;
-using WelleNex.Windows.View;
-using WelleNex.Windows.ViewModel;
 using System.Xml.Linq;
 using WelleNex._Resources.Languages;
 using System.Xml.Serialization;

@@ -5,7 +5,6 @@ using System.Collections.ObjectModel;
 using System.Windows.Input;
 using StAnsprechpartner = WelleNex.DbModel.StaticTables.Ansprechpartner;
 using WelleNex.DbModel.TableDescription;
-using WelleNex.Windows.ViewModel;
 #endregion
 
 namespace WelleNex.Data

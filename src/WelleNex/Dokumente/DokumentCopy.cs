@@ -1,5 +1,4 @@
 using System;
-using System.Data.SqlClient;
 using System.Linq;
 using WelleNex._Resources.Languages;
 using WelleNex.DbModel.TableDescription;

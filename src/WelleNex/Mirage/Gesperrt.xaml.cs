@@ -1,6 +1,5 @@
 using System.Windows;
 using WelleNex.Common;
-using WelleNex.View.Common;
 
 namespace WelleNex.Mirage
 {

@@ -1,8 +1,5 @@
 using System;
 using System.Windows.Controls;
-using Xceed.Wpf.Toolkit;
-using WelleNex.Zappdaten;
-using WelleNex.DtData;
 using WelleNex.Common;
 using System.ServiceModel;
 using System.Windows;

@@ -4,7 +4,6 @@ using WelleNex.Apps.CashBook;
 using WelleNex.Credentials;
 using WelleNex.DbModel;
 using WelleNex.DbModel.TableDescription;
-using WelleNex.Views;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

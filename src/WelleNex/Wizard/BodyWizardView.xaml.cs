@@ -5,10 +5,8 @@ using WelleNex.DbModel.TableDescription;
 using System.Windows.Media.Animation;
 using WelleNex.Extensions;
 using WelleNex.Credentials;
-using WelleNex.DetailView;
 
 using WelleNex._Resources.Languages;
-using WelleNex.Designer;
 
 namespace WelleNex.Wizard
 {

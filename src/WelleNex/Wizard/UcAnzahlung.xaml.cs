@@ -1,5 +1,4 @@
 using System.Windows.Controls;
-using TELTAVAN.ModelLight.BodyWizard;
 
 
 namespace WelleNex.Wizard

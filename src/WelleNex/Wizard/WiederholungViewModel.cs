@@ -1,6 +1,4 @@
-using WelleNex.DbModel.DataInteraction;
 using WelleNex.DbModel.TableDescription;
-using WelleNex.Helpers;
 using System;
 using System.Linq;
 using System.Windows.Controls;

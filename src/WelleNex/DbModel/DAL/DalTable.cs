@@ -1,7 +1,6 @@
 using System.Collections.ObjectModel;
 using System.Data;
 using WelleNex.DbModel.TableDescription;
-using AurisBase;
 
 namespace WelleNex.DbModel.DAL
 {

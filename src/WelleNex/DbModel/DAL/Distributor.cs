@@ -2,13 +2,11 @@ using WelleNex.Common;
 using WelleNex.DbModel.TableDescription;
 using WelleNex.Dokumente;
 using WelleNex.Einstellungen;
-using AurisBase.Extensions;
 using System.Collections.ObjectModel;
 using System.Data;
 using System.Linq;
 using System.Windows;
 using WelleNex._Resources.Languages;
-using GenericTracing;
 
 namespace WelleNex.DbModel.DAL
 {

@@ -1,7 +1,6 @@
 using System.Data;
 using WelleNex.DbModel.TableDescription;
 using WelleNex.ListViews.Documents;
-using GenericTracing;
 
 namespace WelleNex.DbModel.DAL
 {

@@ -5,14 +5,12 @@ using System.Data;
 using System.Linq;
 using System.Threading;
 using System.Windows;
-using AurisBase.Extensions;
 using WelleNex.Common;
 using WelleNex.DbModel.TableDescription;
 using WelleNex.Dokumente;
 using WelleNex.Einstellungen;
 using WelleNex.ExceptionHandler;
 using WelleNex.ListViews.Documents;
-using GenericTracing;
 
 namespace WelleNex.DbModel.DAL
 {

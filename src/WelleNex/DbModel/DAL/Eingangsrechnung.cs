@@ -1,7 +1,6 @@
 using System.Collections.ObjectModel;
 using System.Data;
 using System.Linq;
-using WelleNex.DbModel.DAL.Config;
 using WelleNex.DbModel.TableDescription;
 
 namespace WelleNex.DbModel.DAL

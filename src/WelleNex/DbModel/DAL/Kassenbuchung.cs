@@ -2,7 +2,6 @@ using System;
 using System.Collections.ObjectModel;
 using System.Data;
 using System.Linq;
-using Common;
 using WelleNex.DbModel.TableDescription;
 using WelleNex.Model.Common;
 

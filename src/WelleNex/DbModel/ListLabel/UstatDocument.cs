@@ -1,6 +1,5 @@
 #region
 
-using bookkeeper;
 using WelleNex.Apps.Kasse;
 using System;
 using System.Collections.Generic;

@@ -8,7 +8,6 @@ using WelleNex.Dokumente;
 using WelleNex._Resources.Languages;
 using WelleNex.DbModel.DAL;
 using System.Collections.ObjectModel;
-using System.Data.SqlClient;
 
 namespace WelleNex.DbModel.ListLabel
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using WelleNex.DbModel.BusinessLayer;
 using WelleNex.DbModel.TableDescription;
 
 namespace WelleNex.DbModel.ListLabel

@@ -6,9 +6,7 @@ namespace WelleNex.DbModel.ListLabel
     using System.Linq;
     using System.Reflection;
 
-    using WelleNex.DbModel.BLL;
     using WelleNex.DbModel.DAL;
-    using WelleNex.DbModel.Enums;
 
 #pragma warning disable SA1306 // Field names must begin with lower-case letter
     internal class UstatTurnover

@@ -1,4 +1,3 @@
-using WelleNex.Umsatzsteuervoranmeldung;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using WelleNex.Credentials;
 using WelleNex.DbModel.DAL;
-using WelleNex.DbModel.Plausib;
 using WelleNex.DbModel.TableDescription;
 using WelleNex.Dokumente;
 using WelleNex.Einstellungen;
@@ -13,8 +12,6 @@ using WelleNex._Resources.Languages;
 using WelleNex.Common;
 using combit.ListLabel21;
 using combit.ListLabel21.DataProviders;
-using WelleNex.Controls.Spalten;
-using WelleNex.Dokumente.Drucken;
 using WelleNex.Mahnungen;
 using static WelleNex.DbModel.TableDescription.Dokument;
 namespace WelleNex.DbModel.ListLabel

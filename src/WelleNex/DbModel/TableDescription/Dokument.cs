@@ -8,15 +8,8 @@ using WelleNex.Credentials;
 using WelleNex.DbModel.DAL;
 using WelleNex.Dokumente;
 using WelleNex.Einstellungen;
-using WelleNex.Einstellungen.BaseSettings;
-using WelleNex.Export.ML;
 using WelleNex.FileUtility;
-using WelleNex.Helper;
 using WelleNex.Helper.Enums;
-using WelleNex.Helper.Helpers;
-using WelleNex.Mail.Models;
-using WelleNex.Mail.Service;
-using WelleNex.UebersetzungLogik;
 using WelleNex._Resources.Languages;
 
 namespace WelleNex.DbModel.TableDescription

@@ -6,7 +6,6 @@ namespace WelleNex.DbModel.TableDescription
     using System.Collections.ObjectModel;
     using System.ComponentModel;
     using System.Linq;
-    using Xceed.Wpf.Toolkit;
     using System.Reflection;
     using WelleNex._Resources.Languages;
     using DokumentAngebotDAL = WelleNex.DbModel.DAL.DokumentAngebot;

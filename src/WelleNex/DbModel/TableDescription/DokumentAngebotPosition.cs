@@ -5,12 +5,8 @@ namespace WelleNex.DbModel.TableDescription
     using System.ComponentModel;
     using System.Linq;
     using System.Reflection;
-    using AURIS.CoreFramework.LogicalLayer;
-    using AURIS.CoreFramework.LogicalLayer.Windows;
-    using AURIS.GenericExport.GaiWrapper;
     using WelleNex.DbModel.DAL;
     using WelleNex.Einstellungen;
-    using WelleNex.Model;
     using WelleNex._Resources.Languages;
     using DokumentAngebotPositionDAL = WelleNex.DbModel.DAL.DokumentAngebotPosition;
 

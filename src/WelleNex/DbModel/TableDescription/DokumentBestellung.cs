@@ -6,8 +6,6 @@ namespace WelleNex.DbModel.TableDescription
     using System.Collections.ObjectModel;
     using System.ComponentModel;
     using System.Linq;
-    using WelleNex.Model;
-    using Xceed.Wpf.Toolkit;
     using System.Reflection;
     using WelleNex._Resources.Languages;
     using DokumentBestellungDAL = WelleNex.DbModel.DAL.DokumentBestellung;

@@ -6,7 +6,6 @@ namespace WelleNex.DbModel.TableDescription
     using System.Collections.ObjectModel;
     using System.ComponentModel;
     using System.Linq;
-    using WelleNex.Model;
     using DokumentRechnungPositionDAL = WelleNex.DbModel.DAL.DokumentRechnungPosition;
     using DokumentAngebotPositionDAL = WelleNex.DbModel.DAL.DokumentAngebotPosition;
     using DokumentAuftragPositionDAL = WelleNex.DbModel.DAL.DokumentAuftragPosition;

@@ -10,7 +10,6 @@ using WelleNex.DbModel.Internal;
 using WelleNex._Resources.Languages;
 using WelleNex.Einstellungen;
 using WelleNex.Extensions;
-using WelleNex.Amazon;
 using WelleNex.Dokumente;
 using WelleNex.Extensions.Converter;
 

@@ -5,13 +5,8 @@ using System.Data;
 using System.Linq;
 using System.Reflection;
 using System.Windows;
-using ATrust_WelleNex;
 using WelleNex.DbModel;
-using WelleNex.DbModel.BasisClasses;
 using WelleNex.DbModel.DAL;
-using WelleNex.DbModel.Helps;
-using WelleNex.Dialogs.DbDialoge.DokumentDialoge.DokumentpositionDialog;
-using WelleNex.Helps;
 using WelleNex._Resources.Languages;
 using WelleNex.DbModel.TableDescription;
 

@@ -7,11 +7,7 @@ using System.Reflection;
 using System.Windows;
 using WelleNex;
 using WelleNex.DbModel;
-using WelleNex.DbModel.BasisClasses;
 using WelleNex.DbModel.DAL;
-using WelleNex.DbModel.Helps;
-using WelleNex.Dialogs.DbDialoge.DokumentDialoge;
-using WelleNex.Helps;
 using WelleNex._Resources.Languages;
 using WelleNex.DbModel.TableDescription;
 

@@ -5,14 +5,9 @@ using System.Linq;
 using System.Reflection;
 using WelleNex.Apps;
 using WelleNex.Apps.Kasse;
-using WelleNex.Cls;
 using WelleNex.DbModel.DAL;
-using WelleNex.Dialogs;
 using WelleNex.Einstellungen;
 using WelleNex.FileUtility;
-using WelleNex.MainMenu;
-using WelleNex.ViewModels.DesktopPageViewModels;
-using WelleNex.Windows;
 using System.ComponentModel;
 
 #endregion

@@ -4,9 +4,6 @@ using System.Reflection;
 using System.Runtime.CompilerServices;
 
 using WelleNex.DbModel;
-using WelleNex.DbModel.BasisClasses;
-using WelleNex.DbModel.Helps;
-using WelleNex.Helps;
 
 using WelleNex.DbModel.DAL;
 using WelleNex.Annotations;

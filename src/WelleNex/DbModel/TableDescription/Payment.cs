@@ -11,7 +11,6 @@ using WelleNex.DbModel.DAL;
 using WelleNex.Einstellungen;
 using WelleNex.Extensions;
 using WelleNex.FileUtility;
-using WelleNex.Managers;
 
 namespace WelleNex.DbModel.TableDescription
 {

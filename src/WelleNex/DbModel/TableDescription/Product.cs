@@ -15,7 +15,6 @@ using WelleNex.Extensions;
 using WelleNex.Extensions.Converter;
 using WelleNex.FileUtility;
 using WelleNex.Credentials;
-using WelleNex.Managers;
 
 namespace WelleNex.DbModel.TableDescription
 {

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using AURIS.CoreFramework.Support;
 using WelleNex.Common;
 using WelleNex.DbModel.TableDescription;
 using WelleNex._Resources.Languages;
@@ -8,7 +7,6 @@ using WelleNex.Apps.Kasse;
 using WelleNex.Extensions.Lists;
 using WelleNex.Wizard;
 using System.Collections.ObjectModel;
-using WelleNex.Extensions.DBaseExtensions;
 
 
 

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using AURIS.CoreFramework.Support;
 using WelleNex.Common;
 using WelleNex.DbModel.TableDescription;
 using WelleNex.Extensions.Lists;
@@ -8,7 +7,6 @@ using WelleNex._Resources.Languages;
 using WelleNex.Wizard;
 using System.Collections.ObjectModel;
 using WelleNex.Apps.Kasse;
-using WelleNex.Extensions.DBaseExtensions;
 
 namespace WelleNex.ListViews.Documents
 {

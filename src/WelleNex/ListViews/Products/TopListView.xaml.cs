@@ -4,7 +4,6 @@ using System.IO;
 using System.Windows;
 using System.Windows.Input;
 using WelleNex.Apps.Import;
-using WelleNex.Apps.Import.SourceDataClasses;
 using WelleNex.Common;
 using WelleNex.DataViews;
 using WelleNex.DbModel.TableDescription;

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Threading;
-using WelleNex.View;
 using WelleNex.Common;
 using WelleNex.DbModel.TableDescription;
 
