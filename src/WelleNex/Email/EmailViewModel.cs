@@ -11,7 +11,6 @@ using WelleNex._Resources.Languages;
 using WelleNex.Common;
 using WelleNex.Einstellungen;
 using WelleNex.FileUtility;
-using WelleNex.Settings;
 
 namespace WelleNex.Email
 {

@@ -5,7 +5,7 @@ using System.ServiceModel;
 using System.Windows;
 using System.Windows.Input;
 
-namespace WelleNex.Settings
+namespace WelleNex.Einstellungen
 {
     /// <summary>
     /// Interaction logic for KasseHinweis.xaml

@@ -1,6 +1,6 @@
 using System;
 
-namespace WelleNex.Settings
+namespace WelleNex.Einstellungen
 {
 	public class KasseViewMitarbeiter : ICloneable
 	{

@@ -8,7 +8,7 @@ using WelleNex.DbModel.StaticTables;
 using WelleNex.DbModel.TableDescription;
 using WelleNex.Helper;
 
-namespace WelleNex.Settings
+namespace WelleNex.Einstellungen
 {
 	public class KasseViewModel : ViewModelBase
 	{

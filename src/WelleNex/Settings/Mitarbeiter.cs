@@ -11,7 +11,7 @@ using WelleNex.DbModel;
 using WelleNex.DbModel.TableDescription;
 using WelleNex.FileUtility;
 
-namespace WelleNex.Settings
+namespace WelleNex.Einstellungen
 {
     public class Mitarbeiter: ViewModelBase
     {

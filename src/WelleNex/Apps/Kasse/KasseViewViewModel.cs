@@ -20,7 +20,6 @@ using System.Reflection;
 using WelleNex.Druckvorlagen;
 using WelleNex.Einstellungen;
 using WelleNex.Invoices;
-using WelleNex.Settings;
 
 namespace WelleNex.Apps.Kasse
 {

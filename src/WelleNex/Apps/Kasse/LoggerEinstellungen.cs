@@ -123,7 +123,7 @@ namespace WelleNex.Apps.Kasse
             Mitarbeiter = employee;
         }
 
-        public LoggerMitarbeiter(WelleNex.Settings.Mitarbeiter mitarbeiter)
+        public LoggerMitarbeiter(WelleNex.Einstellungen.Mitarbeiter mitarbeiter)
         {
             Mitarbeiter = mitarbeiter.EmployeeZuMitarbeiter;
         }
@@ -206,7 +206,7 @@ namespace WelleNex.Apps.Kasse
             Mitarbeiter = employee;
         }
 
-        public LoggerEinstellungen(WelleNex.Settings.Mitarbeiter mitarbeiter)
+        public LoggerEinstellungen(WelleNex.Einstellungen.Mitarbeiter mitarbeiter)
         {
             Mitarbeiter = mitarbeiter.EmployeeZuMitarbeiter;
         }

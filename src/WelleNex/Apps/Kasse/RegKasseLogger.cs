@@ -1,5 +1,5 @@
 using WelleNex.DbModel.TableDescription;
-using WelleNex.Settings;
+using WelleNex.Einstellungen;
 
 namespace WelleNex.Apps.Kasse
 {

@@ -1,4 +1,4 @@
-using WelleNex.Settings;
+using WelleNex.Einstellungen;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -1,4 +1,4 @@
-using WelleNex.Settings;
+using WelleNex.Einstellungen;
 using WelleNex.DbModel.TableDescription;
 using WelleNex.DbModel;
 using WelleNex.Credentials;

@@ -1,4 +1,4 @@
-using WelleNex.Settings;
+using WelleNex.Einstellungen;
 using System;
 using System.Collections.Generic;
 using System.Windows;

@@ -4,7 +4,7 @@ using System.Windows.Controls;
 using WelleNex.Common;
 
 
-namespace WelleNex.Settings.MeineFirma
+namespace WelleNex.Einstellungen.MeineFirma
 {
     /// <summary>
     /// Interaktionslogik für Bank.xaml

@@ -1,0 +1,48 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
+using WelleNex.DbModel.DAL;
+using WelleNex.DbModel.TableDescription;
+
+namespace WelleNex.Model.Common
+{
+    /// <summary>
+    /// Aufgaben rund um die gesicherten Registrierkassen-Datensätze.
+    /// </summary>
+    public static class Kassenaufgaben
+    {
+        /// <summary>
+        /// SHA-256 (Base64) über alle gespeicherten Eigenschaften des Datensatzes samt ID, ohne den Hash selbst.
+        /// Werte werden so geschrieben, wie sie aus der Datenbank zurückkommen (Datum auf Sekunden), damit der Hash
+        /// eines gelesenen Datensatzes nachgerechnet werden kann.
+        /// </summary>
+        public static string GetHashFromProps(DbModelBasis element)
+        {
+            var props = element.GetType().GetProperties()
+                .Where(p => p.CanRead && p.CanWrite && p.Name != "Hash" && p.Name != "_DELETE" && DalBase.SicherheitsDbSuppType(p.PropertyType))
+                .OrderBy(p => p.Name, StringComparer.Ordinal);
+
+            var text = new StringBuilder();
+            foreach (var prop in props)
+            {
+                text.Append(prop.Name).Append('=').Append(Wert(prop.GetValue(element))).Append(';');
+            }
+
+            using (var sha = SHA256.Create())
+            {
+                return Convert.ToBase64String(sha.ComputeHash(Encoding.UTF8.GetBytes(text.ToString())));
+            }
+        }
+
+        private static string Wert(object wert)
+        {
+            if (wert == null) return string.Empty;
+            if (wert is DateTime) return ((DateTime)wert).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+            if (wert is decimal) return Convert.ToDouble(wert).ToString("R", CultureInfo.InvariantCulture);
+            if (wert is TimeSpan) return ((TimeSpan)wert).TotalMinutes.ToString(CultureInfo.InvariantCulture);
+            return Convert.ToString(wert, CultureInfo.InvariantCulture);
+        }
+    }
+}
