@@ -25,13 +25,13 @@ namespace SelsaVan.DBUpdate
                 "Alter Table Distributor add column Field5 text(255)",
                 "Create Table Ansprechpartner" +
                 "(ID COUNTER CONSTRAINT PrimaryKey PRIMARY KEY, " +
-                "ID_Distributorng, Vorname Text(255)," +
+                "ID_Distributor long, Vorname Text(255)," +
                 "Nachname text(255)," +
                 "Funktion text(255)," +
                 "Telefon text(255)," +
                 "Mobil text(255)," +
                 "Email text(255))",
-                "Create Table DistributorItems(ID COUNTER CONSTRAINT PrimaryKey PRIMARY KEY,ID_Distributorng,ProductID long)",
+                "Create Table DistributorItems(ID COUNTER CONSTRAINT PrimaryKey PRIMARY KEY,ID_Distributor long,ProductID long)",
                 "create table Buchungen(" +
                 " ID COUNTER CONSTRAINT PrimaryKey PRIMARY KEY," +
                 "Konto long," +

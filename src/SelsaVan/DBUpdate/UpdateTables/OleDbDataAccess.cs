@@ -58,6 +58,7 @@ namespace SelsaVan.DBUpdate.UpdateTables
             try
             {
                 _cmdTrans.CommandText = query;
+                _cmdTrans.ExecuteNonQuery();
             }
             catch (Exception ex)
             {

@@ -113,7 +113,7 @@ namespace WelleNex.DbModel.DAL
             {
                 try
                 {
-                    conn.Open();
+                    if (conn.State != ConnectionState.Open) conn.Open();
                     OleDbCommand cmd = new OleDbCommand(sql, conn);
                     OleDbDataReader ret = cmd.ExecuteReader(CommandBehavior.CloseConnection);
                     return ret;
@@ -217,7 +217,7 @@ namespace WelleNex.DbModel.DAL
                             }
                             if (parameters[i] is TimeSpan)
                             {
-                                parameters[i] = ((TimeSpan)parameters[i]).Minutes;
+                                parameters[i] = ((TimeSpan)parameters[i]).TotalMinutes;
                             }
                             if (parameters[i] is NumberString)
                             {
@@ -320,6 +320,7 @@ namespace WelleNex.DbModel.DAL
                 if (entry.PropertyType == typeof(DateTime?)) { return GetValueFromHash_DATETIME(data); }
                 if (entry.PropertyType == typeof(TimeSpan)) { return GetValueFromHash_TIMESPAN(data); }
                 if (entry.PropertyType == typeof(int)) { return GetValueFromHash_INT(data); }
+                if (entry.PropertyType == typeof(int?)) { return data == DBNull.Value ? (int?)null : GetValueFromHash_INT(data); }
                 if (entry.PropertyType == typeof(decimal)) { return GetValueFromHash_DECIMAL(data); }
                 if (entry.PropertyType == typeof(bool)) { return GetValueFromHash_BOOL(data); }
                 if (entry.PropertyType == typeof(NumberString)) { return GetValueFromHash_NUMBERTSTRING(data); }
@@ -363,7 +364,7 @@ namespace WelleNex.DbModel.DAL
             }
 
             var x = type.GetProperties().Where(prop => IsDataBaseSupportedType(prop.PropertyType) && prop.Name != "_DELETE" && prop.CanWrite &&
-                !(typeof(Dokument).IsAssignableFrom(typeof(T)) && (prop.Name == "Schlusstext" || prop.Name == "Vortext" || prop.Name == "ZahlungsBedingungen") )).ToArray();
+                !(typeof(TableDescription.Dokument).IsAssignableFrom(typeof(T)) && (prop.Name == "Schlusstext" || prop.Name == "Vortext" || prop.Name == "ZahlungsBedingungen") )).ToArray();
             try
             {
                 Props.Add(type, x);
@@ -405,7 +406,7 @@ namespace WelleNex.DbModel.DAL
             }
 
             var x = type.GetProperties().Where(prop => SicherheitsDbSuppType(prop.PropertyType) && prop.Name != "_DELETE" && prop.CanWrite &&
-                (!typeof(Dokument).IsAssignableFrom(typeof(T)) || (prop.Name != "Schlusstext" && prop.Name != "Vortext" && prop.Name != "ZahlungsBedingungen"))).ToArray();
+                (!typeof(TableDescription.Dokument).IsAssignableFrom(typeof(T)) || (prop.Name != "Schlusstext" && prop.Name != "Vortext" && prop.Name != "ZahlungsBedingungen"))).ToArray();
             try
             {
                 Props.Add(type, x);
@@ -427,6 +428,7 @@ namespace WelleNex.DbModel.DAL
                 if (entry.PropertyType == typeof(DateTime?)) { return GetValueFromHash_DATETIME(data); }
                 if (entry.PropertyType == typeof(TimeSpan)) { return GetValueFromHash_TIMESPAN(data); }
                 if (entry.PropertyType == typeof(int)) { return GetValueFromHash_INT(data); }
+                if (entry.PropertyType == typeof(int?)) { return data == DBNull.Value ? (int?)null : GetValueFromHash_INT(data); }
                 if (entry.PropertyType == typeof(decimal)) { return GetValueFromHash_DECIMAL(data); }
                 if (entry.PropertyType == typeof(decimal?)) { return GetValueFromHash_DECIMALNULL(data); }
                 if (entry.PropertyType == typeof(bool)) { return GetValueFromHash_BOOL(data); }
@@ -444,7 +446,7 @@ namespace WelleNex.DbModel.DAL
             if (nichtpruefen == false)
             {
                 var setting = Setting.Get().FirstOrDefault(x => x.Key == tabname && x.Section == "Networkcheck") ??
-                              new Setting { Key = tabname, Section = "Networkcheck" };
+                              new TableDescription.Setting { Key = tabname, Section = "Networkcheck" };
                 setting.Val = DateTime.Now.Ticks.ToString(CultureBindingHelper.CurrentCulture);
                 Setting.UpdateInsertDelete(setting, true);
             }
@@ -511,7 +513,7 @@ namespace WelleNex.DbModel.DAL
             if (dontCheck == false)
             {
                 var setting = Setting.Get().FirstOrDefault(setting1 => setting1.Key == tableName && setting1.Section == "Networkcheck") ??
-                              new Setting { Key = tableName, Section = "Networkcheck" };
+                              new TableDescription.Setting { Key = tableName, Section = "Networkcheck" };
                 setting.Val = DateTime.Now.Ticks.ToString(CultureBindingHelper.CurrentCulture);
                 Setting.UpdateInsertDelete(setting, true);
             }

@@ -138,7 +138,6 @@ namespace WelleNex.DbModel.DAL
             {
                 angebot.SaveDokumentText();
             }
-            angebot.SaveDokumentText();
             var backgroundWorker2 = new BackgroundWorker();
             backgroundWorker2.DoWork += (sender, args) =>
             {
@@ -212,6 +211,7 @@ namespace WelleNex.DbModel.DAL
                     }
 
                     var alterAngebot = First(angebot.ID);
+                    if (alterAngebot == null) return;
                     //Positionen löschen, die es nicht mehr gibt
                     foreach (
                         var altePosition in

@@ -123,7 +123,7 @@ namespace WelleNex.DbModel.DAL
 					}
 					BackgroundWorkerHandler.Activate();
 
-					foreach (var dokActionLog in auftrag.ActionLog.Where(dokActionLog => dokActionLog != null && dokActionLog.Source_ID_DokumentAngebot == auftrag.ID)) {
+					foreach (var dokActionLog in auftrag.ActionLog.Where(dokActionLog => dokActionLog != null && dokActionLog.Source_ID_DokumentAuftrag == auftrag.ID)) {
 						ActionLog.UpdateInsertDelete(dokActionLog);
 						var log = dokActionLog;
 						if (!log._DELETE) {
@@ -164,6 +164,7 @@ namespace WelleNex.DbModel.DAL
 						}
 					}
 					TableDescription.DokumentAuftrag oldAuftrag = First(auftrag.ID);
+					if (oldAuftrag == null) return;
 					var deleteSequence = from altePosition in oldAuftrag.Positionen where
 						auftrag.Positionen.All(neuePosition => neuePosition.ID != altePosition.ID) select altePosition;
 

@@ -109,7 +109,7 @@ namespace WelleNex.DbModel.DAL
 						DokumentBestellungPosition.UpdateInsertDelete((TableDescription.DokumentBestellungPosition)position);
 					}
 
-					foreach (var dokActionLog in bestellung.ActionLog.Where(dokActionLog => dokActionLog != null && dokActionLog.Source_ID_DokumentAngebot == bestellung.ID))
+					foreach (var dokActionLog in bestellung.ActionLog.Where(dokActionLog => dokActionLog != null && dokActionLog.Source_ID_DokumentBestellung == bestellung.ID))
 					{
 						ActionLog.UpdateInsertDelete(dokActionLog);
 						var log = dokActionLog;
@@ -163,6 +163,7 @@ namespace WelleNex.DbModel.DAL
 					}
 
 					TableDescription.DokumentBestellung oldBestellung = DokumentBestellung.First(bestellung.ID);
+					if (oldBestellung == null) return;
 
 					var deleteSequence = from altePosition in oldBestellung.Positionen where
 						bestellung.Positionen.All(neuePosition => neuePosition.ID != altePosition.ID) select altePosition;

@@ -153,7 +153,7 @@ namespace WelleNex.DbModel.DAL
 
                     BackgroundWorkerHandler.Activate();
 
-                    foreach (var oLogentry in gutschrift.ActionLog.Where(dokActionLog => dokActionLog != null && dokActionLog.Source_ID_DokumentAngebot == gutschrift.ID)
+                    foreach (var oLogentry in gutschrift.ActionLog.Where(dokActionLog => dokActionLog != null && dokActionLog.Source_ID_DokumentGutschrift == gutschrift.ID)
                         )
                     {
                         ActionLog.UpdateInsertDelete(oLogentry);

@@ -151,7 +151,7 @@ namespace WelleNex.DbModel.DAL
 
                         BackgroundWorkerHandler.Activate();
 
-                        foreach (var oLogentry in lieferschein.ActionLog.Where(dokActionLog => dokActionLog != null && dokActionLog.Source_ID_DokumentAngebot == lieferschein.ID)
+                        foreach (var oLogentry in lieferschein.ActionLog.Where(dokActionLog => dokActionLog != null && dokActionLog.Source_ID_DokumentLieferschein == lieferschein.ID)
                             )
                         {
                             ActionLog.UpdateInsertDelete(oLogentry);

@@ -134,7 +134,7 @@ namespace WelleNex.DbModel.DAL
                     }
 
                     foreach (DbModel.TableDescription.ActionLog dokActionLog in rechnung.ActionLog.Where(dokActionLog =>
-                            dokActionLog != null && dokActionLog.Source_ID_DokumentAngebot == rechnung.ID))
+                            dokActionLog != null && dokActionLog.Source_ID_DokumentRechnung == rechnung.ID))
                     {
                         ActionLog.UpdateInsertDelete(dokActionLog);
                         DbModel.TableDescription.ActionLog updatedActionLog = dokActionLog;
