@@ -1,0 +1,15 @@
+namespace WelleNex.DbModel.TableDescription
+{
+    /// <summary>
+    /// Art eines Dokuments, z. B. für die Prüfung auf doppelte Betreff-Nummern (Dokument.CheckForDoubleNumber).
+    /// </summary>
+    public enum DokumentArt
+    {
+        Rechnung,
+        Lieferschein,
+        Gutschrift,
+        Angebot,
+        Auftrag,
+        Bestellung
+    }
+}
