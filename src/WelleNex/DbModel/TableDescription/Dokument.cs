@@ -9,6 +9,7 @@ using WelleNex.DbModel.DAL;
 using WelleNex.Dokumente;
 using WelleNex.Einstellungen;
 using WelleNex.FileUtility;
+using WelleNex.Helper;
 using WelleNex.Helper.Enums;
 using WelleNex._Resources.Languages;
 

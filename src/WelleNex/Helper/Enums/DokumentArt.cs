@@ -1,4 +1,4 @@
-namespace WelleNex.DbModel.TableDescription
+namespace WelleNex.Helper.Enums
 {
     /// <summary>
     /// Art eines Dokuments, z. B. für die Prüfung auf doppelte Betreff-Nummern (Dokument.CheckForDoubleNumber).

@@ -1,4 +1,4 @@
-namespace WelleNex.DbModel.TableDescription
+namespace WelleNex.DbModel.Internal
 {
     /// <summary>
     /// Mahnstufen, verglichen mit der Zahl in der Spalte DokumentRechnung.MahnStatus:

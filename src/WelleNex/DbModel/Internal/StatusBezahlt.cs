@@ -1,4 +1,4 @@
-namespace WelleNex.DbModel.TableDescription
+namespace WelleNex.DbModel.Internal
 {
     /// <summary>
     /// Zahlungsstand einer Rechnung, als Zahl in der Spalte DokumentRechnung.Status gespeichert
