@@ -58,203 +58,71 @@ namespace WelleNex.Einstellungen
 
         // Daten der eigenen Firma (Datenbank, für alle Arbeitsplätze)
 
-        /// <summary>
-        /// Firmenname.
-        /// </summary>
-        public string Firma
-        {
-            get { return firma.Value; }
-            set { firma.Value = value; }
-        }
+        /// <summary>Firmenname.</summary>
+        public string Firma { get { return firma.Value; } set { firma.Value = value; } }
 
-        /// <summary>
-        /// Anrede der Firma bzw. des Inhabers.
-        /// </summary>
-        public string FirmenAnrede
-        {
-            get { return firmenAnrede.Value; }
-            set { firmenAnrede.Value = value; }
-        }
+        /// <summary>Anrede der Firma bzw. des Inhabers.</summary>
+        public string FirmenAnrede { get { return firmenAnrede.Value; } set { firmenAnrede.Value = value; } }
 
-        /// <summary>
-        /// Vorname des Inhabers.
-        /// </summary>
-        public string FirmenVorname
-        {
-            get { return firmenVorname.Value; }
-            set { firmenVorname.Value = value; }
-        }
+        /// <summary>Vorname des Inhabers.</summary>
+        public string FirmenVorname { get { return firmenVorname.Value; } set { firmenVorname.Value = value; } }
 
-        /// <summary>
-        /// Nachname des Inhabers.
-        /// </summary>
-        public string FirmenNachname
-        {
-            get { return firmenNachname.Value; }
-            set { firmenNachname.Value = value; }
-        }
+        /// <summary>Nachname des Inhabers.</summary>
+        public string FirmenNachname { get { return firmenNachname.Value; } set { firmenNachname.Value = value; } }
 
-        /// <summary>
-        /// Straße und Hausnummer.
-        /// </summary>
-        public string FirmenAdresse
-        {
-            get { return firmenAdresse.Value; }
-            set { firmenAdresse.Value = value; }
-        }
+        /// <summary>Straße und Hausnummer.</summary>
+        public string FirmenAdresse { get { return firmenAdresse.Value; } set { firmenAdresse.Value = value; } }
 
-        /// <summary>
-        /// Postleitzahl.
-        /// </summary>
-        public string FirmenPlz
-        {
-            get { return firmenPlz.Value; }
-            set { firmenPlz.Value = value; }
-        }
+        /// <summary>Postleitzahl.</summary>
+        public string FirmenPlz { get { return firmenPlz.Value; } set { firmenPlz.Value = value; } }
 
-        /// <summary>
-        /// Ort.
-        /// </summary>
-        public string FirmenOrt
-        {
-            get { return firmenOrt.Value; }
-            set { firmenOrt.Value = value; }
-        }
+        /// <summary>Ort.</summary>
+        public string FirmenOrt { get { return firmenOrt.Value; } set { firmenOrt.Value = value; } }
 
-        /// <summary>
-        /// Land ("Österreich", "Deutschland", "Schweiz", ...).
-        /// </summary>
-        public string FirmenLand
-        {
-            get { return firmenLand.Value; }
-            set { firmenLand.Value = value; }
-        }
+        /// <summary>Land ("Österreich", "Deutschland", "Schweiz", ...).</summary>
+        public string FirmenLand { get { return firmenLand.Value; } set { firmenLand.Value = value; } }
 
-        /// <summary>
-        /// Telefonnummer.
-        /// </summary>
-        public string FirmenTelefon
-        {
-            get { return firmenTelefon.Value; }
-            set { firmenTelefon.Value = value; }
-        }
+        /// <summary>Telefonnummer.</summary>
+        public string FirmenTelefon { get { return firmenTelefon.Value; } set { firmenTelefon.Value = value; } }
 
-        /// <summary>
-        /// Faxnummer.
-        /// </summary>
-        public string FirmenFax
-        {
-            get { return firmenFax.Value; }
-            set { firmenFax.Value = value; }
-        }
+        /// <summary>Faxnummer.</summary>
+        public string FirmenFax { get { return firmenFax.Value; } set { firmenFax.Value = value; } }
 
-        /// <summary>
-        /// E-Mail-Adresse der Firma.
-        /// </summary>
-        public string FirmenEmail
-        {
-            get { return firmenEmail.Value; }
-            set { firmenEmail.Value = value; }
-        }
+        /// <summary>E-Mail-Adresse der Firma.</summary>
+        public string FirmenEmail { get { return firmenEmail.Value; } set { firmenEmail.Value = value; } }
 
-        /// <summary>
-        /// Homepage.
-        /// </summary>
-        public string FirmenHomepage
-        {
-            get { return firmenHomepage.Value; }
-            set { firmenHomepage.Value = value; }
-        }
+        /// <summary>Homepage.</summary>
+        public string FirmenHomepage { get { return firmenHomepage.Value; } set { firmenHomepage.Value = value; } }
 
-        /// <summary>
-        /// Umsatzsteuer-Identifikationsnummer.
-        /// </summary>
-        public string FirmenUidNummer
-        {
-            get { return firmenUidNummer.Value; }
-            set { firmenUidNummer.Value = value; }
-        }
+        /// <summary>Umsatzsteuer-Identifikationsnummer.</summary>
+        public string FirmenUidNummer { get { return firmenUidNummer.Value; } set { firmenUidNummer.Value = value; } }
 
-        /// <summary>
-        /// Firmenbuchnummer.
-        /// </summary>
-        public string FirmenBuchNr
-        {
-            get { return firmenBuchNr.Value; }
-            set { firmenBuchNr.Value = value; }
-        }
+        /// <summary>Firmenbuchnummer.</summary>
+        public string FirmenBuchNr { get { return firmenBuchNr.Value; } set { firmenBuchNr.Value = value; } }
 
-        /// <summary>
-        /// Name der Bank.
-        /// </summary>
-        public string FirmenBank
-        {
-            get { return firmenBank.Value; }
-            set { firmenBank.Value = value; }
-        }
+        /// <summary>Name der Bank.</summary>
+        public string FirmenBank { get { return firmenBank.Value; } set { firmenBank.Value = value; } }
 
-        /// <summary>
-        /// Kontoinhaber.
-        /// </summary>
-        public string FirmenKontoInhaber
-        {
-            get { return firmenKontoInhaber.Value; }
-            set { firmenKontoInhaber.Value = value; }
-        }
+        /// <summary>Kontoinhaber.</summary>
+        public string FirmenKontoInhaber { get { return firmenKontoInhaber.Value; } set { firmenKontoInhaber.Value = value; } }
 
-        /// <summary>
-        /// Kontonummer.
-        /// </summary>
-        public string FirmenKontoNummer
-        {
-            get { return firmenKontoNummer.Value; }
-            set { firmenKontoNummer.Value = value; }
-        }
+        /// <summary>Kontonummer.</summary>
+        public string FirmenKontoNummer { get { return firmenKontoNummer.Value; } set { firmenKontoNummer.Value = value; } }
 
-        /// <summary>
-        /// Bankleitzahl.
-        /// </summary>
-        public string FirmenBlz
-        {
-            get { return firmenBlz.Value; }
-            set { firmenBlz.Value = value; }
-        }
+        /// <summary>Bankleitzahl.</summary>
+        public string FirmenBlz { get { return firmenBlz.Value; } set { firmenBlz.Value = value; } }
 
-        /// <summary>
-        /// IBAN.
-        /// </summary>
-        public string FirmenIban
-        {
-            get { return firmenIban.Value; }
-            set { firmenIban.Value = value; }
-        }
+        /// <summary>IBAN.</summary>
+        public string FirmenIban { get { return firmenIban.Value; } set { firmenIban.Value = value; } }
 
-        /// <summary>
-        /// BIC.
-        /// </summary>
-        public string FirmenBic
-        {
-            get { return firmenBic.Value; }
-            set { firmenBic.Value = value; }
-        }
+        /// <summary>BIC.</summary>
+        public string FirmenBic { get { return firmenBic.Value; } set { firmenBic.Value = value; } }
 
-        /// <summary>
-        /// Währung der Firma; "€" wird in der E-Rechnung zu "EUR".
-        /// </summary>
-        public string Waehrung
-        {
-            get { return AlsText(waehrung, "€"); }
-            set { waehrung.Value = value; }
-        }
+        /// <summary>Währung der Firma; "€" wird in der E-Rechnung zu "EUR".</summary>
+        public string Waehrung { get { return AlsText(waehrung, "€"); } set { waehrung.Value = value; } }
 
-        /// <summary>
-        /// Kleinunternehmer (keine Umsatzsteuer auf den Belegen).
-        /// </summary>
-        public bool Kleinstunternehmer
-        {
-            get { return AlsBool(kleinstunternehmer); }
-            set { kleinstunternehmer.Value = AusBool(value); }
-        }
+        /// <summary>Kleinunternehmer (keine Umsatzsteuer auf den Belegen).</summary>
+        public bool Kleinstunternehmer { get { return AlsBool(kleinstunternehmer); } set { kleinstunternehmer.Value = AusBool(value); } }
 
         private static readonly Setting firma = new Setting(FirmaRegion, "Firma", DatenbankQuelle, Setting.ValueType.String);
         private static readonly Setting firmenAnrede = new Setting(FirmaRegion, "FirmenAnrede", DatenbankQuelle, Setting.ValueType.String);
@@ -321,23 +189,11 @@ namespace WelleNex.Einstellungen
 
         // Buchhaltung (Datenbank)
 
-        /// <summary>
-        /// Buchhaltungskonto neuer Kunden (mit Fibu-Modul).
-        /// </summary>
-        public string StandardKontoKunden
-        {
-            get { return standardKontoKunden.Value; }
-            set { standardKontoKunden.Value = value; }
-        }
+        /// <summary>Buchhaltungskonto neuer Kunden (mit Fibu-Modul).</summary>
+        public string StandardKontoKunden { get { return standardKontoKunden.Value; } set { standardKontoKunden.Value = value; } }
 
-        /// <summary>
-        /// Buchhaltungskonto neuer Artikel (mit Fibu-Modul).
-        /// </summary>
-        public string StandardKontoArtikel
-        {
-            get { return standardKontoArtikel.Value; }
-            set { standardKontoArtikel.Value = value; }
-        }
+        /// <summary>Buchhaltungskonto neuer Artikel (mit Fibu-Modul).</summary>
+        public string StandardKontoArtikel { get { return standardKontoArtikel.Value; } set { standardKontoArtikel.Value = value; } }
 
         private static readonly Setting standardKontoKunden = new Setting(BuchhaltungRegion, "StandardKontoKunden", DatenbankQuelle, Setting.ValueType.String);
         private static readonly Setting standardKontoArtikel = new Setting(BuchhaltungRegion, "StandardKontoArtikel", DatenbankQuelle, Setting.ValueType.String);
@@ -348,95 +204,35 @@ namespace WelleNex.Einstellungen
 
         // Nummernkreise (Datenbank): Nummer* = nächste Belegnummer (hinter dem Betreff-Vorsatz), *Nn = zuletzt vergebene Nummer
 
-        /// <summary>
-        /// Nächste Angebotsnummer.
-        /// </summary>
-        public string NummerAngebot
-        {
-            get { return AlsText(nummerAngebot, "1"); }
-            set { nummerAngebot.Value = value; }
-        }
+        /// <summary>Nächste Angebotsnummer.</summary>
+        public string NummerAngebot { get { return AlsText(nummerAngebot, "1"); } set { nummerAngebot.Value = value; } }
 
-        /// <summary>
-        /// Nächste Nummer der Auftragsbestätigung.
-        /// </summary>
-        public string NummerAuftrag
-        {
-            get { return AlsText(nummerAuftrag, "1"); }
-            set { nummerAuftrag.Value = value; }
-        }
+        /// <summary>Nächste Nummer der Auftragsbestätigung.</summary>
+        public string NummerAuftrag { get { return AlsText(nummerAuftrag, "1"); } set { nummerAuftrag.Value = value; } }
 
-        /// <summary>
-        /// Nächste Bestellnummer.
-        /// </summary>
-        public string NummerBestellung
-        {
-            get { return AlsText(nummerBestellung, "1"); }
-            set { nummerBestellung.Value = value; }
-        }
+        /// <summary>Nächste Bestellnummer.</summary>
+        public string NummerBestellung { get { return AlsText(nummerBestellung, "1"); } set { nummerBestellung.Value = value; } }
 
-        /// <summary>
-        /// Nächste Gutschriftnummer.
-        /// </summary>
-        public string NummerGutschrift
-        {
-            get { return AlsText(nummerGutschrift, "1"); }
-            set { nummerGutschrift.Value = value; }
-        }
+        /// <summary>Nächste Gutschriftnummer.</summary>
+        public string NummerGutschrift { get { return AlsText(nummerGutschrift, "1"); } set { nummerGutschrift.Value = value; } }
 
-        /// <summary>
-        /// Nächste Lieferscheinnummer.
-        /// </summary>
-        public string NummerLieferschein
-        {
-            get { return AlsText(nummerLieferschein, "1"); }
-            set { nummerLieferschein.Value = value; }
-        }
+        /// <summary>Nächste Lieferscheinnummer.</summary>
+        public string NummerLieferschein { get { return AlsText(nummerLieferschein, "1"); } set { nummerLieferschein.Value = value; } }
 
-        /// <summary>
-        /// Nächste Rechnungsnummer (auch für Sammel- und Schlussrechnungen).
-        /// </summary>
-        public string NummerRechnung
-        {
-            get { return AlsText(nummerRechnung, "1"); }
-            set { nummerRechnung.Value = value; }
-        }
+        /// <summary>Nächste Rechnungsnummer (auch für Sammel- und Schlussrechnungen).</summary>
+        public string NummerRechnung { get { return AlsText(nummerRechnung, "1"); } set { nummerRechnung.Value = value; } }
 
-        /// <summary>
-        /// Zuletzt vergebene Kundennummer (leer: die erste wird "1").
-        /// </summary>
-        public string KundennummerNn
-        {
-            get { return kundennummerNn.Value; }
-            set { kundennummerNn.Value = value; }
-        }
+        /// <summary>Zuletzt vergebene Kundennummer (leer: die erste wird "1").</summary>
+        public string KundennummerNn { get { return kundennummerNn.Value; } set { kundennummerNn.Value = value; } }
 
-        /// <summary>
-        /// Zuletzt vergebene Lieferantennummer (leer: die erste wird "1").
-        /// </summary>
-        public string LieferantennummerNn
-        {
-            get { return lieferantennummerNn.Value; }
-            set { lieferantennummerNn.Value = value; }
-        }
+        /// <summary>Zuletzt vergebene Lieferantennummer (leer: die erste wird "1").</summary>
+        public string LieferantennummerNn { get { return lieferantennummerNn.Value; } set { lieferantennummerNn.Value = value; } }
 
-        /// <summary>
-        /// Zuletzt vergebene Spediteursnummer (leer: die erste wird "1").
-        /// </summary>
-        public string SpediteursnummerNn
-        {
-            get { return spediteursnummerNn.Value; }
-            set { spediteursnummerNn.Value = value; }
-        }
+        /// <summary>Zuletzt vergebene Spediteursnummer (leer: die erste wird "1").</summary>
+        public string SpediteursnummerNn { get { return spediteursnummerNn.Value; } set { spediteursnummerNn.Value = value; } }
 
-        /// <summary>
-        /// Zuletzt vergebene Artikelnummer (leer: die erste wird "1").
-        /// </summary>
-        public string ArtikelnummerNn
-        {
-            get { return artikelnummerNn.Value; }
-            set { artikelnummerNn.Value = value; }
-        }
+        /// <summary>Zuletzt vergebene Artikelnummer (leer: die erste wird "1").</summary>
+        public string ArtikelnummerNn { get { return artikelnummerNn.Value; } set { artikelnummerNn.Value = value; } }
 
         private static readonly Setting nummerAngebot = new Setting(NummernRegion, "NummerAngebot", DatenbankQuelle, Setting.ValueType.String); // Standard: "1"
         private static readonly Setting nummerAuftrag = new Setting(NummernRegion, "NummerAuftrag", DatenbankQuelle, Setting.ValueType.String); // Standard: "1"
@@ -455,257 +251,89 @@ namespace WelleNex.Einstellungen
 
         // Belege: Betreff-Vorsätze, Texte und Druckoptionen (Datenbank)
 
-        /// <summary>
-        /// Vorsatz des Betreffs eines Angebots (vor der Nummer).
-        /// </summary>
-        public string BetreffAngebot
-        {
-            get { return AlsText(betreffAngebot, "Angebot "); }
-            set { betreffAngebot.Value = value; }
-        }
+        /// <summary>Vorsatz des Betreffs eines Angebots (vor der Nummer).</summary>
+        public string BetreffAngebot { get { return AlsText(betreffAngebot, "Angebot "); } set { betreffAngebot.Value = value; } }
 
-        /// <summary>
-        /// Vorsatz des Betreffs einer Auftragsbestätigung.
-        /// </summary>
-        public string BetreffAuftrag
-        {
-            get { return AlsText(betreffAuftrag, "Auftragsbestätigung "); }
-            set { betreffAuftrag.Value = value; }
-        }
+        /// <summary>Vorsatz des Betreffs einer Auftragsbestätigung.</summary>
+        public string BetreffAuftrag { get { return AlsText(betreffAuftrag, "Auftragsbestätigung "); } set { betreffAuftrag.Value = value; } }
 
-        /// <summary>
-        /// Vorsatz des Betreffs einer Bestellung.
-        /// </summary>
-        public string BetreffBestellung
-        {
-            get { return AlsText(betreffBestellung, "Bestellung "); }
-            set { betreffBestellung.Value = value; }
-        }
+        /// <summary>Vorsatz des Betreffs einer Bestellung.</summary>
+        public string BetreffBestellung { get { return AlsText(betreffBestellung, "Bestellung "); } set { betreffBestellung.Value = value; } }
 
-        /// <summary>
-        /// Vorsatz des Betreffs einer Gutschrift.
-        /// </summary>
-        public string BetreffGutschrift
-        {
-            get { return AlsText(betreffGutschrift, "Gutschrift "); }
-            set { betreffGutschrift.Value = value; }
-        }
+        /// <summary>Vorsatz des Betreffs einer Gutschrift.</summary>
+        public string BetreffGutschrift { get { return AlsText(betreffGutschrift, "Gutschrift "); } set { betreffGutschrift.Value = value; } }
 
-        /// <summary>
-        /// Vorsatz des Betreffs eines Lieferscheins.
-        /// </summary>
-        public string BetreffLieferschein
-        {
-            get { return AlsText(betreffLieferschein, "Lieferschein "); }
-            set { betreffLieferschein.Value = value; }
-        }
+        /// <summary>Vorsatz des Betreffs eines Lieferscheins.</summary>
+        public string BetreffLieferschein { get { return AlsText(betreffLieferschein, "Lieferschein "); } set { betreffLieferschein.Value = value; } }
 
-        /// <summary>
-        /// Vorsatz des Betreffs einer Rechnung.
-        /// </summary>
-        public string BetreffRechnung
-        {
-            get { return AlsText(betreffRechnung, "Rechnung "); }
-            set { betreffRechnung.Value = value; }
-        }
+        /// <summary>Vorsatz des Betreffs einer Rechnung.</summary>
+        public string BetreffRechnung { get { return AlsText(betreffRechnung, "Rechnung "); } set { betreffRechnung.Value = value; } }
 
-        /// <summary>
-        /// Vorsatz des Betreffs einer Sammelrechnung.
-        /// </summary>
-        public string BetreffSammelrechnung
-        {
-            get { return AlsText(betreffSammelrechnung, "Sammelrechnung "); }
-            set { betreffSammelrechnung.Value = value; }
-        }
+        /// <summary>Vorsatz des Betreffs einer Sammelrechnung.</summary>
+        public string BetreffSammelrechnung { get { return AlsText(betreffSammelrechnung, "Sammelrechnung "); } set { betreffSammelrechnung.Value = value; } }
 
-        /// <summary>
-        /// Vorsatz des Betreffs einer Schlussrechnung.
-        /// </summary>
-        public string BetreffSchlussrechnung
-        {
-            get { return AlsText(betreffSchlussrechnung, "Schlussrechnung "); }
-            set { betreffSchlussrechnung.Value = value; }
-        }
+        /// <summary>Vorsatz des Betreffs einer Schlussrechnung.</summary>
+        public string BetreffSchlussrechnung { get { return AlsText(betreffSchlussrechnung, "Schlussrechnung "); } set { betreffSchlussrechnung.Value = value; } }
 
-        /// <summary>
-        /// Druckvorlage neuer Belege.
-        /// </summary>
-        public string Standardvorlage
-        {
-            get { return standardvorlage.Value; }
-            set { standardvorlage.Value = value; }
-        }
+        /// <summary>Druckvorlage neuer Belege.</summary>
+        public string Standardvorlage { get { return standardvorlage.Value; } set { standardvorlage.Value = value; } }
 
-        /// <summary>
-        /// Logo auf neuen Belegen zeigen: "True"/"False" (bool.TryParse).
-        /// </summary>
-        public string Logo
-        {
-            get { return logo.Value; }
-            set { logo.Value = value; }
-        }
+        /// <summary>Logo auf neuen Belegen zeigen: "True"/"False" (bool.TryParse).</summary>
+        public string Logo { get { return logo.Value; } set { logo.Value = value; } }
 
-        /// <summary>
-        /// Fälligkeit auf neuen Rechnungen zeigen: "True"/"False" (bool.TryParse).
-        /// </summary>
-        public string Faelligkeit
-        {
-            get { return faelligkeit.Value; }
-            set { faelligkeit.Value = value; }
-        }
+        /// <summary>Fälligkeit auf neuen Rechnungen zeigen: "True"/"False" (bool.TryParse).</summary>
+        public string Faelligkeit { get { return faelligkeit.Value; } set { faelligkeit.Value = value; } }
 
-        /// <summary>
-        /// Zahlungsziel in Tagen (int.TryParse).
-        /// </summary>
-        public string FaelligkeitZeit
-        {
-            get { return AlsText(faelligkeitZeit, "14"); }
-            set { faelligkeitZeit.Value = value; }
-        }
+        /// <summary>Zahlungsziel in Tagen (int.TryParse).</summary>
+        public string FaelligkeitZeit { get { return AlsText(faelligkeitZeit, "14"); } set { faelligkeitZeit.Value = value; } }
 
-        /// <summary>
-        /// Einzelpreise brutto: "1", netto: "0".
-        /// </summary>
-        public string Einzelpreise
-        {
-            get { return einzelpreise.Value; }
-            set { einzelpreise.Value = value; }
-        }
+        /// <summary>Einzelpreise brutto: "1", netto: "0".</summary>
+        public string Einzelpreise { get { return einzelpreise.Value; } set { einzelpreise.Value = value; } }
 
-        /// <summary>
-        /// Positionsnummern von Hand: "True"/"False" (bool.TryParse).
-        /// </summary>
-        public string PositionsNummerManuell
-        {
-            get { return positionsNummerManuell.Value; }
-            set { positionsNummerManuell.Value = value; }
-        }
+        /// <summary>Positionsnummern von Hand: "True"/"False" (bool.TryParse).</summary>
+        public string PositionsNummerManuell { get { return positionsNummerManuell.Value; } set { positionsNummerManuell.Value = value; } }
 
-        /// <summary>
-        /// Nachkommastellen beim Runden der Beträge (int.TryParse).
-        /// </summary>
-        public string Nachkommastellen
-        {
-            get { return AlsText(nachkommastellen, "2"); }
-            set { nachkommastellen.Value = value; }
-        }
+        /// <summary>Nachkommastellen beim Runden der Beträge (int.TryParse).</summary>
+        public string Nachkommastellen { get { return AlsText(nachkommastellen, "2"); } set { nachkommastellen.Value = value; } }
 
-        /// <summary>
-        /// Überschrift des Extratextes auf dem Beleg.
-        /// </summary>
-        public string Extrafeld
-        {
-            get { return extrafeld.Value; }
-            set { extrafeld.Value = value; }
-        }
+        /// <summary>Überschrift des Extratextes auf dem Beleg.</summary>
+        public string Extrafeld { get { return extrafeld.Value; } set { extrafeld.Value = value; } }
 
-        /// <summary>
-        /// Bezeichnung der Nettosumme.
-        /// </summary>
-        public string Nettotext
-        {
-            get { return nettotext.Value; }
-            set { nettotext.Value = value; }
-        }
+        /// <summary>Bezeichnung der Nettosumme.</summary>
+        public string Nettotext { get { return nettotext.Value; } set { nettotext.Value = value; } }
 
-        /// <summary>
-        /// Bezeichnung der Bruttosumme.
-        /// </summary>
-        public string Bruttotext
-        {
-            get { return bruttotext.Value; }
-            set { bruttotext.Value = value; }
-        }
+        /// <summary>Bezeichnung der Bruttosumme.</summary>
+        public string Bruttotext { get { return bruttotext.Value; } set { bruttotext.Value = value; } }
 
-        /// <summary>
-        /// Bezeichnung der Mehrwertsteuersumme.
-        /// </summary>
-        public string MwstSummeText
-        {
-            get { return mwstSummeText.Value; }
-            set { mwstSummeText.Value = value; }
-        }
+        /// <summary>Bezeichnung der Mehrwertsteuersumme.</summary>
+        public string MwstSummeText { get { return mwstSummeText.Value; } set { mwstSummeText.Value = value; } }
 
-        /// <summary>
-        /// Text nach dem Steuersatz (Spaltenkopf "20 <Text>", Drucktext "20<Text>").
-        /// </summary>
-        public string MwstProzentText
-        {
-            get { return mwstProzentText.Value; }
-            set { mwstProzentText.Value = value; }
-        }
+        /// <summary>Text nach dem Steuersatz (Spaltenkopf "20 <Text>", Drucktext "20<Text>").</summary>
+        public string MwstProzentText { get { return mwstProzentText.Value; } set { mwstProzentText.Value = value; } }
 
-        /// <summary>
-        /// Farbe der Tabellenköpfe der Druckvorlagen (z. B. "#d0dcff"), leer: keine.
-        /// </summary>
-        public string DruckvorlageTableHeadColour
-        {
-            get { return druckvorlageTableHeadColour.Value; }
-            set { druckvorlageTableHeadColour.Value = value; }
-        }
+        /// <summary>Farbe der Tabellenköpfe der Druckvorlagen (z. B. "#d0dcff"), leer: keine.</summary>
+        public string DruckvorlageTableHeadColour { get { return druckvorlageTableHeadColour.Value; } set { druckvorlageTableHeadColour.Value = value; } }
 
-        /// <summary>
-        /// Belege als PDF/A speichern.
-        /// </summary>
-        public bool SaveAsPDFA
-        {
-            get { return AlsBool(saveAsPDFA); }
-            set { saveAsPDFA.Value = AusBool(value); }
-        }
+        /// <summary>Belege als PDF/A speichern.</summary>
+        public bool SaveAsPDFA { get { return AlsBool(saveAsPDFA); } set { saveAsPDFA.Value = AusBool(value); } }
 
-        /// <summary>
-        /// Drucktext eines Skontos mit den Platzhaltern (Strings.PLATZHALTER_*).
-        /// </summary>
-        public string SkontoDarstellungDruckvorlage
-        {
-            get { return skontoDarstellungDruckvorlage.Value; }
-            set { skontoDarstellungDruckvorlage.Value = value; }
-        }
+        /// <summary>Drucktext eines Skontos mit den Platzhaltern (Strings.PLATZHALTER_*).</summary>
+        public string SkontoDarstellungDruckvorlage { get { return skontoDarstellungDruckvorlage.Value; } set { skontoDarstellungDruckvorlage.Value = value; } }
 
-        /// <summary>
-        /// ID des 1. Standardskontos (0: keines).
-        /// </summary>
-        public int Skonto1Id
-        {
-            get { return AlsInt(skonto1Id); }
-            set { skonto1Id.Value = AusInt(value); }
-        }
+        /// <summary>ID des 1. Standardskontos (0: keines).</summary>
+        public int Skonto1Id { get { return AlsInt(skonto1Id); } set { skonto1Id.Value = AusInt(value); } }
 
-        /// <summary>
-        /// ID des 2. Standardskontos (0: keines).
-        /// </summary>
-        public int Skonto2Id
-        {
-            get { return AlsInt(skonto2Id); }
-            set { skonto2Id.Value = AusInt(value); }
-        }
+        /// <summary>ID des 2. Standardskontos (0: keines).</summary>
+        public int Skonto2Id { get { return AlsInt(skonto2Id); } set { skonto2Id.Value = AusInt(value); } }
 
-        /// <summary>
-        /// ID des 3. Standardskontos (0: keines).
-        /// </summary>
-        public int Skonto3Id
-        {
-            get { return AlsInt(skonto3Id); }
-            set { skonto3Id.Value = AusInt(value); }
-        }
+        /// <summary>ID des 3. Standardskontos (0: keines).</summary>
+        public int Skonto3Id { get { return AlsInt(skonto3Id); } set { skonto3Id.Value = AusInt(value); } }
 
-        /// <summary>
-        /// ID des 4. Standardskontos (0: keines).
-        /// </summary>
-        public int Skonto4Id
-        {
-            get { return AlsInt(skonto4Id); }
-            set { skonto4Id.Value = AusInt(value); }
-        }
+        /// <summary>ID des 4. Standardskontos (0: keines).</summary>
+        public int Skonto4Id { get { return AlsInt(skonto4Id); } set { skonto4Id.Value = AusInt(value); } }
 
-        /// <summary>
-        /// ID des 5. Standardskontos (0: keines).
-        /// </summary>
-        public int Skonto5Id
-        {
-            get { return AlsInt(skonto5Id); }
-            set { skonto5Id.Value = AusInt(value); }
-        }
+        /// <summary>ID des 5. Standardskontos (0: keines).</summary>
+        public int Skonto5Id { get { return AlsInt(skonto5Id); } set { skonto5Id.Value = AusInt(value); } }
 
         /// <summary>
         /// <see cref="Nachkommastellen"/> als Zahl (Rundung in der Kasse); nicht lesbar: 2.
@@ -754,185 +382,65 @@ namespace WelleNex.Einstellungen
 
         // Bezeichnungen der Zusatzfelder (Datenbank; leer: Standardbezeichnung)
 
-        /// <summary>
-        /// Bezeichnung des Kunden-Zusatzfeldes 1.
-        /// </summary>
-        public string ZusatzfeldKunde1
-        {
-            get { return zusatzfeldKunde1.Value; }
-            set { zusatzfeldKunde1.Value = value; }
-        }
+        /// <summary>Bezeichnung des Kunden-Zusatzfeldes 1.</summary>
+        public string ZusatzfeldKunde1 { get { return zusatzfeldKunde1.Value; } set { zusatzfeldKunde1.Value = value; } }
 
-        /// <summary>
-        /// Bezeichnung des Kunden-Zusatzfeldes 2.
-        /// </summary>
-        public string ZusatzfeldKunde2
-        {
-            get { return zusatzfeldKunde2.Value; }
-            set { zusatzfeldKunde2.Value = value; }
-        }
+        /// <summary>Bezeichnung des Kunden-Zusatzfeldes 2.</summary>
+        public string ZusatzfeldKunde2 { get { return zusatzfeldKunde2.Value; } set { zusatzfeldKunde2.Value = value; } }
 
-        /// <summary>
-        /// Bezeichnung des Kunden-Zusatzfeldes 3.
-        /// </summary>
-        public string ZusatzfeldKunde3
-        {
-            get { return zusatzfeldKunde3.Value; }
-            set { zusatzfeldKunde3.Value = value; }
-        }
+        /// <summary>Bezeichnung des Kunden-Zusatzfeldes 3.</summary>
+        public string ZusatzfeldKunde3 { get { return zusatzfeldKunde3.Value; } set { zusatzfeldKunde3.Value = value; } }
 
-        /// <summary>
-        /// Bezeichnung des Kunden-Zusatzfeldes 4.
-        /// </summary>
-        public string ZusatzfeldKunde4
-        {
-            get { return zusatzfeldKunde4.Value; }
-            set { zusatzfeldKunde4.Value = value; }
-        }
+        /// <summary>Bezeichnung des Kunden-Zusatzfeldes 4.</summary>
+        public string ZusatzfeldKunde4 { get { return zusatzfeldKunde4.Value; } set { zusatzfeldKunde4.Value = value; } }
 
-        /// <summary>
-        /// Bezeichnung des Kunden-Zusatzfeldes 5.
-        /// </summary>
-        public string ZusatzfeldKunde5
-        {
-            get { return zusatzfeldKunde5.Value; }
-            set { zusatzfeldKunde5.Value = value; }
-        }
+        /// <summary>Bezeichnung des Kunden-Zusatzfeldes 5.</summary>
+        public string ZusatzfeldKunde5 { get { return zusatzfeldKunde5.Value; } set { zusatzfeldKunde5.Value = value; } }
 
-        /// <summary>
-        /// Bezeichnung des Kunden-Zusatzfeldes 6.
-        /// </summary>
-        public string ZusatzfeldKunde6
-        {
-            get { return zusatzfeldKunde6.Value; }
-            set { zusatzfeldKunde6.Value = value; }
-        }
+        /// <summary>Bezeichnung des Kunden-Zusatzfeldes 6.</summary>
+        public string ZusatzfeldKunde6 { get { return zusatzfeldKunde6.Value; } set { zusatzfeldKunde6.Value = value; } }
 
-        /// <summary>
-        /// Bezeichnung des Kunden-Zusatzfeldes 7.
-        /// </summary>
-        public string ZusatzfeldKunde7
-        {
-            get { return zusatzfeldKunde7.Value; }
-            set { zusatzfeldKunde7.Value = value; }
-        }
+        /// <summary>Bezeichnung des Kunden-Zusatzfeldes 7.</summary>
+        public string ZusatzfeldKunde7 { get { return zusatzfeldKunde7.Value; } set { zusatzfeldKunde7.Value = value; } }
 
-        /// <summary>
-        /// Bezeichnung des Kunden-Zusatzfeldes 8.
-        /// </summary>
-        public string ZusatzfeldKunde8
-        {
-            get { return zusatzfeldKunde8.Value; }
-            set { zusatzfeldKunde8.Value = value; }
-        }
+        /// <summary>Bezeichnung des Kunden-Zusatzfeldes 8.</summary>
+        public string ZusatzfeldKunde8 { get { return zusatzfeldKunde8.Value; } set { zusatzfeldKunde8.Value = value; } }
 
-        /// <summary>
-        /// Bezeichnung des Kunden-Zusatzfeldes 9.
-        /// </summary>
-        public string ZusatzfeldKunde9
-        {
-            get { return zusatzfeldKunde9.Value; }
-            set { zusatzfeldKunde9.Value = value; }
-        }
+        /// <summary>Bezeichnung des Kunden-Zusatzfeldes 9.</summary>
+        public string ZusatzfeldKunde9 { get { return zusatzfeldKunde9.Value; } set { zusatzfeldKunde9.Value = value; } }
 
-        /// <summary>
-        /// Bezeichnung des Kunden-Zusatzfeldes 10.
-        /// </summary>
-        public string ZusatzfeldKunde10
-        {
-            get { return zusatzfeldKunde10.Value; }
-            set { zusatzfeldKunde10.Value = value; }
-        }
+        /// <summary>Bezeichnung des Kunden-Zusatzfeldes 10.</summary>
+        public string ZusatzfeldKunde10 { get { return zusatzfeldKunde10.Value; } set { zusatzfeldKunde10.Value = value; } }
 
-        /// <summary>
-        /// Bezeichnung des Artikel-Zusatzfeldes 1.
-        /// </summary>
-        public string ZusatzfeldProdukt1
-        {
-            get { return zusatzfeldProdukt1.Value; }
-            set { zusatzfeldProdukt1.Value = value; }
-        }
+        /// <summary>Bezeichnung des Artikel-Zusatzfeldes 1.</summary>
+        public string ZusatzfeldProdukt1 { get { return zusatzfeldProdukt1.Value; } set { zusatzfeldProdukt1.Value = value; } }
 
-        /// <summary>
-        /// Bezeichnung des Artikel-Zusatzfeldes 2.
-        /// </summary>
-        public string ZusatzfeldProdukt2
-        {
-            get { return zusatzfeldProdukt2.Value; }
-            set { zusatzfeldProdukt2.Value = value; }
-        }
+        /// <summary>Bezeichnung des Artikel-Zusatzfeldes 2.</summary>
+        public string ZusatzfeldProdukt2 { get { return zusatzfeldProdukt2.Value; } set { zusatzfeldProdukt2.Value = value; } }
 
-        /// <summary>
-        /// Bezeichnung des Artikel-Zusatzfeldes 3.
-        /// </summary>
-        public string ZusatzfeldProdukt3
-        {
-            get { return zusatzfeldProdukt3.Value; }
-            set { zusatzfeldProdukt3.Value = value; }
-        }
+        /// <summary>Bezeichnung des Artikel-Zusatzfeldes 3.</summary>
+        public string ZusatzfeldProdukt3 { get { return zusatzfeldProdukt3.Value; } set { zusatzfeldProdukt3.Value = value; } }
 
-        /// <summary>
-        /// Bezeichnung des Artikel-Zusatzfeldes 4.
-        /// </summary>
-        public string ZusatzfeldProdukt4
-        {
-            get { return zusatzfeldProdukt4.Value; }
-            set { zusatzfeldProdukt4.Value = value; }
-        }
+        /// <summary>Bezeichnung des Artikel-Zusatzfeldes 4.</summary>
+        public string ZusatzfeldProdukt4 { get { return zusatzfeldProdukt4.Value; } set { zusatzfeldProdukt4.Value = value; } }
 
-        /// <summary>
-        /// Bezeichnung des Artikel-Zusatzfeldes 5.
-        /// </summary>
-        public string ZusatzfeldProdukt5
-        {
-            get { return zusatzfeldProdukt5.Value; }
-            set { zusatzfeldProdukt5.Value = value; }
-        }
+        /// <summary>Bezeichnung des Artikel-Zusatzfeldes 5.</summary>
+        public string ZusatzfeldProdukt5 { get { return zusatzfeldProdukt5.Value; } set { zusatzfeldProdukt5.Value = value; } }
 
-        /// <summary>
-        /// Bezeichnung des Artikel-Zusatzfeldes 6.
-        /// </summary>
-        public string ZusatzfeldProdukt6
-        {
-            get { return zusatzfeldProdukt6.Value; }
-            set { zusatzfeldProdukt6.Value = value; }
-        }
+        /// <summary>Bezeichnung des Artikel-Zusatzfeldes 6.</summary>
+        public string ZusatzfeldProdukt6 { get { return zusatzfeldProdukt6.Value; } set { zusatzfeldProdukt6.Value = value; } }
 
-        /// <summary>
-        /// Bezeichnung des Artikel-Zusatzfeldes 7.
-        /// </summary>
-        public string ZusatzfeldProdukt7
-        {
-            get { return zusatzfeldProdukt7.Value; }
-            set { zusatzfeldProdukt7.Value = value; }
-        }
+        /// <summary>Bezeichnung des Artikel-Zusatzfeldes 7.</summary>
+        public string ZusatzfeldProdukt7 { get { return zusatzfeldProdukt7.Value; } set { zusatzfeldProdukt7.Value = value; } }
 
-        /// <summary>
-        /// Bezeichnung des Artikel-Zusatzfeldes 8.
-        /// </summary>
-        public string ZusatzfeldProdukt8
-        {
-            get { return zusatzfeldProdukt8.Value; }
-            set { zusatzfeldProdukt8.Value = value; }
-        }
+        /// <summary>Bezeichnung des Artikel-Zusatzfeldes 8.</summary>
+        public string ZusatzfeldProdukt8 { get { return zusatzfeldProdukt8.Value; } set { zusatzfeldProdukt8.Value = value; } }
 
-        /// <summary>
-        /// Bezeichnung des Artikel-Zusatzfeldes 9.
-        /// </summary>
-        public string ZusatzfeldProdukt9
-        {
-            get { return zusatzfeldProdukt9.Value; }
-            set { zusatzfeldProdukt9.Value = value; }
-        }
+        /// <summary>Bezeichnung des Artikel-Zusatzfeldes 9.</summary>
+        public string ZusatzfeldProdukt9 { get { return zusatzfeldProdukt9.Value; } set { zusatzfeldProdukt9.Value = value; } }
 
-        /// <summary>
-        /// Bezeichnung des Artikel-Zusatzfeldes 10.
-        /// </summary>
-        public string ZusatzfeldProdukt10
-        {
-            get { return zusatzfeldProdukt10.Value; }
-            set { zusatzfeldProdukt10.Value = value; }
-        }
+        /// <summary>Bezeichnung des Artikel-Zusatzfeldes 10.</summary>
+        public string ZusatzfeldProdukt10 { get { return zusatzfeldProdukt10.Value; } set { zusatzfeldProdukt10.Value = value; } }
 
         private static readonly Setting zusatzfeldKunde1 = new Setting(ZusatzfelderRegion, "ZusatzfeldKunde1", DatenbankQuelle, Setting.ValueType.String);
         private static readonly Setting zusatzfeldKunde2 = new Setting(ZusatzfelderRegion, "ZusatzfeldKunde2", DatenbankQuelle, Setting.ValueType.String);
@@ -961,37 +469,17 @@ namespace WelleNex.Einstellungen
 
         // Mahnstufen 1 bis 4 (Datenbank), je Stufe die Felder des Mahnschritts unter "MahnschrittLevel<n>.<Feld>"
 
-        /// <summary>
-        /// 1. Mahnstufe.
-        /// </summary>
-        public Mahnschritt MahnschrittLevel1
-        {
-            get { return mahnschrittLevel1.Lesen(); }
-        }
+        /// <summary>1. Mahnstufe.</summary>
+        public Mahnschritt MahnschrittLevel1 { get { return mahnschrittLevel1.Lesen(); } }
 
-        /// <summary>
-        /// 2. Mahnstufe.
-        /// </summary>
-        public Mahnschritt MahnschrittLevel2
-        {
-            get { return mahnschrittLevel2.Lesen(); }
-        }
+        /// <summary>2. Mahnstufe.</summary>
+        public Mahnschritt MahnschrittLevel2 { get { return mahnschrittLevel2.Lesen(); } }
 
-        /// <summary>
-        /// 3. Mahnstufe.
-        /// </summary>
-        public Mahnschritt MahnschrittLevel3
-        {
-            get { return mahnschrittLevel3.Lesen(); }
-        }
+        /// <summary>3. Mahnstufe.</summary>
+        public Mahnschritt MahnschrittLevel3 { get { return mahnschrittLevel3.Lesen(); } }
 
-        /// <summary>
-        /// 4. Mahnstufe.
-        /// </summary>
-        public Mahnschritt MahnschrittLevel4
-        {
-            get { return mahnschrittLevel4.Lesen(); }
-        }
+        /// <summary>4. Mahnstufe.</summary>
+        public Mahnschritt MahnschrittLevel4 { get { return mahnschrittLevel4.Lesen(); } }
 
         /// <summary>
         /// Die Mahnstufe zu einem MahnStatus (1 bis 4); für jeden anderen Wert (noch nicht gemahnt, ...) null.
@@ -1066,41 +554,17 @@ namespace WelleNex.Einstellungen
 
         // Registrierkasse, für die ganze Firma (Datenbank)
 
-        /// <summary>
-        /// Kassentag läuft über Mitternacht weiter (Endlostag).
-        /// </summary>
-        public bool NutzeEndlostag
-        {
-            get { return AlsBool(nutzeEndlostag); }
-            set { nutzeEndlostag.Value = AusBool(value); }
-        }
+        /// <summary>Kassentag läuft über Mitternacht weiter (Endlostag).</summary>
+        public bool NutzeEndlostag { get { return AlsBool(nutzeEndlostag); } set { nutzeEndlostag.Value = AusBool(value); } }
 
-        /// <summary>
-        /// Kassiere melden sich mit Passwort an.
-        /// </summary>
-        public bool NutzePasswort
-        {
-            get { return AlsBool(nutzePasswort); }
-            set { nutzePasswort.Value = AusBool(value); }
-        }
+        /// <summary>Kassiere melden sich mit Passwort an.</summary>
+        public bool NutzePasswort { get { return AlsBool(nutzePasswort); } set { nutzePasswort.Value = AusBool(value); } }
 
-        /// <summary>
-        /// Nach jedem Beleg automatisch ein Duplikat drucken.
-        /// </summary>
-        public bool AutomatischDuplikateDrucken
-        {
-            get { return AlsBool(automatischDuplikateDrucken); }
-            set { automatischDuplikateDrucken.Value = AusBool(value); }
-        }
+        /// <summary>Nach jedem Beleg automatisch ein Duplikat drucken.</summary>
+        public bool AutomatischDuplikateDrucken { get { return AlsBool(automatischDuplikateDrucken); } set { automatischDuplikateDrucken.Value = AusBool(value); } }
 
-        /// <summary>
-        /// Farben der Artikelgruppen in der Kasse zeigen.
-        /// </summary>
-        public bool FarbenVerwenden
-        {
-            get { return AlsBool(farbenVerwenden); }
-            set { farbenVerwenden.Value = AusBool(value); }
-        }
+        /// <summary>Farben der Artikelgruppen in der Kasse zeigen.</summary>
+        public bool FarbenVerwenden { get { return AlsBool(farbenVerwenden); } set { farbenVerwenden.Value = AusBool(value); } }
 
         private static readonly Setting nutzeEndlostag = new Setting(KasseRegion, "NutzeEndlostag", DatenbankQuelle, Setting.ValueType.StringInt);
         private static readonly Setting nutzePasswort = new Setting(KasseRegion, "NutzePasswort", DatenbankQuelle, Setting.ValueType.StringInt);
@@ -1113,68 +577,26 @@ namespace WelleNex.Einstellungen
 
         // Registrierkasse an diesem Arbeitsplatz (Ini-Datei): Geräte und Ansicht
 
-        /// <summary>
-        /// Kartenterminal angeschlossen.
-        /// </summary>
-        public bool KarteNutz
-        {
-            get { return AlsBool(karteNutz); }
-            set { karteNutz.Value = AusBool(value); }
-        }
+        /// <summary>Kartenterminal angeschlossen.</summary>
+        public bool KarteNutz { get { return AlsBool(karteNutz); } set { karteNutz.Value = AusBool(value); } }
 
-        /// <summary>
-        /// Kundenanzeige angeschlossen.
-        /// </summary>
-        public bool UseCustomerDisplay
-        {
-            get { return AlsBool(useCustomerDisplay); }
-            set { useCustomerDisplay.Value = AusBool(value); }
-        }
+        /// <summary>Kundenanzeige angeschlossen.</summary>
+        public bool UseCustomerDisplay { get { return AlsBool(useCustomerDisplay); } set { useCustomerDisplay.Value = AusBool(value); } }
 
-        /// <summary>
-        /// Serieller Anschluss der Kundenanzeige (z. B. "COM1").
-        /// </summary>
-        public string CustomerDisplayPort
-        {
-            get { return customerDisplayPort.Value; }
-            set { customerDisplayPort.Value = value; }
-        }
+        /// <summary>Serieller Anschluss der Kundenanzeige (z. B. "COM1").</summary>
+        public string CustomerDisplayPort { get { return customerDisplayPort.Value; } set { customerDisplayPort.Value = value; } }
 
-        /// <summary>
-        /// Kassenbons und -belege im A4-Format auf dem A4-Drucker.
-        /// </summary>
-        public bool UseAvierForRegKasse
-        {
-            get { return AlsBool(useAvierForRegKasse); }
-            set { useAvierForRegKasse.Value = AusBool(value); }
-        }
+        /// <summary>Kassenbons und -belege im A4-Format auf dem A4-Drucker.</summary>
+        public bool UseAvierForRegKasse { get { return AlsBool(useAvierForRegKasse); } set { useAvierForRegKasse.Value = AusBool(value); } }
 
-        /// <summary>
-        /// Tagesabschluss im A4-Format auf dem A4-Drucker.
-        /// </summary>
-        public bool UseAvierForRegKasseTagesabschluss
-        {
-            get { return AlsBool(useAvierForRegKasseTagesabschluss); }
-            set { useAvierForRegKasseTagesabschluss.Value = AusBool(value); }
-        }
+        /// <summary>Tagesabschluss im A4-Format auf dem A4-Drucker.</summary>
+        public bool UseAvierForRegKasseTagesabschluss { get { return AlsBool(useAvierForRegKasseTagesabschluss); } set { useAvierForRegKasseTagesabschluss.Value = AusBool(value); } }
 
-        /// <summary>
-        /// Kasse zeigt zuerst die Favoriten statt aller Artikel.
-        /// </summary>
-        public bool UseFavoriten
-        {
-            get { return AlsBool(useFavoriten); }
-            set { useFavoriten.Value = AusBool(value); }
-        }
+        /// <summary>Kasse zeigt zuerst die Favoriten statt aller Artikel.</summary>
+        public bool UseFavoriten { get { return AlsBool(useFavoriten); } set { useFavoriten.Value = AusBool(value); } }
 
-        /// <summary>
-        /// Die Frage nach den Favoriten nicht mehr stellen.
-        /// </summary>
-        public bool UseFavoritenFrage
-        {
-            get { return AlsBool(useFavoritenFrage); }
-            set { useFavoritenFrage.Value = AusBool(value); }
-        }
+        /// <summary>Die Frage nach den Favoriten nicht mehr stellen.</summary>
+        public bool UseFavoritenFrage { get { return AlsBool(useFavoritenFrage); } set { useFavoritenFrage.Value = AusBool(value); } }
 
         private static readonly Setting karteNutz = new Setting(KasseRegion, "KarteNutz", IniQuelle, Setting.ValueType.StringInt);
         private static readonly Setting useCustomerDisplay = new Setting(KasseRegion, "UseCustomerDisplay", IniQuelle, Setting.ValueType.StringInt);
@@ -1190,32 +612,14 @@ namespace WelleNex.Einstellungen
 
         // Drucker dieses Arbeitsplatzes (Ini-Datei)
 
-        /// <summary>
-        /// A4-Drucker (Berichte, Kasse im A4-Format).
-        /// </summary>
-        public string AvierDrucker
-        {
-            get { return avierDrucker.Value; }
-            set { avierDrucker.Value = value; }
-        }
+        /// <summary>A4-Drucker (Berichte, Kasse im A4-Format).</summary>
+        public string AvierDrucker { get { return avierDrucker.Value; } set { avierDrucker.Value = value; } }
 
-        /// <summary>
-        /// Bondrucker der Kasse.
-        /// </summary>
-        public string BonDrucker
-        {
-            get { return bonDrucker.Value; }
-            set { bonDrucker.Value = value; }
-        }
+        /// <summary>Bondrucker der Kasse.</summary>
+        public string BonDrucker { get { return bonDrucker.Value; } set { bonDrucker.Value = value; } }
 
-        /// <summary>
-        /// Drucker für Belege und Listen.
-        /// </summary>
-        public string WizardDrucker
-        {
-            get { return wizardDrucker.Value; }
-            set { wizardDrucker.Value = value; }
-        }
+        /// <summary>Drucker für Belege und Listen.</summary>
+        public string WizardDrucker { get { return wizardDrucker.Value; } set { wizardDrucker.Value = value; } }
 
         private static readonly Setting avierDrucker = new Setting(DruckerRegion, "AvierDrucker", IniQuelle, Setting.ValueType.String);
         private static readonly Setting bonDrucker = new Setting(DruckerRegion, "BonDrucker", IniQuelle, Setting.ValueType.String);
@@ -1227,86 +631,32 @@ namespace WelleNex.Einstellungen
 
         // E-Mail-Konto des Benutzers (Ini-Datei)
 
-        /// <summary>
-        /// Absenderadresse.
-        /// </summary>
-        public string MailAddress
-        {
-            get { return mailAddress.Value; }
-            set { mailAddress.Value = value; }
-        }
+        /// <summary>Absenderadresse.</summary>
+        public string MailAddress { get { return mailAddress.Value; } set { mailAddress.Value = value; } }
 
-        /// <summary>
-        /// Absendername.
-        /// </summary>
-        public string Name
-        {
-            get { return name.Value; }
-            set { name.Value = value; }
-        }
+        /// <summary>Absendername.</summary>
+        public string Name { get { return name.Value; } set { name.Value = value; } }
 
-        /// <summary>
-        /// Benutzername am SMTP-Server.
-        /// </summary>
-        public string User
-        {
-            get { return user.Value; }
-            set { user.Value = value; }
-        }
+        /// <summary>Benutzername am SMTP-Server.</summary>
+        public string User { get { return user.Value; } set { user.Value = value; } }
 
-        /// <summary>
-        /// Passwort am SMTP-Server.
-        /// </summary>
-        public string Password
-        {
-            get { return password.Value; }
-            set { password.Value = value; }
-        }
+        /// <summary>Passwort am SMTP-Server.</summary>
+        public string Password { get { return password.Value; } set { password.Value = value; } }
 
-        /// <summary>
-        /// SMTP-Server.
-        /// </summary>
-        public string SmtpAddress
-        {
-            get { return smtpAddress.Value; }
-            set { smtpAddress.Value = value; }
-        }
+        /// <summary>SMTP-Server.</summary>
+        public string SmtpAddress { get { return smtpAddress.Value; } set { smtpAddress.Value = value; } }
 
-        /// <summary>
-        /// Port des SMTP-Servers (0: nicht eingerichtet).
-        /// </summary>
-        public int Port
-        {
-            get { return AlsInt(port); }
-            set { port.Value = AusInt(value); }
-        }
+        /// <summary>Port des SMTP-Servers (0: nicht eingerichtet).</summary>
+        public int Port { get { return AlsInt(port); } set { port.Value = AusInt(value); } }
 
-        /// <summary>
-        /// SSL zum SMTP-Server.
-        /// </summary>
-        public bool Ssl
-        {
-            get { return AlsBool(ssl); }
-            set { ssl.Value = AusBool(value); }
-        }
+        /// <summary>SSL zum SMTP-Server.</summary>
+        public bool Ssl { get { return AlsBool(ssl); } set { ssl.Value = AusBool(value); } }
 
-        /// <summary>
-        /// Kopie jeder E-Mail an mich.
-        /// </summary>
-        public bool CopyForMe
-        {
-            get { return AlsBool(copyForMe); }
-            set { copyForMe.Value = AusBool(value); }
-        }
+        /// <summary>Kopie jeder E-Mail an mich.</summary>
+        public bool CopyForMe { get { return AlsBool(copyForMe); } set { copyForMe.Value = AusBool(value); } }
 
-        /// <summary>
-        /// E-Mails im Programm schreiben (Sendefenster) statt direkt.
-        /// </summary>
-        public bool UseKbEmail
-        {
-            get { return AlsBool(useKbEmail); }
-            set { useKbEmail.Value = AusBool(value); }
-        }
+        /// <summary>E-Mails im Programm schreiben (Sendefenster) statt direkt.</summary>
+        public bool UseKbEmail { get { return AlsBool(useKbEmail); } set { useKbEmail.Value = AusBool(value); } }
 
         private static readonly Setting mailAddress = new Setting(EmailRegion, "MailAddress", IniQuelle, Setting.ValueType.String);
         private static readonly Setting name = new Setting(EmailRegion, "Name", IniQuelle, Setting.ValueType.String);
@@ -1324,68 +674,26 @@ namespace WelleNex.Einstellungen
 
         // Zuletzt benutzte Ordner dieses Benutzers (Ini-Datei)
 
-        /// <summary>
-        /// Ordner der PDF-Angebote.
-        /// </summary>
-        public string PdfAngebot
-        {
-            get { return pdfAngebot.Value; }
-            set { pdfAngebot.Value = value; }
-        }
+        /// <summary>Ordner der PDF-Angebote.</summary>
+        public string PdfAngebot { get { return pdfAngebot.Value; } set { pdfAngebot.Value = value; } }
 
-        /// <summary>
-        /// Ordner der PDF-Auftragsbestätigungen.
-        /// </summary>
-        public string PdfAuftrag
-        {
-            get { return pdfAuftrag.Value; }
-            set { pdfAuftrag.Value = value; }
-        }
+        /// <summary>Ordner der PDF-Auftragsbestätigungen.</summary>
+        public string PdfAuftrag { get { return pdfAuftrag.Value; } set { pdfAuftrag.Value = value; } }
 
-        /// <summary>
-        /// Ordner der PDF-Bestellungen.
-        /// </summary>
-        public string PdfBestellung
-        {
-            get { return pdfBestellung.Value; }
-            set { pdfBestellung.Value = value; }
-        }
+        /// <summary>Ordner der PDF-Bestellungen.</summary>
+        public string PdfBestellung { get { return pdfBestellung.Value; } set { pdfBestellung.Value = value; } }
 
-        /// <summary>
-        /// Ordner der PDF-Gutschriften.
-        /// </summary>
-        public string PdfGutschrift
-        {
-            get { return pdfGutschrift.Value; }
-            set { pdfGutschrift.Value = value; }
-        }
+        /// <summary>Ordner der PDF-Gutschriften.</summary>
+        public string PdfGutschrift { get { return pdfGutschrift.Value; } set { pdfGutschrift.Value = value; } }
 
-        /// <summary>
-        /// Ordner der PDF-Lieferscheine.
-        /// </summary>
-        public string PdfLieferschein
-        {
-            get { return pdfLieferschein.Value; }
-            set { pdfLieferschein.Value = value; }
-        }
+        /// <summary>Ordner der PDF-Lieferscheine.</summary>
+        public string PdfLieferschein { get { return pdfLieferschein.Value; } set { pdfLieferschein.Value = value; } }
 
-        /// <summary>
-        /// Ordner der PDF-Rechnungen.
-        /// </summary>
-        public string PdfRechnung
-        {
-            get { return pdfRechnung.Value; }
-            set { pdfRechnung.Value = value; }
-        }
+        /// <summary>Ordner der PDF-Rechnungen.</summary>
+        public string PdfRechnung { get { return pdfRechnung.Value; } set { pdfRechnung.Value = value; } }
 
-        /// <summary>
-        /// Ordner der PDF-Mahnungen.
-        /// </summary>
-        public string PdfMahnung
-        {
-            get { return pdfMahnung.Value; }
-            set { pdfMahnung.Value = value; }
-        }
+        /// <summary>Ordner der PDF-Mahnungen.</summary>
+        public string PdfMahnung { get { return pdfMahnung.Value; } set { pdfMahnung.Value = value; } }
 
         /// <summary>
         /// Zieldatei der E-Rechnung (an CredentialsView gebunden).
@@ -1415,68 +723,26 @@ namespace WelleNex.Einstellungen
 
         // Ansicht des Programms für diesen Benutzer (Ini-Datei)
 
-        /// <summary>
-        /// Farbschema: "Blue", "Pink", "Orange", "Green" oder "Black".
-        /// </summary>
-        public string ThemeSelected
-        {
-            get { return themeSelected.Value; }
-            set { themeSelected.Value = value; }
-        }
+        /// <summary>Farbschema: "Blue", "Pink", "Orange", "Green" oder "Black".</summary>
+        public string ThemeSelected { get { return themeSelected.Value; } set { themeSelected.Value = value; } }
 
-        /// <summary>
-        /// Schriftart, wenn Text in RTF umgewandelt wird.
-        /// </summary>
-        public string Font
-        {
-            get { return AlsText(font, "Arial"); }
-            set { font.Value = value; }
-        }
+        /// <summary>Schriftart, wenn Text in RTF umgewandelt wird.</summary>
+        public string Font { get { return AlsText(font, "Arial"); } set { font.Value = value; } }
 
-        /// <summary>
-        /// Schriftgröße dazu (Single.Parse).
-        /// </summary>
-        public string FontSizeSetting
-        {
-            get { return AlsText(fontSizeSetting, "10"); }
-            set { fontSizeSetting.Value = value; }
-        }
+        /// <summary>Schriftgröße dazu (Single.Parse).</summary>
+        public string FontSizeSetting { get { return AlsText(fontSizeSetting, "10"); } set { fontSizeSetting.Value = value; } }
 
-        /// <summary>
-        /// Druckvorschau ohne Seitenminiaturen.
-        /// </summary>
-        public bool NoThumbnails
-        {
-            get { return AlsBool(noThumbnails); }
-            set { noThumbnails.Value = AusBool(value); }
-        }
+        /// <summary>Druckvorschau ohne Seitenminiaturen.</summary>
+        public bool NoThumbnails { get { return AlsBool(noThumbnails); } set { noThumbnails.Value = AusBool(value); } }
 
-        /// <summary>
-        /// Zoom der Druckvorschau.
-        /// </summary>
-        public string ZoomPrintView
-        {
-            get { return zoomPrintView.Value; }
-            set { zoomPrintView.Value = value; }
-        }
+        /// <summary>Zoom der Druckvorschau.</summary>
+        public string ZoomPrintView { get { return zoomPrintView.Value; } set { zoomPrintView.Value = value; } }
 
-        /// <summary>
-        /// Zoom der Druckvorschau der Kasse.
-        /// </summary>
-        public string ZoomPrintViewRegKasse
-        {
-            get { return zoomPrintViewRegKasse.Value; }
-            set { zoomPrintViewRegKasse.Value = value; }
-        }
+        /// <summary>Zoom der Druckvorschau der Kasse.</summary>
+        public string ZoomPrintViewRegKasse { get { return zoomPrintViewRegKasse.Value; } set { zoomPrintViewRegKasse.Value = value; } }
 
-        /// <summary>
-        /// Zoom der Druckvorschau der Statistiken.
-        /// </summary>
-        public string ZoomSalesStatistics
-        {
-            get { return zoomSalesStatistics.Value; }
-            set { zoomSalesStatistics.Value = value; }
-        }
+        /// <summary>Zoom der Druckvorschau der Statistiken.</summary>
+        public string ZoomSalesStatistics { get { return zoomSalesStatistics.Value; } set { zoomSalesStatistics.Value = value; } }
 
         private static readonly Setting themeSelected = new Setting(ProgrammRegion, "ThemeSelected", IniQuelle, Setting.ValueType.String);
         private static readonly Setting font = new Setting(ProgrammRegion, "Font", IniQuelle, Setting.ValueType.String); // Standard: "Arial"
@@ -1492,31 +758,14 @@ namespace WelleNex.Einstellungen
 
         // Netzwerkbetrieb (Ini-Datei: wird gebraucht, bevor die Datenbank offen ist) und Version der Datenbank (Datenbank)
 
-        /// <summary>
-        /// "1", wenn eine Netzwerkdatenbank benutzt wird (mehrere Arbeitsplätze), sonst "0".
-        /// </summary>
-        public string NetworkInUse
-        {
-            get { return networkInUse.Value; }
-            set { networkInUse.Value = value; }
-        }
+        /// <summary>"1", wenn eine Netzwerkdatenbank benutzt wird (mehrere Arbeitsplätze), sonst "0".</summary>
+        public string NetworkInUse { get { return networkInUse.Value; } set { networkInUse.Value = value; } }
 
-        /// <summary>
-        /// <see cref="NetworkInUse"/> als Schalter.
-        /// </summary>
-        public bool IstNetzwerkModus
-        {
-            get { return NetworkInUse == "1"; }
-        }
+        /// <summary><see cref="NetworkInUse"/> als Schalter.</summary>
+        public bool IstNetzwerkModus { get { return NetworkInUse == "1"; } }
 
-        /// <summary>
-        /// Version der Datenbank (Zahl als Text); der Start und das Datenbank-Update tragen sie ein.
-        /// </summary>
-        public string DbVersion
-        {
-            get { return dbVersion.Value; }
-            set { dbVersion.Value = value; }
-        }
+        /// <summary>Version der Datenbank (Zahl als Text); der Start und das Datenbank-Update tragen sie ein.</summary>
+        public string DbVersion { get { return dbVersion.Value; } set { dbVersion.Value = value; } }
 
         /// <summary>
         /// Lädt die Einstellungen der Datenbank neu, wenn sie geändert wurden, damit die Nummernkreise, die ein anderer
