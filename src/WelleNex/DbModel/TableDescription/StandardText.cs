@@ -10,6 +10,21 @@ namespace WelleNex.DbModel.TableDescription
     [Serializable]
     public class StandardText : DbModelBase, ICloneable
     {
+        /// <summary>
+        /// Art eines Standardtexts eines Dokuments; ihr Name steht in der Spalte Category.
+        /// </summary>
+        public enum StandardTextType
+        {
+            /// <summary>Zahlungsbedingungen</summary>
+            PayCondition,
+            /// <summary>Extratext</summary>
+            ExtraText,
+            /// <summary>Vortext</summary>
+            ShortText,
+            /// <summary>Schlusstext</summary>
+            EndText
+        }
+
         #region private fields
 
         private string _category;
@@ -61,7 +76,37 @@ namespace WelleNex.DbModel.TableDescription
                 }
             }
         }
+
+        /// <summary>
+        /// Der Text (Spalte Val). Nur lesbar, damit das DAL keine eigene Spalte daraus macht.
+        /// </summary>
+        public string Value
+        {
+            get { return Val; }
+        }
         #endregion
+
+        /// <summary>
+        /// Liefert den Standardtext einer Art für einen Dokumenttyp:
+        /// Category ist der Name der Art (z.B. "PayCondition"), Key der Klassenname des Dokumenttyps (z.B. "DokumentRechnung").
+        /// Gibt es mehrere solche Zeilen, gilt die zuletzt angelegte (höchste ID). Ohne Eintrag null.
+        /// </summary>
+        public static StandardText GetDefaultStandardText(Type dokumentTyp, StandardTextType art)
+        {
+            if (dokumentTyp == null)
+            {
+                return null;
+            }
+
+            var kategorie = art.ToString();
+
+            return StaticTables.StandartTexts.Collection
+                .Where(text => text != null
+                               && string.Equals(text.Category, kategorie, StringComparison.OrdinalIgnoreCase)
+                               && string.Equals(text.Key, dokumentTyp.Name, StringComparison.OrdinalIgnoreCase))
+                .OrderBy(text => text.ID)
+                .LastOrDefault();
+        }
 
         public object Clone()
         {
