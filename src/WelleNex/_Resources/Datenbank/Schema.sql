@@ -43,7 +43,7 @@ CREATE TABLE StandardText (
 );
 
 -- Mitarbeiter, Soll-/Pausenzeiten (TimeSpan) in Minuten. Login-Spalten seit V26, IdKassenbuchKassa seit V27.
--- LetzteLogin/LetzteLogout (V26) fehlen: die Eigenschaften sind DateTime (nicht DateTime?), das DAL bildet sie nicht ab.
+-- LetzteLogin/LetzteLogout (V26): das DAL bildet sie nicht ab (DateTime, nicht DateTime?), sie stehen wie nach dem Update da.
 CREATE TABLE Employee (
     [ID] COUNTER CONSTRAINT PrimaryKey PRIMARY KEY,
     [SoSollstunden] LONG,
@@ -113,7 +113,9 @@ CREATE TABLE Employee (
     [IstGeloescht] YESNO,
     [IstMerkePasswort] YESNO,
     [IstAdmin] YESNO,
-    [LetzteLoginErfolg] YESNO
+    [LetzteLoginErfolg] YESNO,
+    [LetzteLogin] DATETIME,
+    [LetzteLogout] DATETIME
 );
 
 -- Kunden. Status seit V14, Zahlungsziel V19, SkontoAktiv V22, Buchhaltungskonto V23/V24, ErloesKonto V29, Rabatt DECIMAL(5,2) seit V31.
@@ -1106,6 +1108,7 @@ CREATE TABLE FibuUebertragung (
     [ID_Eingangsrechnung] INTEGER DEFAULT -1,
     [ID_Payment] INTEGER DEFAULT -1,
     [ID_KassenbuchEintrag] INTEGER DEFAULT -1,
+    [Datum] DATETIME,
     PRIMARY KEY (ID)
 );
 
