@@ -41,7 +41,15 @@ namespace combit.ListLabel21
     /// <summary>Ziel eines Exports.</summary>
     public enum LlExportTarget
     {
-        Preview
+        Preview,
+        Pdf
+    }
+
+    /// <summary>Option eines Exports.</summary>
+    public enum LlExportOption
+    {
+        /// <summary>Konformität eines PDF-Exports (z.B. "PDF/A-1b").</summary>
+        PdfConformance
     }
 
     /// <summary>Druckerindex in der Druckerdatei eines Projekts.</summary>

@@ -1,5 +1,7 @@
 // Stand-in for combit List & Label 21 (a commercial report renderer and designer that cannot be had here).
-// This file replaces ExportConfiguration: export target, target file and project file of an export.
+// This file replaces ExportConfiguration: export target, target file, project file and options of an export.
+
+using System.Collections.Generic;
 
 namespace combit.ListLabel21
 {
@@ -18,5 +20,8 @@ namespace combit.ListLabel21
         public string ExportFile { get; private set; }
 
         internal string ProjectFile { get; private set; }
+
+        /// <summary>Weitere Optionen des Exports (z.B. die PDF-Konformität).</summary>
+        public Dictionary<LlExportOption, string> ExportOptions { get; } = new Dictionary<LlExportOption, string>();
     }
 }

@@ -7,6 +7,7 @@ using System;
 using System.Data;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 
 namespace combit.ListLabel21
 {
@@ -87,8 +88,9 @@ namespace combit.ListLabel21
             }
 
             try {
+                var optionen = string.Concat(exportConfiguration.ExportOptions.Select(o => ", " + o.Key + "=" + o.Value));
                 Schreibe(exportConfiguration.ExportFile, exportConfiguration.ProjectFile,
-                    "Export (" + exportConfiguration.ExportTarget + ")");
+                    "Export (" + exportConfiguration.ExportTarget + optionen + ")");
             }
             catch(Exception e) when(e is IOException || e is UnauthorizedAccessException || e is ArgumentException || e is NotSupportedException) {
                 throw new LL_Exporting_Exception("Export fehlgeschlagen: " + e.Message, e);

@@ -6,7 +6,8 @@ using System.Linq;
 using System.Windows;
 using WelleNex.DbModel.TableDescription;
 using WelleNex.Dokumente;
-using WelleNex.DbModel.StaticTables;
+using static WelleNex.DbModel.StaticTables;
+using Settings = WelleNex.Einstellungen.Settings;
 using WelleNex.Einstellungen;
 using WelleNex._Resources;
 
@@ -38,7 +39,7 @@ namespace WelleNex.Common
 
             if (doublePropertyNames != null)
             {
-                MessageBox.Show(Languages.Strings.KONNTE_EXPORT_NICHT_AUSFUEHREN_FELDNAME_MEHRFACH_GESETZT + " " + doublePropertyNames + "\n" + Languages.Strings.UM_DIESEN_FEHLER_ZU_BEHEBEN_FELD_UNBENENNEN);
+                MessageBox.Show(_Resources.Languages.Strings.KONNTE_EXPORT_NICHT_AUSFUEHREN_FELDNAME_MEHRFACH_GESETZT + " " + doublePropertyNames + "\n" + _Resources.Languages.Strings.UM_DIESEN_FEHLER_ZU_BEHEBEN_FELD_UNBENENNEN);
 
                 return null;
             }
@@ -142,7 +143,7 @@ namespace WelleNex.Common
 
             var mwstArray = new List<decimal>();
             var listMwst = new List<Mehrwert>();
-            table.Columns.Add(Languages.Strings.TYP);
+            table.Columns.Add(_Resources.Languages.Strings.TYP);
 
             foreach (var obj in data)
             {
@@ -224,7 +225,7 @@ namespace WelleNex.Common
                             }
 
 
-                            row[Languages.Strings.TYP] = tmp.EingangsrechnungenRechnungsarten != null ? tmp.EingangsrechnungenRechnungsarten.Name : Languages.Strings.KEINE_EINTRAEGE_GEFUNDEN;
+                            row[_Resources.Languages.Strings.TYP] = tmp.EingangsrechnungenRechnungsarten != null ? tmp.EingangsrechnungenRechnungsarten.Name : _Resources.Languages.Strings.KEINE_EINTRAEGE_GEFUNDEN;
                         }
                     }
                     listMwst.Clear();

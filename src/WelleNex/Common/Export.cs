@@ -117,7 +117,7 @@ namespace WelleNex.Common
                 if (nurExport)
                 {
                     var doc = ExportExcel.CreateWorkbook(fileName);
-                    if (doc == null) return true;
+                    if (doc == null) return false;
                     ExportExcel.HinzufuegenStyles(doc);
                     ExportExcel.SharedStringHinzufuegen(doc, "Shared string", true);
 

@@ -10,12 +10,13 @@ namespace WelleNex.Common {
   using WelleNex.Apps.CashBook;
   using WelleNex.Credentials;
   using WelleNex.DbModel.ListLabel;
-  using WelleNex.DbModel.StaticTables;
+  using static WelleNex.DbModel.StaticTables;
+  using Settings = WelleNex.Einstellungen.Settings;
   using WelleNex.DbModel.TableDescription;
   using WelleNex.Einstellungen;
   using WelleNex.FileUtility;
   using WelleNex._Resources.Languages;
-  using ListLabelHelfer;
+  using static ListLabelHelfer;
   using combit.ListLabel21;
 
   public static class ListLabelErweiterungen {

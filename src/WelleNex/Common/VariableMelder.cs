@@ -2,7 +2,6 @@
 
 using System;
 using System.Windows.Media.Imaging;
-using WelleNex.Windows.ViewModel;
 
 #endregion
 
@@ -263,5 +262,30 @@ namespace WelleNex.Common
         {
         }
         #endregion
+    }
+
+    /// <summary>
+    /// Art einer Meldung zu einer Eingabe.
+    /// </summary>
+    public enum MeldeArt
+    {
+        Keine,
+        Hinweis,
+        Erfolg,
+        Fehler
+    }
+
+    /// <summary>
+    /// Eine Variable, die zu ihrem Wert eine Meldung (Text, Bild, Art) trägt.
+    /// </summary>
+    /// <typeparam name="T">Typ des Wertes</typeparam>
+    public interface IVariableMelder<T>
+    {
+        T Wert { get; set; }
+        string MeldeText { get; set; }
+        bool Melden { get; set; }
+        BitmapImage MeldeBild { get; set; }
+        MeldeArt MeldeArt { get; set; }
+        void SetzeMeldeArt(MeldeArt meldeart, string meldetext);
     }
 }

@@ -21,11 +21,13 @@ namespace WelleNex.Email
             if (Settings.Instance.UseKbEmail)
             {
                 EmailViewModel.Instance.MailTo = empfaenger;
+                EmailViewModel.Instance.GetData(empfaenger, betreff, (messageAnhangList ?? new List<EmailAnhang>()).ToDictionary(a => a.AnhangName, a => a.AnhangPfad));
                 SendMailView.Instance.ShowDialog();
             }
             else
             {
-                if (SendEmail(empfaenger))
+                var anhang = messageAnhangList != null ? messageAnhangList.FirstOrDefault() : null;
+                if (SendEmail(empfaenger, betreff, anhang != null ? anhang.AnhangName : anhangname, anhang != null ? anhang.AnhangPfad : string.Empty, direktversand))
                 {
                     return true;
                 }
@@ -117,6 +119,7 @@ namespace WelleNex.Email
                 if (!string.IsNullOrEmpty(exc))
                 {
                     MessageBox.Show("Smtp-Client konnte nicht erzeugt werden:" + exc);
+                    return false;
                 }
 
                 foreach (var anhang in messageAnhangList.Where(anhang => File.Exists(anhang.AnhangPfad)))
@@ -147,7 +150,7 @@ namespace WelleNex.Email
             }
             finally
             {
-                Smtpclient.Dispose();
+                Smtpclient?.Dispose();
                 message.Dispose();
 
                 if (messageAnhangList != null)

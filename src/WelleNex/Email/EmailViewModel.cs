@@ -500,7 +500,7 @@ namespace WelleNex.Email
                         {
                             foreach (var to in Instance.MailTo.Split(';').ToList())
                             {
-                                m.CC.Add(to);
+                                m.To.Add(to);
                             }
                         }
                         else

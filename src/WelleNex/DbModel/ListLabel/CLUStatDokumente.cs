@@ -17,7 +17,7 @@ namespace WelleNex.DbModel.ListLabel
         {
             private ActionLogTask _aktionTask;
 
-            public UstatDocumentActionLog(ActionLog log)
+            public UstatDocumentActionLog(TableDescription.ActionLog log)
             {
                 AktionsZeit = log.ActionTime;
                 _aktionTask = (ActionLogTask)log.Task;
@@ -63,7 +63,7 @@ namespace WelleNex.DbModel.ListLabel
                                       " DokumentAngebot.KundeLand, " +
                                       " DokumentAngebot.KundeNummer, " +
                                       " DokumentAngebot.Bearbeiter, " +
-                                      " DokumentAngebot.Leistungszeitraum, " +
+                                      " DokumentAngebot.Leistungszeitraum AS Leitungszeitraum, " +
                                       " DokumentAngebot.KontaktPerson, " +
                                       " DokumentAngebot.UID AS KundeUID, " +
                                       " DokumentAngebot.SummeNetto, " +
@@ -153,7 +153,7 @@ namespace WelleNex.DbModel.ListLabel
                     if (!_mwstAusgewertet) return null;
                     if (_type != PrintViewPrintType.DokumenteAngebote) return null;
                     if (ID==0) return null;
-                    return StaticTables.Angebote.Collection.Where(w => w.ID == ID).FirstOrDefault().Berechnung().Aufteilungen.Select(s => new UstatDocumentMwStAufteilung
+                    return DokumentRechner.Berechnung(StaticTables.Angebote.Collection.Where(w => w.ID == ID).FirstOrDefault()).Aufteilungen.Select(s => new UstatDocumentMwStAufteilung
                     {
                         MwStSatz = s.MwStSatz,
                         MwStBetrag = s.MwStBetragGerundet,

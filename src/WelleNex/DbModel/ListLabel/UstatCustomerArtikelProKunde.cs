@@ -18,7 +18,7 @@ namespace WelleNex.DbModel.ListLabel
         private decimal _umsatzBrutto;
         #endregion
 
-        internal static List<UstatCustomerArtikelProKunde> CreateUstatCustomerArtikelProKunde(DateTime? von, DateTime? bis, PrintViewPrintType type, Customer kunde)
+        internal static List<UstatCustomerArtikelProKunde> CreateUstatCustomerArtikelProKunde(DateTime? von, DateTime? bis, PrintViewPrintType type, TableDescription.Customer kunde)
         {
             var listArtikel = new List<UstatCustomerArtikelProKunde>();
             if (type == PrintViewPrintType.ArtikelProKunde)

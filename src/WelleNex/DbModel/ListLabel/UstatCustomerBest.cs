@@ -65,7 +65,7 @@ namespace WelleNex.DbModel.ListLabel
                     UmsatzBrutto = 0
                 });
             }
-            return listArtikel.OrderByDescending(o => o.UmsatzNetto).Take(top).ToList();
+            return listArtikel.OrderByDescending(o => o.UmsatzNetto).Take(top > 0 ? top : int.MaxValue).ToList();
         }
 
         private static List<UstatCustomerBest> ConvertToObject(DataTable dt)

@@ -15,7 +15,7 @@ namespace WelleNex.DbModel.ListLabel
         private const string Sqlstring = "SELECT Sum(DokumentRechnung.SummeNetto) AS UmsatzNetto, Sum(DokumentRechnung.SummeBrutto) AS UmsatzBrutto, DokumentRechnung.Datum AS DatumRechnung, DokumentRechnung.KundeName AS KundeName, DokumentRechnung.KundeNummer AS KundeNummer FROM DokumentRechnung INNER JOIN Customer ON DokumentRechnung.ID_Customer = Customer.ID WHERE (((DokumentRechnung.Status)<>2) AND (Customer.ID)={0}) GROUP BY DokumentRechnung.Datum, DokumentRechnung.KundeName, DokumentRechnung.KundeNummer;";
         private const string SqlStringKasse = "SELECT First(RegKassenbuchung.KundeNummer) AS KundeNummer, DateValue(RegKassenbuchung.Datum) AS DatumRechnung, RegKassenbuchung.KundeNummer, RegKassenbuchung.KundeName, Sum(RegKassenbuchung.SummeNetto) AS UmsatzNetto, Sum(RegKassenbuchung.SummeBrutto) AS UmsatzBrutto FROM RegKassenbuchung INNER JOIN Customer ON RegKassenbuchung.IdKunde = Customer.ID WHERE (((RegKassenbuchung.BuchungsTyp)='Beleg') AND ((RegKassenbuchung.BuchungsStatus)='Bezahlt')  AND (Customer.ID)={0}) GROUP BY RegKassenbuchung.Datum, RegKassenbuchung.KundeNummer, RegKassenbuchung.KundeName;";
 
-        internal static List<UstatCustomerEinzeln> CreateUstatCustomerEinzeln(DateTime? von, DateTime? bis, PrintViewPrintType type, Customer customer)
+        internal static List<UstatCustomerEinzeln> CreateUstatCustomerEinzeln(DateTime? von, DateTime? bis, PrintViewPrintType type, TableDescription.Customer customer)
         {
             List<UstatCustomerEinzeln> leerreturn = new List<UstatCustomerEinzeln>();
             if (type == PrintViewPrintType.EinzelnerKunde && customer != null)

@@ -29,7 +29,7 @@ namespace WelleNex.DbModel.ListLabel
                                       " DokumentAuftrag.KundeLand, " +
                                       " DokumentAuftrag.KundeNummer, " +
                                       " DokumentAuftrag.Bearbeiter, " +
-                                      " DokumentAuftrag.Leistungszeitraum, " +
+                                      " DokumentAuftrag.Leistungszeitraum AS Leitungszeitraum, " +
                                       " DokumentAuftrag.KontaktPerson, " +
                                       " DokumentAuftrag.UID AS KundeUID, " +
                                       " DokumentAuftrag.SummeNetto, " +
@@ -117,7 +117,7 @@ namespace WelleNex.DbModel.ListLabel
                     if (!_mwstAusgewertet) return null;
                     if (_type != PrintViewPrintType.DokumenteAuftraege) return null;
                     if (ID == 0) return null;
-                    return StaticTables.Auftraege.Collection.Where(w => w.ID == ID).FirstOrDefault().Berechnung().Aufteilungen.Select(s => new UstatDocumentMwStAufteilung
+                    return DokumentRechner.Berechnung(StaticTables.Auftraege.Collection.Where(w => w.ID == ID).FirstOrDefault()).Aufteilungen.Select(s => new UstatDocumentMwStAufteilung
                     {
                         MwStSatz = s.MwStSatz,
                         MwStBetrag = s.MwStBetragGerundet,

@@ -47,7 +47,7 @@ namespace WelleNex.DbModel.ListLabel
 
             if (!list.Any())
             {
-                list.Add(new UstatDocumentAusgaben() { Rechnungssteller = Languages.Strings.KEINE_DATEN_VORHANDEN, DatumRechnung = DateTime.Today, DatumFaelligkeit = DateTime.Today });
+                list.Add(new UstatDocumentAusgaben() { Rechnungssteller = _Resources.Languages.Strings.KEINE_DATEN_VORHANDEN, DatumRechnung = DateTime.Today, DatumFaelligkeit = DateTime.Today });
             }
 
 
@@ -113,7 +113,7 @@ namespace WelleNex.DbModel.ListLabel
         {
             get
             {
-                if (_zahlungenAusgewertet == false || _type != PrintViewPrintType.DokumenteAusgaben || Rechnungssteller == Languages.Strings.KEINE_DATEN_VORHANDEN)
+                if (_zahlungenAusgewertet == false || _type != PrintViewPrintType.DokumenteAusgaben || Rechnungssteller == _Resources.Languages.Strings.KEINE_DATEN_VORHANDEN)
                     return null;
 
                 else

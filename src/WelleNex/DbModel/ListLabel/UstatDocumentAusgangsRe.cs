@@ -28,7 +28,7 @@ namespace WelleNex.DbModel.ListLabel
 
         static PrintViewPrintType _type = PrintViewPrintType.Keiner;
 
-        static string sqlstring = @"SELECT DokumentRechnung.ID,  DokumentRechnung.Status,  DateValue(DokumentRechnung.Datum) AS Datum,  DokumentRechnung.Betreff,  DokumentRechnung.KundeName,  DokumentRechnung.KundeAdresse,  DokumentRechnung.KundePLZ, DokumentRechnung.KundeOrt,  DokumentRechnung.KundeLand,  DokumentRechnung.KundeNummer,  DokumentRechnung.Bearbeiter,  DokumentRechnung.Leistungszeitraum,  DokumentRechnung.KontaktPerson,  DokumentRechnung.UID AS KundeUID,  DokumentRechnung.SummeNetto,  DokumentRechnung.SummeBrutto  FROM DokumentRechnung INNER JOIN DokumentRechnungPosition ON DokumentRechnung.ID = DokumentRechnungPosition.ID_DokumentRechnung GROUP BY DokumentRechnung.ID, DokumentRechnung.Status, DateValue(DokumentRechnung.Datum), DokumentRechnung.Betreff, DokumentRechnung.KundeName, DokumentRechnung.KundeAdresse, DokumentRechnung.KundePLZ, DokumentRechnung.KundeOrt, DokumentRechnung.KundeLand, DokumentRechnung.KundeNummer, DokumentRechnung.Bearbeiter, DokumentRechnung.Leistungszeitraum, DokumentRechnung.KontaktPerson, DokumentRechnung.UID, DokumentRechnung.SummeNetto, DokumentRechnung.SummeBrutto";
+        static string sqlstring = @"SELECT DokumentRechnung.ID,  DokumentRechnung.Status,  DateValue(DokumentRechnung.Datum) AS Datum,  DokumentRechnung.Betreff,  DokumentRechnung.KundeName,  DokumentRechnung.KundeAdresse,  DokumentRechnung.KundePLZ, DokumentRechnung.KundeOrt,  DokumentRechnung.KundeLand,  DokumentRechnung.KundeNummer,  DokumentRechnung.Bearbeiter,  DokumentRechnung.Leistungszeitraum AS Leitungszeitraum,  DokumentRechnung.KontaktPerson,  DokumentRechnung.UID AS KundeUID,  DokumentRechnung.SummeNetto,  DokumentRechnung.SummeBrutto  FROM DokumentRechnung INNER JOIN DokumentRechnungPosition ON DokumentRechnung.ID = DokumentRechnungPosition.ID_DokumentRechnung GROUP BY DokumentRechnung.ID, DokumentRechnung.Status, DateValue(DokumentRechnung.Datum), DokumentRechnung.Betreff, DokumentRechnung.KundeName, DokumentRechnung.KundeAdresse, DokumentRechnung.KundePLZ, DokumentRechnung.KundeOrt, DokumentRechnung.KundeLand, DokumentRechnung.KundeNummer, DokumentRechnung.Bearbeiter, DokumentRechnung.Leistungszeitraum, DokumentRechnung.KontaktPerson, DokumentRechnung.UID, DokumentRechnung.SummeNetto, DokumentRechnung.SummeBrutto";
 
         internal static List<UstatDocumentAusgangsRe> CreateDocumentAusgangsRe(DateTime? von, DateTime? bis, PrintViewPrintType type, bool mwstauswerten = false, bool zahlungenauswerten = false, bool kommentareauswerten = false, bool aktionenauswerten = false)
         {
@@ -58,7 +58,7 @@ namespace WelleNex.DbModel.ListLabel
 
             if (!list.Any())
             {
-                list.Add(new UstatDocumentAusgangsRe() { ID = 0, Betreff = Languages.Strings.KEINE_DATEN_VORHANDEN });
+                list.Add(new UstatDocumentAusgangsRe() { ID = 0, Betreff = _Resources.Languages.Strings.KEINE_DATEN_VORHANDEN });
             }
 
             return list;

@@ -25,7 +25,7 @@ namespace WelleNex.DbModel.ListLabel
                                           "DokumentBestellung.KundeLand, " +
                                           "DokumentBestellung.KundeNummer, " +
                                           "DokumentBestellung.Bearbeiter, " +
-                                          "DokumentBestellung.Leistungszeitraum, " +
+                                          "DokumentBestellung.Leistungszeitraum AS Leitungszeitraum, " +
                                           "DokumentBestellung.KontaktPerson, " +
                                           "DokumentBestellung.UID AS KundeUID, " +
                                           "DokumentBestellung.SummeNetto, " +

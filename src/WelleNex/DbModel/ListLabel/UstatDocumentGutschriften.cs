@@ -25,7 +25,7 @@ namespace WelleNex.DbModel.ListLabel
                                           "DokumentGutschrift.KundeLand, " +
                                           "DokumentGutschrift.KundeNummer, " +
                                           "DokumentGutschrift.Bearbeiter, " +
-                                          "DokumentGutschrift.Leistungszeitraum, " +
+                                          "DokumentGutschrift.Leistungszeitraum AS Leitungszeitraum, " +
                                           "DokumentGutschrift.KontaktPerson, " +
                                           "DokumentGutschrift.UID AS KundeUID, " +
                                           "DokumentGutschrift.SummeNetto, " +

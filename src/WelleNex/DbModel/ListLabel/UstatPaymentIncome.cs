@@ -13,7 +13,7 @@ namespace WelleNex.DbModel.ListLabel
         private static string
             sqlstring = "SELECT DateValue(Payment.Datum) AS ZahlungsDatum, DokumentRechnung.Status AS RechnungsStatus, DokumentRechnung.Betreff, DokumentRechnung.KundeName, DokumentRechnung.ID_Customer, Payment.Betrag, 0 AS ID_Kassenkassa, Payment.MahnspesenVerzugszinsen, Payment.Skonto, Payment.Bemerkungen AS Kommentar FROM DokumentRechnung INNER JOIN Payment ON DokumentRechnung.ID = Payment.ID_DokumentRechnung ORDER BY Payment.Datum DESC;";
 
-        internal static List<UstatPaymentIncome> CreatePaymentIncome(DateTime? von, DateTime? bis, Customer customer,
+        internal static List<UstatPaymentIncome> CreatePaymentIncome(DateTime? von, DateTime? bis, TableDescription.Customer customer,
                                                                      PrintViewPrintType type)
         {
             var viewPaymentCopy = new List<UstatPaymentIncome>();

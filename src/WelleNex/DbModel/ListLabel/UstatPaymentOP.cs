@@ -13,7 +13,7 @@ namespace WelleNex.DbModel.ListLabel
         private static string
             sqlstring = "SELECT DokumentRechnung.Betreff, DokumentRechnung.MahnStatus, DokumentRechnung.ID_Customer, DateValue(DokumentRechnung.Datum) AS Datum, DokumentRechnung.KundeName, DokumentRechnung.KundeAdresse, DokumentRechnung.KundePLZ, DokumentRechnung.KundeOrt, DokumentRechnung.KundeLand, DokumentRechnung.KundeTelefon, DokumentRechnung.KundeEmail, Sum(DokumentRechnung.SummeBrutto) AS RechnungsBetrag, DokumentRechnung.OffeneBetrag FROM DokumentRechnung WHERE DokumentRechnung.Status=3 GROUP BY DokumentRechnung.Betreff, DokumentRechnung.MahnStatus, DateValue(DokumentRechnung.Datum), DokumentRechnung.KundeName, DokumentRechnung.KundeAdresse, DokumentRechnung.KundePLZ, DokumentRechnung.KundeOrt, DokumentRechnung.KundeLand, DokumentRechnung.KundeTelefon, DokumentRechnung.KundeEmail, DokumentRechnung.OffeneBetrag, DokumentRechnung.ID_Customer;";
 
-        internal static List<UstatPaymentOP> CreatePaymentOP(DateTime? von, DateTime? bis, Customer customer,
+        internal static List<UstatPaymentOP> CreatePaymentOP(DateTime? von, DateTime? bis, TableDescription.Customer customer,
                                                              PrintViewPrintType type)
         {
             var viewPaymentCopy = new List<UstatPaymentOP>();

@@ -13,8 +13,8 @@ namespace WelleNex.DbModel.ListLabel
         private static string
             sqlstring = "SELECT DateValue(EingangsrechnungZahlung.Datum) AS Datum, EingangsrechnungZahlung.Konto AS Zahlungsart, EingangsrechnungZahlung.Betrag, EingangsrechnungRechnungsart.Name AS RechnungsArt, EingangsrechnungRechnungsart.Geldverkehr, Eingangsrechnung.Buchungsnummer AS BuchungsNummer, Eingangsrechnung.Rechnungssteller AS RechnungsSteller, Eingangsrechnung.ID_Customer, Eingangsrechnung.ID_Distributor, Eingangsrechnung.ID_Carrier, Eingangsrechnung.Rechnungsnummer AS RechnungsNummer FROM EingangsrechnungZahlung INNER JOIN ((((EingangsrechnungRechnungsart INNER JOIN Eingangsrechnung ON EingangsrechnungRechnungsart.ID = Eingangsrechnung.ID_EingangsrechnungRechnungsart) LEFT JOIN Customer  ON Eingangsrechnung.ID_Customer = Customer.ID) LEFT JOIN Carrier ON Eingangsrechnung.ID_Carrier = Carrier.ID) LEFT JOIN Distributor ON Eingangsrechnung.ID_Distributor = Distributor.ID)  ON EingangsrechnungZahlung.ID_Eingangsrechnung = Eingangsrechnung.ID WHERE (((EingangsrechnungZahlung.Betrag)>0));";
 
-        internal static List<UstatPaymentOutgoing> CreatePaymentOutgoing(DateTime? von, DateTime? bis, Customer customer,
-                                                                         Distributor distributor, Carrier carrier,
+        internal static List<UstatPaymentOutgoing> CreatePaymentOutgoing(DateTime? von, DateTime? bis, TableDescription.Customer customer,
+                                                                         TableDescription.Distributor distributor, TableDescription.Carrier carrier,
                                                                          PrintViewPrintType type)
         {
             var viewPaymentCopy = new List<UstatPaymentOutgoing>();

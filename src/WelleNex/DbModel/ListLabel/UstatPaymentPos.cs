@@ -11,14 +11,14 @@ namespace WelleNex.DbModel.ListLabel
     internal class UstatPaymentPos
     {
         private const string sqlstirngKassenZahlungen =
-            @"SELECT DateValue(RegKassenbuchungZahlung.Datum) AS Datum, RegKassenbuchungZahlung.Art AS ZahlungsArt, RegKassenbuchungZahlung.Erhalten, RegKassenbuchungZahlung.Betrag, RegKassenbuchung.IdKunde AS ID_Customer, RegKassenbuchung.IdKassenkassa AS ID_Kassenkassa, RegKassenbuchung.KundeNummer, RegKassenbuchung.KundeName, RegKassenbuchung.BuchungsTyp, RegKassenbuchung.BuchungsStatus, RegKassenbuchung.Buchungnummer FROM RegKassenbuchungZahlung INNER JOIN RegKassenbuchung ON RegKassenbuchungZahlung.IdKassenbuchung = RegKassenbuchung.ID WHERE (((RegKassenbuchung.BuchungsTyp)='Beleg') AND ((RegKassenbuchung.BuchungsStatus)='Bezahlt'));"
+            @"SELECT DateValue(RegKassenbuchungZahlung.Datum) AS Datum, RegKassenbuchungZahlung.Art AS ZahlungsArt, RegKassenbuchungZahlung.Erhalten, RegKassenbuchungZahlung.Betrag, RegKassenbuchung.IdKunde AS ID_Customer, RegKassenbuchung.IdKassenkassa AS ID_KassenKassa, RegKassenbuchung.KundeNummer, RegKassenbuchung.KundeName, RegKassenbuchung.BuchungsTyp, RegKassenbuchung.BuchungsStatus, RegKassenbuchung.Buchungnummer FROM RegKassenbuchungZahlung INNER JOIN RegKassenbuchung ON RegKassenbuchungZahlung.IdKassenbuchung = RegKassenbuchung.ID WHERE (((RegKassenbuchung.BuchungsTyp)='Beleg') AND ((RegKassenbuchung.BuchungsStatus)='Bezahlt'));"
             ;
 
         private const string sqlstirngKassenGutschriften =
-            @"SELECT DateValue([rg.Datum]) AS Datum,  'Gutschrift' AS ZahlungsArt, rg.Summe AS Betrag, rg.Summe * -1 AS Erhalten, rb.IdKunde AS ID_Customer, rb.IdKassenkassa AS ID_Kassenkassa, rb.KundeName, rb.KundeNummer, rb.BuchungsTyp, rb.BuchungsStatus, rb.Buchungnummer FROM RegKassenbuchung AS rb INNER JOIN RegKassenbuchungGutschrift AS rg ON rb.ID = rg.IdGutschrift;"
+            @"SELECT DateValue([rg.Datum]) AS Datum,  'Gutschrift' AS ZahlungsArt, rg.Summe AS Betrag, rg.Summe * -1 AS Erhalten, rb.IdKunde AS ID_Customer, rb.IdKassenkassa AS ID_KassenKassa, rb.KundeName, rb.KundeNummer, rb.BuchungsTyp, rb.BuchungsStatus, rb.Buchungnummer FROM RegKassenbuchung AS rb INNER JOIN RegKassenbuchungGutschrift AS rg ON rb.ID = rg.IdGutschrift;"
             ;
 
-        internal static List<UstatPaymentPos> CreatePaymentPos(DateTime? von, DateTime? bis, Customer customer, PrintViewPrintType type)
+        internal static List<UstatPaymentPos> CreatePaymentPos(DateTime? von, DateTime? bis, TableDescription.Customer customer, PrintViewPrintType type)
         {
             var viewPaymentCopy = new List<UstatPaymentPos>();
             if (type == PrintViewPrintType.ZahlungenKasse)

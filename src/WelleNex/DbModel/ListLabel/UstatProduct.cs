@@ -8,7 +8,7 @@ namespace WelleNex.DbModel.ListLabel
     internal class UstatProduct
     {
         /// <param name="top">0 alle anzeigen</param>
-        public UstatProduct(DateTime? von, DateTime? bis, int top, string artikelgruppe, PrintViewPrintType type, Product produkt = null)
+        public UstatProduct(DateTime? von, DateTime? bis, int top, string artikelgruppe, PrintViewPrintType type, TableDescription.Product produkt = null)
         {
 
             ProdukteEinzeln = UstatProductEinzeln.CreateUstatProductEinzeln(von, bis, type, produkt);

@@ -25,7 +25,7 @@ namespace WelleNex.DbModel.ListLabel
                     ? ""
                     : $" AND [Product].[Category] = '{artikelgruppe.Replace("'", "''")}'";
                 var dt = DalBase.SQL_select_DataTable(string.Format(Sqlstring, sqlgruppe));
-                list = ConvertToObject(dt).OrderByDescending(o => o.UmsatzNetto).Take(top).ToList();
+                list = ConvertToObject(dt);
                 sqlgruppe = von != null && bis != null
                 ? $"AND ([RegKassenbuchung].[Datum] Between #{ToSqlDateShort((DateTime)von)}# And #{ToSqlDateShort((DateTime)bis)}#)"
                 : "";
@@ -35,12 +35,23 @@ namespace WelleNex.DbModel.ListLabel
                     : $" AND [Product].[Category] = '{artikelgruppe.Replace("'", "''")}'";
                 dt = DalBase.SQL_select_DataTable(string.Format(SqlStringRegKasse, sqlgruppe));
                 list.AddRange(ConvertToObject(dt));
+                list = list.GroupBy(g => g.ID_Product).Select(s => new UstatProductBest
+                {
+                    ID_Product = s.Key,
+                    ArtikelNummer = s.First().ArtikelNummer,
+                    ArtikelName = s.First().ArtikelName,
+                    ArtikelGruppe = s.First().ArtikelGruppe,
+                    EinkaufsPreis = s.First().EinkaufsPreis,
+                    Stueckzahl = s.Sum(c => c.Stueckzahl),
+                    UmsatzNetto = s.Sum(c => c.UmsatzNetto),
+                    UmsatzBrutto = s.Sum(c => c.UmsatzBrutto)
+                }).ToList();
             }
             if (list.Count == 0)
             {
                 list.Add(new UstatProductBest { ID_Product = 0, Stueckzahl = 0, ArtikelName = "keine Artikel gefunden", ArtikelNummer = "", ArtikelGruppe = "", UmsatzNetto = 0, UmsatzBrutto = 0, EinkaufsPreis = 0, Datum = DateTime.Today });
             }
-            return list.OrderByDescending(o => o.UmsatzNetto).Take(top).ToList();
+            return list.OrderByDescending(o => o.UmsatzNetto).Take(top > 0 ? top : int.MaxValue).ToList();
         }
 
         private static string ToSqlDateShort(DateTime value)

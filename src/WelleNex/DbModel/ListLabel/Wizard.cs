@@ -20,8 +20,8 @@ namespace WelleNex.DbModel.ListLabel
     {
         private static void AddWizardElements(
             this combit.ListLabel21.ListLabel lila,
-            Dokument dokument,
-            Kassenbuchung regkabuchung,
+            TableDescription.Dokument dokument,
+            TableDescription.Kassenbuchung regkabuchung,
             Mahnung mahnung,
             string druckkopiebetreff,
             RichTextBox rtb,
@@ -33,7 +33,7 @@ namespace WelleNex.DbModel.ListLabel
             var kapitelname = string.Empty;
             var nummern = string.Empty;
             var kapitelsumme = string.Empty;
-            var bezahlungen = (dokument is DokumentRechnung) ? (dokument as DokumentRechnung).Payments : null;
+            var bezahlungen = (dokument is TableDescription.DokumentRechnung) ? (dokument as TableDescription.DokumentRechnung).Payments : null;
             var summenBeiGruppe = dokument != null ? DokumentRechner.BerechnungUeberGruppen(dokument) : null;
             var regkasse = regkabuchung != null ? StaticTables.Kassenkassen.Collection.FirstOrDefault(w => w.ID == regkabuchung.IdKassenkassa) : null;
             var customer = regkabuchung == null ? null : StaticTables.Customers.Collection.FirstOrDefault(w => w.ID == regkabuchung.IdKunde);
@@ -42,13 +42,13 @@ namespace WelleNex.DbModel.ListLabel
                 DAL.PayReminderLogPayment.GetDataTable($"ID_PayReminderLog = {mahnung.ID}");
             if (!dummy && (dokument != null || mahnung != null || (regkabuchung != null && Settings.Instance.UseAvierForRegKasse)))
             {
-                lila.Variables.Add("DokumentTyp.Angebot", dokument is DokumentAngebot);
-                lila.Variables.Add("DokumentTyp.Auftrag", dokument is DokumentAuftrag);
-                lila.Variables.Add("DokumentTyp.Bestellung", dokument is DokumentBestellung);
-                lila.Variables.Add("DokumentTyp.Gutschrift", dokument is DokumentGutschrift);
-                lila.Variables.Add("DokumentTyp.Lieferschein", dokument is DokumentLieferschein);
+                lila.Variables.Add("DokumentTyp.Angebot", dokument is TableDescription.DokumentAngebot);
+                lila.Variables.Add("DokumentTyp.Auftrag", dokument is TableDescription.DokumentAuftrag);
+                lila.Variables.Add("DokumentTyp.Bestellung", dokument is TableDescription.DokumentBestellung);
+                lila.Variables.Add("DokumentTyp.Gutschrift", dokument is TableDescription.DokumentGutschrift);
+                lila.Variables.Add("DokumentTyp.Lieferschein", dokument is TableDescription.DokumentLieferschein);
                 lila.Variables.Add("DokumentTyp.Mahnung", mahnung != null);
-                lila.Variables.Add("DokumentTyp.Rechnung", dokument is DokumentRechnung);
+                lila.Variables.Add("DokumentTyp.Rechnung", dokument is TableDescription.DokumentRechnung);
                 lila.Variables.Add("DokumentTyp.Sammelrechnung", false);
                 lila.Variables.Add("DokumentTyp.Schlussrechnung", false);
                 var summenBeiMWST = dokument != null ? DokumentRechner.Berechnung(dokument) : null;
@@ -144,7 +144,7 @@ namespace WelleNex.DbModel.ListLabel
                             : string.Empty);
                 lila.Variables.Add("Schlusstext", dokument != null ? dokument.Schlusstext : string.Empty, LlFieldType.RTF);
                 lila.Variables.Add("Skonto", dokument != null ? dokument.SkontoText : string.Empty);
-                lila.Variables.Add("UseSkonto", CredentialManager.Credential.Skonto.Aktiv && dokument is DokumentRechnung);
+                lila.Variables.Add("UseSkonto", CredentialManager.Credential.Skonto.Aktiv && dokument is TableDescription.DokumentRechnung);
 
                 lila.Variables.Add("VersandkostenText", dokument != null ? dokument.VersandkostenName : mahnung != null ? mahnung.DokumentRechnung.VersandkostenName : string.Empty);
                 lila.Variables.Add("VersandkostenWert", summenBeiMWST != null ? summenBeiMWST.SummeVersandkosten : mahnung != null ? mahnung.DokumentRechnung.VersandkostenNetto : 0);
@@ -178,7 +178,7 @@ namespace WelleNex.DbModel.ListLabel
                     lila.Variables.Add("AnzahlungText", string.Empty);
                     lila.Variables.Add("AnzahlungWert", string.Empty);
                 }
-                var mahnschritt = (dokument is DokumentRechnung) ? Settings.Instance.GetMahnSchrittByLevel(dokument.MahnStatus) : null;
+                var mahnschritt = (dokument is TableDescription.DokumentRechnung) ? Settings.Instance.GetMahnSchrittByLevel(dokument.MahnStatus) : null;
                 lila.Variables.Add("Mahnung.Betreff", (mahnschritt != null) ? mahnschritt.Bezeichnung : (mahnung != null) ? mahnung.Bezeichnung : string.Empty);
                 lila.Variables.Add("Mahnung.Mahnspesen", (mahnschritt != null) ? mahnschritt.Mahnspesen : (mahnung != null) ? mahnung.Mahnspesen : 0);
                 lila.Variables.Add("Mahnung.OffeneForderung", (mahnschritt != null) ? dokument.OffeneBetrag + mahnschritt.Mahnspesen + mahnschritt.Verzugszinsen : (mahnung != null) ? mahnung.Offen + mahnung.Mahnspesen + mahnung.Verzugszinsen : 0);
@@ -425,7 +425,7 @@ namespace WelleNex.DbModel.ListLabel
                     dataTablePayments.Rows.Add(dataRow);
                 }
                 ds.Tables.Add(dataTablePayments);
-                if (dokument is DokumentRechnung)
+                if (dokument is TableDescription.DokumentRechnung)
                 {
                     dataTablePayments = DAL.Payment.GetDataTable($"ID_DokumentRechnung = {dokument.ID}");
                     if (dataTablePayments.Rows.Count == 0)
@@ -795,23 +795,23 @@ namespace WelleNex.DbModel.ListLabel
         public static void
             GeneratePrintjob(
                 this combit.ListLabel21.ListLabel lila,
-                Dokument dokument = null,
+                TableDescription.Dokument dokument = null,
                 string druckkopiebetreff = "",
-                Kassenbuchung buchung = null,
+                TableDescription.Kassenbuchung buchung = null,
                 bool duplikat = false,
                 Mahnung mahnung = null,
                 bool dummy = false)
         {
             AddWizardElements(lila, dokument, buchung, mahnung, druckkopiebetreff, null, duplikat, dummy);
         }
-        public static void GeneratePrintjob(this combit.ListLabel21.ListLabel lila, Kassenbuchung buchung, bool duplikat = false)
+        public static void GeneratePrintjob(this combit.ListLabel21.ListLabel lila, TableDescription.Kassenbuchung buchung, bool duplikat = false)
         {
             AddWizardElements(lila, null, buchung, null, string.Empty, null, duplikat, false);
         }
 
 
 
-        private static void AddGeneralVariables(this combit.ListLabel21.ListLabel lila, Dokument dokument, Kassenbuchung regkabuchung, Mahnung mahnung, bool duplikat, Kassenkassa regkasse, Customer customer)
+        private static void AddGeneralVariables(this combit.ListLabel21.ListLabel lila, TableDescription.Dokument dokument, TableDescription.Kassenbuchung regkabuchung, Mahnung mahnung, bool duplikat, TableDescription.Kassenkassa regkasse, TableDescription.Customer customer)
         {
             lila.Variables.Add("Username", Environment.UserName);
             lila.Variables.Add("IstKleinstunternehmer", Settings.Instance.Kleinstunternehmer.ToString(), LlFieldType.Boolean);
