@@ -174,6 +174,7 @@ namespace WelleNex.Common
 
                     var defaultPath = new DefaultPathHandle(_mahnungen[0]).GetDefaultPath();
                     var pfad = WellenexFileDialog.OpenFolderDialog(defaultPath);
+                    if (string.IsNullOrEmpty(pfad)) break; // Ordnerauswahl abgebrochen
                     for (int i = 0; i < _mahnungen.Count; i++)
                     {
                         var einzelPfad = Path.Combine(pfad, DateTime.Now.ToShortDateString() + @"_Mahnung" + i + @".pdf");

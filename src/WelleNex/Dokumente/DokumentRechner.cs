@@ -38,7 +38,7 @@ namespace WelleNex.Dokumente
             return gruppenSummen;
         }
 
-        public static DokumentSummen Berechnung(Dokument dokument)
+        public static DokumentSummen Berechnung(this Dokument dokument)
         {
             if (dokument == null || dokument.Positionen == null) return null;
 
@@ -206,11 +206,13 @@ namespace WelleNex.Dokumente
         public class DokumentSummen
         {
             private readonly decimal _rundungsfehler;
+            private readonly bool _isBrutto;
             public readonly List<BetragAufteilung> Aufteilungen;
 
             public DokumentSummen(List<BetragAufteilung> aufteilungen, bool isBrutto)
             {
                 Aufteilungen = aufteilungen.OrderBy(order => order.MwStSatz).ToList();
+                _isBrutto = isBrutto;
                 if (isBrutto)
                 {
                     _rundungsfehler = Aufteilungen.Sum(x => x.BruttoBetragGerundet - x.MwStBetragGerundet - x.NettoBetragGerundet);
@@ -218,7 +220,8 @@ namespace WelleNex.Dokumente
             }
 
             public decimal SummeBrutto { get { return Aufteilungen.Sum(x => x.BruttoBetrag); } }
-            public decimal SummeMwst { get { return Aufteilungen.Sum(x => x.MwStBetragGerundet) + _rundungsfehler; } }
+            // Rundungsausgleich erst beim Abruf: Rabatt, Zuschlag und Versandkosten ändern die Aufteilungen nach dem Konstruktor
+            public decimal SummeMwst { get { return Aufteilungen.Sum(x => x.MwStBetragGerundet) + (_isBrutto ? Aufteilungen.Sum(x => x.BruttoBetragGerundet - x.MwStBetragGerundet - x.NettoBetragGerundet) : 0); } }
             public decimal SummeNetto { get { return Aufteilungen.Sum(x => x.NettoBetrag); } }
             public List<decimal> MwStList { get { return Aufteilungen.GroupBy(x => x.MwStSatz).Select(group => group.Key).ToList(); } }
             public decimal SummeVersandkosten { get; set; }

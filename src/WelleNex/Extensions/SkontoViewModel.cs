@@ -4,6 +4,8 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using WelleNex.DbModel;
+using DAL = WelleNex.DbModel.DAL;
+using TableDescription = WelleNex.DbModel.TableDescription;
 
 namespace WelleNex.Extensions
 {
@@ -115,7 +117,7 @@ namespace WelleNex.Extensions
                     if (skonto == null)
                         continue;
 
-                    if (Skonti.Count >= weisung.Index)
+                    if (Skonti.Count > weisung.Index)
                     {
                         Skonti.RemoveAt(weisung.Index);
                     }
@@ -287,7 +289,7 @@ namespace WelleNex.Extensions
                 if (skonto == null)
                     continue;
 
-                if (Skonti.Count >= weisung.Index)
+                if (Skonti.Count > weisung.Index)
                 {
                     Skonti.RemoveAt(weisung.Index);
                 }

@@ -353,7 +353,7 @@ namespace WelleNex.Wizard
             }
             else if (istReka)
             {
-                NewDocument.ListeRegKasseneintraegeNochZuSpeichern = new List<Kassenbewegung>();
+                NewDocument.ListeRegKasseneintraegeNochZuSpeichern?.RemoveAll(x => x.HilfsIndexAnzahlung == NewDocument.Payments.IndexOf(_paymentToRemove));
             }
 
             RemovePayment();

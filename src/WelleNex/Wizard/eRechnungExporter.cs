@@ -31,7 +31,7 @@ namespace WelleNex.Wizard
                 if (toFile)
                 {
                     SerializeToFile(eInvoice, path);
-                    return true;
+                    if (!send) return true;
                 }
                 if (send)
                 {
@@ -304,7 +304,7 @@ namespace WelleNex.Wizard
             eInvoice.InvoiceRecipient.Address.Name = document.KundeName.Trim();
             if (String.IsNullOrWhiteSpace(eInvoice.InvoiceRecipient.Address.Name))
             {
-                MessageBox.Show(Strings.BITTE_GEBEN_SIE_DIE_ADRESSE_DES_RECHNUNGSEMPFAENGERS_EIN);
+                MessageBox.Show(Strings.BITTE_GEBEN_SIE_DEN_NAMEN_DES_RECHNUNGSEMPFAENGERS_AN);
                 return null;
             }
             eInvoice.InvoiceRecipient.Address.Street = document.KundeAdresse.Trim();
@@ -317,7 +317,7 @@ namespace WelleNex.Wizard
             eInvoice.InvoiceRecipient.Address.Salutation = document.KundeAnrede.Trim();
             if (String.IsNullOrWhiteSpace(eInvoice.InvoiceRecipient.Address.Salutation))
             {
-                MessageBox.Show(Strings.BITTE_GEBEN_SIE_DEN_STRASSENNAMEN_DES_RECHNUNGSEMPFAENGERS_EIN);
+                MessageBox.Show(Strings.BITTE_GEBEN_SIE_DIE_ANREDE_DES_RECHNUNGSEMPFAENGERS_EIN);
                 return null;
             }
             eInvoice.InvoiceRecipient.Address.Town = document.KundeOrt.Trim();
@@ -368,12 +368,12 @@ namespace WelleNex.Wizard
 
             eInvoice.PaymentConditions = new EPaymentConditions();
 
-            if (((document is DokumentRechnung ? document.NextMahnDatum.Value : document.Datum.Value).Date < DateTime.Today.Date))
+            if (((document is DokumentRechnung ? document.FaelligkeitsDatum.Value : document.Datum.Value).Date < DateTime.Today.Date))
             {
                 MessageBox.Show(Strings.DAS_FAELLIGKEITSDATUM_DARF_NICHT_VOR_DEM_HEUTIGEN_DATUM_LIEGEN);
                 return null;
             }
-            eInvoice.PaymentConditions.DueDate = document is DokumentRechnung ? document.NextMahnDatum : document.Datum;
+            eInvoice.PaymentConditions.DueDate = document is DokumentRechnung ? document.FaelligkeitsDatum : document.Datum;
 
             eInvoice.PaymentMethod = new EPaymentMethod();
             eInvoice.PaymentMethod.BeneficiaryAccount = new WelleNex.Wizard.eRechnung.BeneficiaryAccount();
