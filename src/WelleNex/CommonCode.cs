@@ -18,6 +18,12 @@ namespace WelleNex
         /// <summary>Kassenbelege werden gedruckt.</summary>
         public static bool IsBelegeDrucken { get; set; } = true;
 
+        /// <summary>Das Land, auf das das Programm eingestellt ist (aus seiner Kultur).</summary>
+        public static Landeseinstellung ApplicationCountrySetting
+        {
+            get { return Landeseinstellung.ZurKultur(CultureBindingHelper.CurrentCulture); }
+        }
+
         public static bool Is64Bit
         {
             get { return Environment.Is64BitProcess; }

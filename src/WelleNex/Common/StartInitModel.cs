@@ -1,19 +1,103 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Windows;
+using System.Windows.Controls;
+using WelleNex.Credentials;
+using WelleNex.DbModel;
+using WelleNex.DbModel.TableDescription;
+using WelleNex.Einstellungen;
+using WelleNex.Einstellungen.MeineFirma;
+using WelleNex.FileUtility;
+using WelleNex.Mirage;
 
 namespace WelleNex.Common
 {
     /// <summary>
-    /// Steuert den Programmstart.
+    /// Steuert den Programmstart: die Ersteinstellungen beim ersten Start, die Lizenzseiten (Mirage),
+    /// den angemeldeten Benutzer und das Beenden.
     /// </summary>
-    public class StartInitModel
+    public class StartInitModel : INotifyPropertyChanged
     {
+        #region Schritte
+
+        /// <summary>
+        /// Die Seiten der Ersteinstellungen (VorEin...) und der Lizenzierung (Mirage...).
+        /// </summary>
+        public enum Schritte
+        {
+            VorEinMigration,
+            VorEinWillkommen,
+            VorEinNetzwerk,
+            VorEinThemes,
+            VorEinFirmendaten,
+            VorEinBank,
+            VorEinTemplates,
+            MirageGesperrt,
+            MirageKasseHinweis,
+            MirageModuleAktivieren,
+            MirageUpgrade
+        }
+
+        /// <summary>Reihenfolge der Ersteinstellungen; der Netzwerkzweig liegt außerhalb.</summary>
+        private static readonly Schritte[] Ersteinstellungen =
+        {
+            Schritte.VorEinMigration,
+            Schritte.VorEinWillkommen,
+            Schritte.VorEinThemes,
+            Schritte.VorEinFirmendaten,
+            Schritte.VorEinBank,
+            Schritte.VorEinTemplates
+        };
+
+        /// <summary>Fortschritt (Prozent), wenn eine Seite angezeigt wird; die Seiten setzen ihn auch selbst.</summary>
+        private static readonly Dictionary<Schritte, int> FortschrittJeSchritt = new Dictionary<Schritte, int>
+        {
+            { Schritte.VorEinMigration, 0 },
+            { Schritte.VorEinWillkommen, 0 },
+            { Schritte.VorEinThemes, 20 },
+            { Schritte.VorEinFirmendaten, 50 },
+            { Schritte.VorEinBank, 80 },
+            { Schritte.VorEinTemplates, 100 }
+        };
+
+        #endregion
+
+        #region Felder
+
         private static StartInitModel _instance;
+
+        private int _fortschritt;
+        private Schritte _aktuellerSchritt = Schritte.VorEinMigration;
+        private ErsteinstellungenView _ersteinstellungenView;
+        private MirageStart _mirageStart;
+
+        #endregion
+
+        #region Singleton
 
         public static StartInitModel Instance
         {
             get { return _instance ?? (_instance = new StartInitModel()); }
         }
+
+        #endregion
+
+        #region Eigenschaften
+
+        /// <summary>
+        /// Der angemeldete Benutzer (gesetzt von Mitarbeiter.MitarbeiterAlsAktuell).
+        /// </summary>
+        public static Mitarbeiter AktuellerBenutzer { get; set; }
+
+        /// <summary>
+        /// Das Programm startet direkt in die Registrierkasse.
+        /// </summary>
+        public static bool RegistrierKasseStarten { get; set; }
 
         /// <summary>
         /// Ein Zeichen (8 Bit) des Datenbank-Kennworts, wird in DalBase eingesetzt.
@@ -24,12 +108,326 @@ namespace WelleNex.Common
         }
 
         /// <summary>
-        /// Beendet das Programm (z. B. wenn die Datenbank fehlt).
+        /// Fortschritt der Ersteinstellungen in Prozent.
+        /// </summary>
+        public int Fortschritt
+        {
+            get { return _fortschritt; }
+            set
+            {
+                if (value == _fortschritt) return;
+                _fortschritt = value;
+                OnPropertyChanged();
+            }
+        }
+
+        /// <summary>
+        /// Pfad des Firmenlogos (Datei "Logo.*" im Firmendaten-Ordner), leer wenn es keines gibt.
+        /// </summary>
+        public string LogoPfad
+        {
+            get
+            {
+                try
+                {
+                    if (!Directory.Exists(Paths.FirmendatenRoot)) return string.Empty;
+                    string[] bildEndungen = { ".png", ".jpg", ".jpeg", ".bmp", ".gif" };
+                    string logo = Directory.GetFiles(Paths.FirmendatenRoot, "Logo.*", SearchOption.TopDirectoryOnly)
+                        .FirstOrDefault(datei => bildEndungen.Contains(Path.GetExtension(datei).ToLowerInvariant()));
+                    return logo ?? string.Empty;
+                }
+                catch (Exception ex)
+                {
+                    Logger.Warning("Firmenlogo nicht lesbar: " + ex.Message);
+                    return string.Empty;
+                }
+            }
+        }
+
+        #endregion
+
+        #region Ersteinstellungen
+
+        /// <summary>
+        /// Zeigt eine Seite der Ersteinstellungen. Beim ersten Aufruf öffnet sich das Fenster der Ersteinstellungen
+        /// und der Aufruf kehrt erst zurück, wenn sie abgeschlossen sind. Seiten, die es (noch) nicht gibt, werden
+        /// in Blätterrichtung übersprungen; nach der letzten Seite sind die Ersteinstellungen abgeschlossen.
+        /// </summary>
+        public void SwitchContentErsteinstellungen(Schritte schritt)
+        {
+            if (schritt == Schritte.VorEinNetzwerk)
+            {
+                // Die Seite zur Netzwerkdatenbank ist nicht im Quelltext enthalten.
+                Logger.Warning("Ersteinstellungen: Netzwerkbetrieb einrichten ist nicht verfügbar.");
+                MessageBox.Show("Das Einrichten einer Netzwerkdatenbank ist in dieser Version nicht verfügbar. WelleNex verwendet die lokale Datenbank.",
+                                "Ersteinstellungen", MessageBoxButton.OK, MessageBoxImage.Information);
+                return;
+            }
+
+            int ziel = Array.IndexOf(Ersteinstellungen, schritt);
+            if (ziel < 0)
+            {
+                Logger.Error("Ersteinstellungen: unbekannter Schritt " + schritt);
+                return;
+            }
+            int aktuell = Array.IndexOf(Ersteinstellungen, _aktuellerSchritt);
+            int richtung = ziel < aktuell ? -1 : 1;
+
+            UserControl seite = ErsteinstellungsSeite(Ersteinstellungen[ziel]);
+            while (seite == null)
+            {
+                ziel += richtung;
+                if (ziel >= Ersteinstellungen.Length)
+                {
+                    ErsteinstellungenAbschliessen();
+                    return;
+                }
+                if (ziel < 0)
+                {
+                    ziel = 0;
+                    richtung = 1;
+                }
+                seite = ErsteinstellungsSeite(Ersteinstellungen[ziel]);
+            }
+
+            _aktuellerSchritt = Ersteinstellungen[ziel];
+            Fortschritt = FortschrittJeSchritt[_aktuellerSchritt];
+
+            if (_ersteinstellungenView != null)
+            {
+                _ersteinstellungenView.SeiteAnzeigen(seite);
+                return;
+            }
+            _ersteinstellungenView = new ErsteinstellungenView(this);
+            _ersteinstellungenView.SeiteAnzeigen(seite);
+            try
+            {
+                _ersteinstellungenView.ShowDialog();
+            }
+            finally
+            {
+                _ersteinstellungenView = null;
+            }
+        }
+
+        private static UserControl ErsteinstellungsSeite(Schritte schritt)
+        {
+            switch (schritt)
+            {
+                case Schritte.VorEinMigration:
+                    return MigrationCheck.Instance;
+                case Schritte.VorEinWillkommen:
+                    return Willkommen.Instance;
+                case Schritte.VorEinBank:
+                    return Bank.Instance;
+                default:
+                    // Themes, Firmendaten und Druckvorlagen haben keine Seite im Quelltext.
+                    return null;
+            }
+        }
+
+        private void ErsteinstellungenAbschliessen()
+        {
+            Logger.Information("Ersteinstellungen abgeschlossen.");
+            Fortschritt = 100;
+            _aktuellerSchritt = Schritte.VorEinMigration;
+            if (_ersteinstellungenView != null)
+            {
+                _ersteinstellungenView.DialogResult = true;
+            }
+        }
+
+        /// <summary>
+        /// Übernahme der Daten einer Vorgängerversion. Der Übernahmeschritt (V12) ist nicht im Quelltext enthalten:
+        /// der Benutzer erfährt es, die Ersteinstellungen gehen mit der Willkommensseite weiter.
+        /// </summary>
+        public void MigrationStarten()
+        {
+            Logger.Warning("Ersteinstellungen: Datenübernahme aus der Vorgängerversion ist nicht verfügbar.");
+            MessageBox.Show("Die Übernahme der Daten aus der Vorgängerversion ist in dieser Version nicht verfügbar. Die Einrichtung wird ohne Datenübernahme fortgesetzt.",
+                            "Datenübernahme", MessageBoxButton.OK, MessageBoxImage.Information);
+            SwitchContentErsteinstellungen(Schritte.VorEinWillkommen);
+        }
+
+        /// <summary>
+        /// Legt in einer leeren Firma (Mandant) ein paar Beispieldatensätze an: Anreden, Zahlungsarten,
+        /// einen Musterkunden und einen Beispielartikel. Vorhandene Daten bleiben unberührt.
+        /// </summary>
+        public void DemodatenInMandantLaden()
+        {
+            try
+            {
+                ListeneintraegeAnlegen("CustomerSalutation", "Herr", "Frau", "Firma");
+                ListeneintraegeAnlegen("Zahlungsart", "Bar", "Überweisung");
+
+                if (!StaticTables.Customers.Collection.Any())
+                {
+                    var kunde = new Customer(false)
+                    {
+                        Anrede = "Firma",
+                        Firma = "Musterfirma GmbH",
+                        Vorname = "Max",
+                        Nachname = "Mustermann",
+                        Straße = "Musterstraße 1",
+                        PLZ = "1010",
+                        Ort = "Wien",
+                        Land = "Österreich",
+                        Email = "office@musterfirma.example"
+                    };
+                    DbModel.DAL.Customer.UpdateInsertDelete(kunde);
+                }
+
+                if (!StaticTables.Products.Collection.Any())
+                {
+                    var artikel = new Product(false)
+                    {
+                        Name = "Beispielartikel",
+                        Description = "Ein Artikel zum Ausprobieren",
+                        Unit = "Stk",
+                        SalesPrice = 10m
+                    };
+                    DbModel.DAL.Product.UpdateInsertDelete(artikel, false, false);
+                }
+                Logger.Information("Demodaten geladen.");
+            }
+            catch (Exception ex)
+            {
+                Logger.Error("Demodaten konnten nicht geladen werden: " + ex);
+            }
+        }
+
+        private static void ListeneintraegeAnlegen(string section, params string[] werte)
+        {
+            if (StaticTables.Lists.Collection.Any(eintrag => eintrag.Section == section)) return;
+            for (int i = 0; i < werte.Length; i++)
+            {
+                DbModel.DAL.List.UpdateInsertDelete(new List { Section = section, Val = werte[i], SortIndex = i.ToString() });
+            }
+        }
+
+        #endregion
+
+        #region Lizenz (Mirage)
+
+        /// <summary>
+        /// Zeigt eine Seite der Lizenzierung oder führt ihren Schritt aus.
+        /// </summary>
+        /// <param name="schritt">MirageGesperrt, MirageKasseHinweis, MirageModuleAktivieren oder MirageUpgrade.</param>
+        /// <param name="schluessel">Der Lizenzschlüssel (Seriennummer) für Hinweis und Upgrade.</param>
+        public void SwitchContentMirage(Schritte schritt, string schluessel)
+        {
+            switch (schritt)
+            {
+                case Schritte.MirageGesperrt:
+                    MirageSeiteAnzeigen(mirage => new Gesperrt(mirage));
+                    break;
+                case Schritte.MirageKasseHinweis:
+                    MirageSeiteAnzeigen(mirage => new KasseHinweis(schluessel, mirage));
+                    break;
+                case Schritte.MirageModuleAktivieren:
+                    // Die Seite der Zusatzpakete ist nicht im Quelltext enthalten: zurück zum Aufrufer.
+                    Logger.Information("Lizenz: Zusatzpakete aktivieren ist nicht verfügbar.");
+                    MirageSchliessen(false);
+                    break;
+                case Schritte.MirageUpgrade:
+                    MirageSchliessen(LizenzUpgrade(schluessel));
+                    break;
+                default:
+                    Logger.Error("Lizenz: kein Lizenzschritt " + schritt);
+                    break;
+            }
+        }
+
+        private void MirageSeiteAnzeigen(Func<MirageStart, UserControl> seiteErstellen)
+        {
+            if (_mirageStart != null)
+            {
+                _mirageStart.SeiteAnzeigen(seiteErstellen(_mirageStart));
+                return;
+            }
+            _mirageStart = new MirageStart();
+            _mirageStart.SeiteAnzeigen(seiteErstellen(_mirageStart));
+            try
+            {
+                _mirageStart.ShowDialog();
+            }
+            finally
+            {
+                _mirageStart = null;
+            }
+        }
+
+        private void MirageSchliessen(bool ergebnis)
+        {
+            if (_mirageStart != null)
+            {
+                _mirageStart.DialogResult = ergebnis;
+            }
+        }
+
+        /// <summary>
+        /// Registriert den Schlüssel online und aktiviert ihn; danach wird die Lizenz neu geprüft.
+        /// </summary>
+        private static bool LizenzUpgrade(string schluessel)
+        {
+            LicHandler lizenz = CredentialManager.LicHandler;
+            if (lizenz == null)
+            {
+                Logger.Warning("Lizenz-Upgrade nicht möglich: keine gültige Lizenz.");
+                MessageBox.Show("Die Lizenz kann nicht erweitert werden, da keine gültige Lizenzdatei vorliegt.",
+                                "Lizenz", MessageBoxButton.OK, MessageBoxImage.Warning);
+                return false;
+            }
+            if (string.IsNullOrWhiteSpace(schluessel) || !lizenz.CheckKeyValid(schluessel))
+            {
+                MessageBox.Show("Die Seriennummer ist ungültig.", "Lizenz", MessageBoxButton.OK, MessageBoxImage.Warning);
+                return false;
+            }
+
+            string version = Assembly.GetExecutingAssembly().GetName().Version.ToString();
+            string fehler = LicHandler.GetLizenzierungFehler(
+                lizenz.Register("WelleNex 2016", version, schluessel, Settings.Instance.FirmenEmail, Settings.Instance.Firma), true);
+            if (!string.IsNullOrEmpty(fehler))
+            {
+                Logger.Warning("Lizenz-Upgrade: " + fehler);
+                MessageBox.Show(fehler, "Lizenz", MessageBoxButton.OK, MessageBoxImage.Warning);
+                return false;
+            }
+            lizenz.Activate(schluessel);
+            CredentialManager.LizenzPruefen();
+            Logger.Information("Lizenz-Upgrade durchgeführt.");
+            return true;
+        }
+
+        #endregion
+
+        #region Beenden
+
+        /// <summary>
+        /// Beendet das Programm (z. B. wenn die Datenbank fehlt oder die Lizenz gesperrt ist),
+        /// nachdem laufende Hintergrundvorgänge abgeschlossen sind.
         /// </summary>
         public void Beenden()
         {
             Logger.Information("Programm wird beendet.");
-            Environment.Exit(0);
+            App.Shutdown(true);
         }
+
+        #endregion
+
+        #region INotifyPropertyChanged
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        private void OnPropertyChanged([CallerMemberName] string propertyName = null)
+        {
+            var handler = PropertyChanged;
+            if (handler != null)
+            {
+                handler(this, new PropertyChangedEventArgs(propertyName));
+            }
+        }
+
+        #endregion
     }
 }

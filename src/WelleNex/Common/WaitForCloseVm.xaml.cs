@@ -17,8 +17,9 @@ namespace WelleNex.Common
         /// <summary>
         /// Creates a new instance of the type WaitForCloseVM.
         /// </summary>
-        public WaitForCloseVm()
+        public WaitForCloseVm(ShutdownType type)
         {
+            Type = type;
             Init();
         }
 

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using WelleNex._Resources.Languages;
 using Microsoft.Win32;
 using WelleNex.Windows.View;
-using WelleNex.Windows.ViewModel;
 
 
 #endregion

@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Windows;
-using Logger = WelleNex.FileUtility.Logger;
 
 namespace WelleNex.FileUtility
 {

@@ -1,5 +1,8 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.IO;
+using System.Linq;
+using System.Reflection;
 using WelleNex._Resources;
 
 namespace WelleNex.GeoData
@@ -52,6 +55,16 @@ namespace WelleNex.GeoData
         {
             _entries = new List<GeoDataEntry>();
             GeoData = new ReadOnlyCollection<GeoDataEntry>(_entries);
+
+            // Die Orte kommen aus den eingebetteten OpenGeoDB-Tabellen (*.tab) des Programms.
+            Assembly assembly = typeof(GeoDataFinder).Assembly;
+            foreach (string name in assembly.GetManifestResourceNames().Where(n => n.EndsWith(".tab")))
+            {
+                using (var reader = new StreamReader(assembly.GetManifestResourceStream(name)))
+                {
+                    LoadEntriesFromResource(reader.ReadToEnd().Replace("\r", string.Empty));
+                }
+            }
         }
 
         private static void LoadEntriesFromResource(string resource)

@@ -56,10 +56,10 @@ namespace WelleNex.DbModel.DAL
             {
                 if (kassenbuchEintrag.Datum.HasValue && (kassenbuchEintrag.KassenbuchKasse != null))
                 {
-                    if (Apps.Cashbook.CashBookViewModel.Instance.NextNumberAltesSystemBeibehalten)
+                    if (Apps.CashBook.CashBookViewModel.Instance.NextNumberAltesSystemBeibehalten)
                     {
                         // Argument altes System beibehalten gilt nur für 1 Eintrag
-                        Apps.Cashbook.CashBookViewModel.Instance.NextNumberAltesSystemBeibehalten = false;
+                        Apps.CashBook.CashBookViewModel.Instance.NextNumberAltesSystemBeibehalten = false;
                     }
                     else
                     {

@@ -1,0 +1,151 @@
+using System;
+using System.Diagnostics;
+using System.Globalization;
+using System.Linq;
+using System.Threading;
+using System.Windows;
+using System.Windows.Markup;
+using System.Windows.Threading;
+using WelleNex.Common;
+using WelleNex.ExceptionHandler;
+
+namespace WelleNex
+{
+    /// <summary>
+    /// Die Anwendung: Start, Beenden und Neustart des Programms.
+    /// </summary>
+    public partial class App : Application
+    {
+        #region Felder
+
+        private static readonly object Sperre = new object();
+        private static bool _beendenLaeuft;
+        private static bool _wartenLaeuft;
+
+        #endregion
+
+        #region Start
+
+        protected override void OnStartup(StartupEventArgs e)
+        {
+            base.OnStartup(e);
+
+            var kultur = new CultureInfo("de-AT");
+            Thread.CurrentThread.CurrentCulture = kultur;
+            Thread.CurrentThread.CurrentUICulture = kultur;
+            CultureInfo.DefaultThreadCurrentCulture = kultur;
+            CultureInfo.DefaultThreadCurrentUICulture = kultur;
+            FrameworkElement.LanguageProperty.OverrideMetadata(typeof(FrameworkElement),
+                new FrameworkPropertyMetadata(XmlLanguage.GetLanguage(kultur.IetfLanguageTag)));
+
+            DispatcherUnhandledException += App_DispatcherUnhandledException;
+
+            new Start().Show();
+        }
+
+        private void App_DispatcherUnhandledException(object sender, DispatcherUnhandledExceptionEventArgs e)
+        {
+            Handler.HandleException(e.Exception);
+            e.Handled = true;
+        }
+
+        #endregion
+
+        #region Beenden und Neustart
+
+        /// <summary>
+        /// Beendet das Programm.
+        /// </summary>
+        /// <param name="wartenAufHintergrund">true: zuerst warten (mit Wartefenster), bis kein Hintergrundvorgang mehr läuft.</param>
+        public static void Shutdown(bool wartenAufHintergrund)
+        {
+            Beenden(wartenAufHintergrund, WaitForCloseVm.ShutdownType.Shutdown);
+        }
+
+        /// <summary>
+        /// Beendet das Programm und startet es neu.
+        /// </summary>
+        /// <param name="wartenAufHintergrund">true: zuerst warten (mit Wartefenster), bis kein Hintergrundvorgang mehr läuft.</param>
+        public static void Restart(bool wartenAufHintergrund)
+        {
+            Beenden(wartenAufHintergrund, WaitForCloseVm.ShutdownType.Restart);
+        }
+
+        private static void Beenden(bool wartenAufHintergrund, WaitForCloseVm.ShutdownType art)
+        {
+            Application anwendung = Current;
+            if (anwendung == null)
+            {
+                if (art == WaitForCloseVm.ShutdownType.Restart) NeuStarten();
+                Environment.Exit(0);
+                return;
+            }
+            if (!anwendung.Dispatcher.CheckAccess())
+            {
+                anwendung.Dispatcher.BeginInvoke(new Action(() => Beenden(wartenAufHintergrund, art)));
+                return;
+            }
+
+            if (wartenAufHintergrund)
+            {
+                lock (Sperre)
+                {
+                    if (_beendenLaeuft || _wartenLaeuft) return;
+                    _wartenLaeuft = true;
+                }
+                try
+                {
+                    // Das ViewModel beendet selbst, sobald (oder wenn schon jetzt) kein Hintergrundvorgang mehr läuft.
+                    var viewModel = new WaitForCloseVm(art);
+                    lock (Sperre)
+                    {
+                        if (_beendenLaeuft) return;
+                    }
+                    Logger.Information("Warten auf Hintergrundvorgänge vor dem " + (art == WaitForCloseVm.ShutdownType.Restart ? "Neustart." : "Beenden."));
+                    new WaitForCloseView(viewModel).ShowDialog();
+                }
+                finally
+                {
+                    lock (Sperre)
+                    {
+                        _wartenLaeuft = false;
+                    }
+                }
+                return;
+            }
+
+            lock (Sperre)
+            {
+                if (_beendenLaeuft) return;
+                _beendenLaeuft = true;
+            }
+            Logger.Information(art == WaitForCloseVm.ShutdownType.Restart ? "Programm wird neu gestartet." : "Programm wird beendet.");
+            if (art == WaitForCloseVm.ShutdownType.Restart) NeuStarten();
+            // Erst nach dem laufenden Ereignis beenden, damit aufrufende Fenster sauber zurückkehren.
+            anwendung.Dispatcher.BeginInvoke(new Action(() => anwendung.Shutdown()), DispatcherPriority.Normal);
+        }
+
+        private static void NeuStarten()
+        {
+            try
+            {
+                string[] argumente = Environment.GetCommandLineArgs().Skip(1).ToArray();
+                var info = new ProcessStartInfo(Environment.ProcessPath ?? Process.GetCurrentProcess().MainModule.FileName)
+                {
+                    UseShellExecute = false
+                };
+                foreach (string argument in argumente)
+                {
+                    info.ArgumentList.Add(argument);
+                }
+                Process.Start(info);
+            }
+            catch (Exception ex)
+            {
+                Logger.Error("Neustart fehlgeschlagen: " + ex);
+            }
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,61 @@
+using System;
+using System.Windows;
+using WelleNex.DbModel;
+using WelleNex.DbModel.TableDescription;
+
+namespace WelleNex.Home
+{
+    /// <summary>
+    /// Die Startseite im Hauptfenster.
+    /// </summary>
+    public partial class StartView
+    {
+        public StartView()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Legt einen neuen Mitarbeiter an, der danach in den Kasseneinstellungen einer Registrierkasse
+        /// als Kassier zugeordnet werden kann.
+        /// </summary>
+        public void NeuerKassier()
+        {
+            var eingabe = new NeuerKassierView();
+            if (eingabe.ShowDialog() != true) return;
+
+            var kassier = new Employee
+            {
+                Vorname = eingabe.Vorname,
+                Nachname = eingabe.Nachname,
+                EmailFirma = eingabe.Email,
+                IdKassenbuchKassa = -1,
+                // Das Passwort setzt der Kassier bei der ersten Anmeldung.
+                IstSetzePasswort = true
+            };
+            try
+            {
+                DbModel.DAL.Employee.UpdateInsertDelete(kassier);
+                StaticTables.Employees.Refresh(RefreshArt.Erzwingen);
+                Logger.Information("Neuer Kassier angelegt: " + kassier.VollerName);
+                MessageBox.Show("Der Kassier " + kassier.VollerName + " wurde angelegt. Ordnen Sie ihn in den Kasseneinstellungen einer Registrierkasse zu.",
+                                "Neuer Kassier", MessageBoxButton.OK, MessageBoxImage.Information);
+            }
+            catch (Exception ex)
+            {
+                Logger.Error("Neuer Kassier konnte nicht gespeichert werden: " + ex);
+                MessageBox.Show("Der Kassier konnte nicht gespeichert werden.", "Neuer Kassier", MessageBoxButton.OK, MessageBoxImage.Error);
+            }
+        }
+
+        private void ButtonKasse_Click(object sender, RoutedEventArgs e)
+        {
+            ContentView.Instance.KassenViewOeffnen();
+        }
+
+        private void ButtonNeuerKassier_Click(object sender, RoutedEventArgs e)
+        {
+            NeuerKassier();
+        }
+    }
+}

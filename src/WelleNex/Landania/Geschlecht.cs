@@ -1,0 +1,12 @@
+namespace WelleNex.Landania
+{
+    /// <summary>
+    /// Anrede einer Partei im Inkassoauftrag.
+    /// </summary>
+    public enum Geschlecht
+    {
+        Firma,
+        Herr,
+        Frau
+    }
+}
