@@ -4,7 +4,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows.Input;
 using WelleNex.DbModel;
-using WelleNex.DbModel.StaticTables;
+using static WelleNex.DbModel.StaticTables;
 using WelleNex.DbModel.TableDescription;
 using WelleNex.Helper;
 

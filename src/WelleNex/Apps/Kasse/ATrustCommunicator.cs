@@ -297,7 +297,7 @@ namespace WelleNex.Apps.Kasse
 		{
 			string hash = string.Empty;
 			DecryptDecodeResult res = hashBytes != null
-										  ? (DecryptDecodeResult)Sha256.HashBytes(ref hashBytes[0], Information.UBound(hashBytes), ref hash)
+										  ? (DecryptDecodeResult)Sha256.HashBytes(ref hashBytes[0], hashBytes.Length, ref hash)
 										  : string.IsNullOrEmpty(hashData)
 												? DecryptDecodeResult.Error
 												: (DecryptDecodeResult)Sha256.HashString(hashData, ref hash);

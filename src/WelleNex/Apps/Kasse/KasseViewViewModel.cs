@@ -301,7 +301,7 @@ namespace WelleNex.Apps.Kasse
         {
             get
             {
-                return AktBuchungIndex >= 0 && BuchungsParkhaus.Any() ? BuchungsParkhaus[AktBuchungIndex] : null;
+                return AktBuchungIndex >= 0 && AktBuchungIndex < BuchungsParkhaus.Count ? BuchungsParkhaus[AktBuchungIndex] : null;
             }
         }
 
@@ -956,8 +956,8 @@ namespace WelleNex.Apps.Kasse
             }
         }
 
-        public bool BuchungsBtnsEnabled { get { return AktBuchung != null && AktBuchung.BuchungStatus == RegKasseStatus.Bearbeitet; } }
-        public bool BuchungsBtnZahlungEnabled { get { return AktBuchung != null && AktBuchung.Positionen.Any() && AktBuchung.BuchungStatus == RegKasseStatus.Bearbeitet; } }
+        public bool BuchungsBtnsEnabled { get { return AktBuchung != null && (AktBuchung.BuchungStatus == RegKasseStatus.Bearbeitet || AktBuchung.BuchungStatus == RegKasseStatus.Geschlossen); } }
+        public bool BuchungsBtnZahlungEnabled { get { return AktBuchung != null && AktBuchung.Positionen.Any() && (AktBuchung.BuchungStatus == RegKasseStatus.Bearbeitet || AktBuchung.BuchungStatus == RegKasseStatus.Geschlossen); } }
         #endregion // Sichtbarkeiten
 
         #endregion // Steuerung
@@ -1555,7 +1555,7 @@ namespace WelleNex.Apps.Kasse
                             p.UpdateInsert(AktBuchung.ID);
                             if (speicherart != SpeicherArt.Storno && speicherart != SpeicherArt.Test && speicherart != SpeicherArt.Parken && p.ID > 0 && p.Produkt != null && p.Produkt.UseStock)
                             {
-                                var movement = new ProductMovement(p.Produkt.ID, AktEmployee.VollerName, AktBuchung.ID, p.Menge)
+                                var movement = new ProductMovement(p.Produkt.ID, AktEmployee.VollerName, AktBuchung.ID, p.Menge, false)
                                 {
                                     Comment = "Registrierkasse: Beleg Nr.: " + AktBuchung.Buchungnummer
                                 };
@@ -2234,7 +2234,7 @@ namespace WelleNex.Apps.Kasse
             if (AktBuchung == null) return;
             var idnull = AktBuchung.Positionen.Where(posi => posi.ID < 1).Select(posi => AktBuchung.Positionen.IndexOf(posi)).ToList();
 
-            foreach (var i in idnull)
+            foreach (var i in idnull.OrderByDescending(x => x))
             {
                 AktBuchung.Positionen.RemoveAt(i);
                 PositionenListe.RemoveAt(i);
@@ -2307,6 +2307,7 @@ namespace WelleNex.Apps.Kasse
                 grundber.RunWorkerCompleted += (sender, args) =>
                 {
                     StornoGrundControllerSichtbar = false;
+                    if (StornoGrundController.Ergebnis != true) return;
                     AktBuchung.StornoGrund = StornoGrundController.Grund;
                     BuchungSpeichern(SpeicherArt.Storno);
                 };
@@ -2620,7 +2621,7 @@ namespace WelleNex.Apps.Kasse
         private void LoggereintragRabatt(bool? euro, decimal? betrag)
         {
             var tat = euro == null ? RegKasseLogger.LogTatDetail.RabattAbzugZiel : euro.Value ? RegKasseLogger.LogTatDetail.RabattAbzugWaehrung : RegKasseLogger.LogTatDetail.RabattAbzugProzent;
-            var wert = betrag != null ? tat == RegKasseLogger.LogTatDetail.RabattProzent ? string.Format("{0:P}", betrag.Value) : string.Format("{0:c}", betrag.Value) : string.Empty;
+            var wert = betrag != null ? tat == RegKasseLogger.LogTatDetail.RabattAbzugProzent ? string.Format("{0} %", betrag.Value) : string.Format("{0:c}", betrag.Value) : string.Empty;
             RegKasseLogger.Buchung(AktBuchung, AktEmployee).Edit(tat, null, null, RegKasseLogger.LogTat.Keine, wert);
         }
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
-using WelleNex.Apps.Rechnung;
 using WelleNex.Common;
 using WelleNex.DbModel;
 using WelleNex.DbModel.TableDescription;
@@ -62,7 +61,7 @@ namespace WelleNex.Apps.Kasse
             RabattEuro = Rabatt;
 
             var kunde = StaticTables.Customers.Collection.FirstOrDefault(x => x.ID == buchung.IdKunde);
-            _gewaehlterKunde = kunde == null ? new RegKasseKunde(true) : new RegKasseKunde(kunde);
+            GewaehlterKunde = kunde == null ? new RegKasseKunde(true) : new RegKasseKunde(kunde);
 
             _gewaehlterEmployee = StaticTables.Employees.Collection.FirstOrDefault(x => x.ID == buchung.IdMitarbeiter) ??
                                   StartInitModel.AktuellerBenutzer.EmployeeZuMitarbeiter;

@@ -1,6 +1,6 @@
 using System.ComponentModel;
 using System.Linq;
-using WelleNex.DbModel.StaticTables;
+using static WelleNex.DbModel.StaticTables;
 using WelleNex.DbModel.TableDescription;
 
 namespace WelleNex.Apps.Kasse

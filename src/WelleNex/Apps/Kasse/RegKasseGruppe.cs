@@ -1,5 +1,5 @@
 using System.Linq;
-using WelleNex.DbModel.StaticTables;
+using static WelleNex.DbModel.StaticTables;
 
 namespace WelleNex.Apps.Kasse
 {

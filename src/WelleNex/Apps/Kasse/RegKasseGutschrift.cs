@@ -377,6 +377,7 @@ namespace WelleNex.Apps.Kasse
 
                 RegKasseInstance.RegKasseBondruck(id.ID, true, false);
                 log.Edit();
+                args.Result = true;
             };
             background.RunWorkerCompleted += (sender, args) =>
             {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using WelleNex.DbModel.StaticTables;
+using static WelleNex.DbModel.StaticTables;
 using WelleNex.DbModel.TableDescription;
 
 namespace WelleNex.Apps.Kasse

@@ -44,7 +44,17 @@ namespace WelleNex.Apps.Kasse
             GutschriftEcKarte,
             GutschriftGutschein,
             EndlostagEin,
-            EndlostagAus
+            EndlostagAus,
+            // Rabatt auf den ganzen Beleg (Zielsumme, in Währung, in Prozent)
+            RabattAbzugZiel,
+            RabattAbzugWaehrung,
+            RabattAbzugProzent,
+            // Rechnung aus der Kasse bezahlt (Kassenbewegung zur Rechnung)
+            BarBezahltRechnung,
+            EcBezahltRechnung,
+            GutscheinBezahltRechnung,
+            // kein Detail: gleich Leer (als letztes, damit es keine Werte verschiebt); die Logger schreiben dafür einen leeren Text ins Journal
+            Keine = Leer
         }
 
         public enum LogArt

@@ -17,8 +17,8 @@ namespace WelleNex.DbModel.ListLabel
             {
                 kassenAnalyse.Add(new Apps.Kasse.KasseAnalyse()
                 {
-                    Artikelgruppe = "keine Daten vorhanden",
-                    Bediener = string.Empty,
+                    Artikelgruppe = string.Empty,
+                    Bediener = "keine Daten vorhanden",
                     BrtNetMwst = new List<WelleNex.Apps.Kasse.KasseBrutNettMwst>(),
                     Menge = 0,
                     Zahlungsart = string.Empty

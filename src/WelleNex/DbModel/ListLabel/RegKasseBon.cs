@@ -120,7 +120,7 @@ namespace WelleNex.DbModel.ListLabel
 
         public RegKasseBonPositionen(KassenbuchungGutschrift position, List<KeyValuePair<decimal, string>> legende)
         {
-            this.idProduct = position.IdKassenbuchungPosition;
+            this.idProduct = StaticTables.KassenbuchungPositionen.Collection.Where(x => x.ID == position.IdKassenbuchungPosition).Select(x => x.IdProdukt).FirstOrDefault();
             this.Legende = legende;
             this.Name = position.Name;
             this.Nummer = position.Nummer;

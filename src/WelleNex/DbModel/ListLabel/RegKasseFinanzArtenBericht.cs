@@ -28,7 +28,7 @@ namespace WelleNex.DbModel.ListLabel
 
             if (!seiten.Any())
             {
-                seiten.Add(new RegKasseFinanzArtenBericht() { ZahlungArt = "keine Zahlungen vorhadnen", Anzahl = 0 });
+                seiten.Add(new RegKasseFinanzArtenBericht() { ZahlungArt = "keine Zahlungen vorhanden", Anzahl = 0 });
             }
             return seiten.OrderBy(o => o.ZahlungArt).ToList();
         }

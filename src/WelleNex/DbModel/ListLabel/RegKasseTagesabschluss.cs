@@ -7,6 +7,8 @@ namespace WelleNex.DbModel.ListLabel
     {
         internal RegKasseTagesabschluss(Kassentag tag, Kassenkassa kasse)
         {
+            Kassa = kasse;
+            Kassatag = tag;
             Kassenbericht = RegKasseKassenbericht.CreateKassenbericht(tag);
             FinanzInfos = RegKasseFinanzArtenBericht.Create(kasse, null, null, tag == null ? 0 : tag.ID);
             BedienerInfos = RegKasseBedienerBericht.Create(kasse, null, null, tag == null ? 0 : tag.ID);
