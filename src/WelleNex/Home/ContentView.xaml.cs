@@ -45,7 +45,7 @@ namespace WelleNex.Home
             if (OffeneKassenView == null)
             {
                 Logger.Information("Registrierkasse wird geöffnet.");
-                OffeneKassenView = new KasseView(new KasseViewViewModel());
+                OffeneKassenView = new KasseView();
             }
             ContentControlAnsicht.Content = OffeneKassenView;
             HauptfensterAufStart();
