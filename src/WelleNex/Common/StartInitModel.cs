@@ -9,6 +9,7 @@ using System.Windows;
 using System.Windows.Controls;
 using WelleNex.Credentials;
 using WelleNex.DbModel;
+using WelleNex.DbModel.DBUpdate;
 using WelleNex.DbModel.TableDescription;
 using WelleNex.Einstellungen;
 using WelleNex.Einstellungen.MeineFirma;
@@ -397,6 +398,24 @@ namespace WelleNex.Common
             CredentialManager.LizenzPruefen();
             Logger.Information("Lizenz-Upgrade durchgeführt.");
             return true;
+        }
+
+        #endregion
+
+        #region Datenbank
+
+        /// <summary>
+        /// Stellt die Datenbank bereit: fehlt die Datei oder hat sie keine Tabellen, wird sie aus dem Schema neu
+        /// angelegt, sonst auf die aktuelle Version gebracht.
+        /// </summary>
+        /// <returns>true, wenn die Datenbank danach auf dem aktuellen Stand ist.</returns>
+        public bool DatenbankBereitstellen()
+        {
+            if (!Paths.DatenbankMain.Existiert() || DbModel.DAL.DalBase.SQL_get_scalar("SELECT COUNT(*) FROM Setting") == null)
+            {
+                return DbAktualisierung.Erstellen();
+            }
+            return DbAktualisierung.Aktualisieren();
         }
 
         #endregion

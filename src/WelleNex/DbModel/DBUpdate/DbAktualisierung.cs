@@ -11,22 +11,12 @@ using WelleNex.FileUtility;
 namespace WelleNex.DbModel.DBUpdate
 {
     /// <summary>
-    /// Stellt beim Start die Datenbank bereit: legt eine neue aus dem Schema an oder bringt eine vorhandene mit den
-    /// Schritten aus <see cref="DbUpdateInfo"/> auf <see cref="DbUpdateInfo.CurrentDbVersion"/>.
+    /// Legt eine neue Datenbank aus dem Schema an oder bringt eine vorhandene mit den Schritten aus
+    /// <see cref="DbUpdateInfo"/> auf <see cref="DbUpdateInfo.CurrentDbVersion"/> (aufgerufen beim Start von StartInitModel).
     /// </summary>
     public static class DbAktualisierung
     {
         private const string SchemaResource = "WelleNex._Resources.Datenbank.Schema.sql";
-
-        /// <returns>true, wenn die Datenbank danach auf dem aktuellen Stand ist.</returns>
-        public static bool Bereitstellen()
-        {
-            if (!Paths.DatenbankMain.Existiert() || DalBase.SQL_get_scalar("SELECT COUNT(*) FROM Setting") == null)
-            {
-                return Erstellen();
-            }
-            return Aktualisieren();
-        }
 
         /// <summary>
         /// Legt die Datenbankdatei an (sofern nötig), führt das Schema aus und vermerkt die aktuelle Version.
