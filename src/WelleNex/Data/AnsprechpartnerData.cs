@@ -3,7 +3,7 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Windows.Input;
-using StAnsprechpartner = WelleNex.DbModel.StaticTables.Ansprechpartner;
+using WelleNex.DbModel;
 using WelleNex.DbModel.TableDescription;
 #endregion
 
@@ -124,9 +124,9 @@ namespace WelleNex.Data
         private void AktualisierenExecute(object o)
         {
             AnsprechpartnerCollection.Remove(_realAnsprechpartner);
-            StAnsprechpartner.Collection.Remove(_realAnsprechpartner);
+            StaticTables.Ansprechpartner.Collection.Remove(_realAnsprechpartner);
             AnsprechpartnerCollection.Add(Ansprechpartner);
-            StAnsprechpartner.Collection.Add(Ansprechpartner);
+            StaticTables.Ansprechpartner.Collection.Add(Ansprechpartner);
             OnSwitchToList();
         }
 
@@ -138,7 +138,7 @@ namespace WelleNex.Data
         private void HinzufuegenExecute(object o)
         {
             AnsprechpartnerCollection.Add(Ansprechpartner);
-            StAnsprechpartner.Collection.Add(Ansprechpartner);
+            StaticTables.Ansprechpartner.Collection.Add(Ansprechpartner);
             OnSwitchToList();
         }
 

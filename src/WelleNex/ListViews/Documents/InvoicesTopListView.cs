@@ -11,6 +11,9 @@ using WelleNex.Extensions.Lists;
 using WelleNex._Resources.Languages;
 using WelleNex.Wizard;
 using Kassenbewegung = WelleNex.DbModel.TableDescription.Kassenbewegung;
+using DokumentRechnung = WelleNex.DbModel.TableDescription.DokumentRechnung;
+using ActionLog = WelleNex.DbModel.TableDescription.ActionLog;
+using Payment = WelleNex.DbModel.TableDescription.Payment;
 
 namespace WelleNex.ListViews.Documents
 {
@@ -79,10 +82,6 @@ namespace WelleNex.ListViews.Documents
                     if (InvoicesListView.Instance.SelectedRechnung.Status != DokStatus.Storno)
                     {
                         var newRechnung = (DokumentRechnung)InvoicesListView.Instance.SelectedRechnung.Clone();
-                        if (!RegistrierkassenEinlagenEntnehmen())
-                        {
-                            return;
-                        }
 
                         if (newRechnung.Positionen.Where(p => p.Product != null && p.Product.UseStock).Count() > 0)
                         {
@@ -97,6 +96,10 @@ namespace WelleNex.ListViews.Documents
                             {
                                 return;
                             }
+                        }
+                        if (!RegistrierkassenEinlagenEntnehmen())
+                        {
+                            return;
                         }
                         newRechnung.Status = DokStatus.Storno;
                         newRechnung.WiederholungStatus = false;
@@ -128,7 +131,7 @@ namespace WelleNex.ListViews.Documents
                 var kbEntnahme = new Kassenbewegung(InvoicesListView.Instance.RegistrierkassenErweiterung.EmpKassenkassa.ID, InvoicesListView.Instance.RegistrierkassenErweiterung.EmpKassentag.ID, InvoicesListView.Instance.RegistrierkassenErweiterung.Mitarbeiter.ID,
                     InvoicesListView.Instance.RegistrierkassenErweiterung.Mitarbeiter.Vorname, InvoicesListView.Instance.RegistrierkassenErweiterung.Mitarbeiter.Nachname, item.Text, RegKasseJournalAnsicht.Entnahme, item.Betrag, item.BewegungTyp)
                     { IdDokumentRechnung = InvoicesListView.Instance.SelectedRechnung.ID };
-                DbModel.DAL.Kassenbewegung.UpdateInsert(kbEntnahme);
+                DbModel.DAL.Kassenbewegung.UpdateInsert(kbEntnahme, true);
                 var detail = (RegKasseLogger.LogTatDetail)
                     (kbEntnahme.BewegungTyp == RegKasseZahlArt.Bar ? RegKasseLogger.LogTatDetail.BarBezahltRechnung :
                     (kbEntnahme.BewegungTyp == RegKasseZahlArt.EcKarte ? RegKasseLogger.LogTatDetail.EcBezahltRechnung :
@@ -163,7 +166,7 @@ namespace WelleNex.ListViews.Documents
                     InvoicesListView.Instance.Helper.DoInsertUpdateDelete(newone, ElementAction.Update, origin);
                     InvoicesListView.Instance.SelectedRechnung = newone;
                 }
-                else if (InvoicesListView.Instance.SelectedRechnung.Status == DokStatus.NichtBezahlt)
+                else if (InvoicesListView.Instance.SelectedRechnung.Status != DokStatus.Storno)
                 {
                     var payment = new Payment();
                     if (origin.IstAnInkassoBueroGesendetWorden)

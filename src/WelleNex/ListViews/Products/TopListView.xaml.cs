@@ -169,7 +169,7 @@ namespace WelleNex.ListViews.Products
 
         private void ButtonEdit_Click(object sender, RoutedEventArgs e)
         {
-            System.Windows.MessageBox.Show("ToDo");
+            ApplicationCommands.Open.Execute(ListView.Instance.ListViewProdukte.SelectedItem, this);
         }
 
         private void ButtonImport_Click(object sender, RoutedEventArgs e)
