@@ -6,7 +6,7 @@ using System.Reflection;
 using WelleNex._Resources.Languages;
 using WelleNex.Apps.Kasse;
 using WelleNex.Common;
-using WelleNex.Common.Export;
+using static WelleNex.Common.Export;
 
 namespace WelleNex.DbModel.TableDescription
 {
