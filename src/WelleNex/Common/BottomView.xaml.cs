@@ -47,25 +47,25 @@ namespace WelleNex.Common
 			{
 				ButtonEmailText.Text = PublicConst.StandardEmailDe;
 				ButtonHomepageText.Text = PublicConst.StandardHomepageDe;
-				ButtonHomepageImage.Source = new BitmapImage(new Uri("/JalvaVia;component/_Resources/16/flagDe.png", UriKind.RelativeOrAbsolute));
+				ButtonHomepageImage.Source = new BitmapImage(new Uri("/WelleNex;component/_Resources/16/flagDe.png", UriKind.RelativeOrAbsolute));
 			}
 			else if (CommonCode.ApplicationCountrySetting.ID == (int)CountrySettings.AT)
 			{
 				ButtonEmailText.Text = PublicConst.StandardEmailAt;
 				ButtonHomepageText.Text = PublicConst.StandardHomepageAt;
-				ButtonHomepageImage.Source = new BitmapImage(new Uri("/JalvaVia;component/_Resources/16/flagAt.png", UriKind.RelativeOrAbsolute));
+				ButtonHomepageImage.Source = new BitmapImage(new Uri("/WelleNex;component/_Resources/16/flagAt.png", UriKind.RelativeOrAbsolute));
 			}
 			else if (CommonCode.ApplicationCountrySetting.ID == (int)CountrySettings.CH)
 			{
 				ButtonEmailText.Text = PublicConst.StandardEmailCh;
 				ButtonHomepageText.Text = PublicConst.StandardHomepageCh;
-				ButtonHomepageImage.Source = new BitmapImage(new Uri("/JalvaVia;component/_Resources/16/flagCh.png", UriKind.RelativeOrAbsolute));
+				ButtonHomepageImage.Source = new BitmapImage(new Uri("/WelleNex;component/_Resources/16/flagCh.png", UriKind.RelativeOrAbsolute));
 			}
 			else if (CommonCode.ApplicationCountrySetting.ID == (int)CountrySettings.Neutral)
 			{
 				ButtonEmailText.Text = PublicConst.StandardEmailCom;
 				ButtonHomepageText.Text = PublicConst.StandardHomepageCom;
-				ButtonHomepageImage.Source = new BitmapImage(new Uri("/JalvaVia;component/_Resources/16/earth2.png", UriKind.RelativeOrAbsolute));
+				ButtonHomepageImage.Source = new BitmapImage(new Uri("/WelleNex;component/_Resources/16/earth2.png", UriKind.RelativeOrAbsolute));
 			}
 		}
 
