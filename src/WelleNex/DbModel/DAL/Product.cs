@@ -86,9 +86,7 @@ namespace WelleNex.DbModel.DAL
             }
             if (product.CodeNr.Value != s)
             {
-                string msg = Hochzaehlen.GetMessageBoxTextWithExamples(product.CodeNr.Value, s);
-                System.Windows.MessageBoxResult res = System.Windows.MessageBox.Show(msg, Strings.NUMMERNSYSTEM_HAT_SICH_GEAENDERT, System.Windows.MessageBoxButton.YesNo);
-                if (res == System.Windows.MessageBoxResult.Yes)
+                if (NummernsystemUebernehmen(Hochzaehlen.GetMessageBoxTextWithExamples(product.CodeNr.Value, s)))
                 {
                     Hochzaehlen r2 = new Hochzaehlen(product.CodeNr.Value);
                     Settings.Instance.ArtikelnummerNn = r2.SourceString;
@@ -99,6 +97,11 @@ namespace WelleNex.DbModel.DAL
                 Hochzaehlen r = new Hochzaehlen(product.CodeNr.Value);
                 Settings.Instance.ArtikelnummerNn = r.SourceString;
             }
+        }
+
+        private static bool NummernsystemUebernehmen(string meldung)
+        {
+            return System.Windows.MessageBox.Show(meldung, Strings.NUMMERNSYSTEM_HAT_SICH_GEAENDERT, System.Windows.MessageBoxButton.YesNo) == System.Windows.MessageBoxResult.Yes;
         }
 
         /// <summary>
