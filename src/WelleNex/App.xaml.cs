@@ -4,10 +4,16 @@ using System.Globalization;
 using System.Linq;
 using System.Threading;
 using System.Windows;
+using System.Windows.Controls.Primitives;
 using System.Windows.Markup;
 using System.Windows.Threading;
+using WelleNex.Backup;
 using WelleNex.Common;
+using WelleNex.DbModel;
+using WelleNex.Einstellungen;
 using WelleNex.ExceptionHandler;
+using WelleNex.Extensions;
+using WelleNex.FileUtility;
 
 namespace WelleNex
 {
@@ -39,8 +45,51 @@ namespace WelleNex
                 new FrameworkPropertyMetadata(XmlLanguage.GetLanguage(kultur.IetfLanguageTag)));
 
             DispatcherUnhandledException += App_DispatcherUnhandledException;
+            // Klickstatistik: jeder Knopf im Programm zählt seine Klicks (Logger.Statistik).
+            EventManager.RegisterClassHandler(typeof(ButtonBase), ButtonBase.ClickEvent,
+                new RoutedEventHandler((sender, args) => Logger.Statistik(((FrameworkElement)sender).Uid + "_" + ((FrameworkElement)sender).Name)));
 
+            var start = StartInitModel.Instance;
+            bool ersterStart = !Paths.DatenbankMain.Existiert();
+            if (!start.DatenbankBereitstellen())
+            {
+                MessageBox.Show("Die Datenbank konnte nicht bereitgestellt werden. Einzelheiten stehen im Protokoll.", "WelleNex",
+                    MessageBoxButton.OK, MessageBoxImage.Error);
+                start.Beenden();
+                return;
+            }
+            if (!start.LizenzPruefen())
+            {
+                // Lizenzfenster; ohne gültige Lizenz endet der Start hier.
+                start.SwitchContentMirage(StartInitModel.Schritte.MirageGesperrt, string.Empty);
+                start.Beenden();
+                return;
+            }
+            if (ersterStart)
+            {
+                start.SwitchContentErsteinstellungen(StartInitModel.Schritte.VorEinMigration);
+            }
+            if (!Anmelden())
+            {
+                start.Beenden();
+                return;
+            }
+            AutoBackup.DoBackup();
             new Start().Show();
+        }
+
+        /// <summary>
+        /// Mit Passwortschutz (Einstellung NutzePasswort) meldet sich ein Mitarbeiter an, bevor das Hauptfenster kommt.
+        /// </summary>
+        private static bool Anmelden()
+        {
+            if (!Settings.Instance.NutzePasswort || !StaticTables.Employees.Collection.Any(x => !x.IstGeloescht))
+            {
+                return true;
+            }
+            LoPaEmViewModel.Instance.AnsichtInitiieren(LoPaEmViewModel.LpeAnsicht.Programmstart, LoPaEmViewModel.LpeUnterAnsicht.Keine, true);
+            new WellenexWindow { Content = new LoginPasswortEmailControl(), DataContext = LoPaEmViewModel.Instance, SizeToContent = SizeToContent.WidthAndHeight }.ShowDialog();
+            return StartInitModel.AktuellerBenutzer != null;
         }
 
         private void App_DispatcherUnhandledException(object sender, DispatcherUnhandledExceptionEventArgs e)

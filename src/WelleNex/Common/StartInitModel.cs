@@ -420,6 +420,25 @@ namespace WelleNex.Common
 
         #endregion
 
+        #region Lizenz
+
+        /// <summary>
+        /// Prüft die Lizenz (LicHandler) und online, ob die Seriennummer gesperrt ist.
+        /// </summary>
+        /// <returns>false: ohne gültige Lizenz oder mit gesperrter Seriennummer startet das Programm nicht.</returns>
+        public bool LizenzPruefen()
+        {
+            CredentialManager.LizenzPruefen();
+            if (CredentialManager.Credential.IsExpired)
+            {
+                Logger.Warning("Keine gültige Lizenz: das Programm wird nicht gestartet.");
+                return false;
+            }
+            return LizenzPruefung.Instance.Pruefen() != Lizenzierungsstati.Gesperrt;
+        }
+
+        #endregion
+
         #region Beenden
 
         /// <summary>

@@ -9,9 +9,15 @@ namespace WelleNex.ExceptionHandler
     {
         public static bool CheckAusfuehren()
         {
+            return CheckAusfuehren("http://updates.example/app2016/update.asp");
+        }
+
+        /// <param name="serverAdresse">Adresse der Update-Abfrage (ohne Parameter).</param>
+        public static bool CheckAusfuehren(string serverAdresse)
+        {
             var ver = Assembly.GetExecutingAssembly().GetName().Version.ToString();
 
-            var PageURL = "http://updates.example/app2016/update.asp?ver=" + ver;
+            var PageURL = serverAdresse + "?ver=" + ver;
 
             var str = GetHtmlPageSource(PageURL);
             if (!str.Equals(""))

@@ -24,7 +24,9 @@ namespace WelleNex.Einstellungen
         public enum LpeAnsicht
         {
             /// <summary>Kassier wechseln: die Mitarbeiter der Registrierkasse des aktuellen Benutzers</summary>
-            Regkasse
+            Regkasse,
+            /// <summary>Anmeldung beim Programmstart: alle Mitarbeiter, die nicht gelöscht sind</summary>
+            Programmstart
         }
 
         /// <summary>
@@ -177,6 +179,8 @@ namespace WelleNex.Einstellungen
             {
                 case LpeAnsicht.Regkasse:
                     return RegKasseInstance.ErhalteKassenEmployees();
+                case LpeAnsicht.Programmstart:
+                    return DbModel.StaticTables.Employees.Collection.Where(x => !x.IstGeloescht);
                 default:
                     return Enumerable.Empty<Employee>();
             }
