@@ -38,7 +38,7 @@ namespace WelleNex.Dokumente
             return gruppenSummen;
         }
 
-        public static DokumentSummen Berechnung(this Dokument dokument)
+        public static DokumentSummen Berechnung(Dokument dokument)
         {
             if (dokument == null || dokument.Positionen == null) return null;
 
