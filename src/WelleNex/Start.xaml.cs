@@ -137,6 +137,24 @@ namespace WelleNex
         }
 
         /// <summary>
+        /// Zeigt eine Liste mit ihrer Kopfleiste (z. B. OffersTopListView und OffersListView).
+        /// </summary>
+        public void Zeigen(object kopf, object inhalt)
+        {
+            Wechseln(new Ansicht(kopf, inhalt));
+        }
+
+        private void ButtonStartseite_Click(object sender, System.Windows.RoutedEventArgs e)
+        {
+            SwitchContent(SwitchContentType.Home);
+        }
+
+        private void ButtonZurueck_Click(object sender, System.Windows.RoutedEventArgs e)
+        {
+            SwitchContent(SwitchContentType.Last);
+        }
+
+        /// <summary>
         /// Öffnet die Online-Hilfe zum Thema.
         /// </summary>
         public void ShowHelp(SwitchHelp hilfe)

@@ -2,6 +2,8 @@ using System;
 using System.Windows;
 using WelleNex.DbModel;
 using WelleNex.DbModel.TableDescription;
+using WelleNex.Einstellungen;
+using WelleNex.ListViews.Documents;
 
 namespace WelleNex.Home
 {
@@ -46,6 +48,49 @@ namespace WelleNex.Home
                 Logger.Error("Neuer Kassier konnte nicht gespeichert werden: " + ex);
                 MessageBox.Show("Der Kassier konnte nicht gespeichert werden.", "Neuer Kassier", MessageBoxButton.OK, MessageBoxImage.Error);
             }
+        }
+
+        private void Liste_Click(object sender, RoutedEventArgs e)
+        {
+            switch ((string)((FrameworkElement)sender).Tag)
+            {
+                case "Angebote":
+                    Start.Instance.Zeigen(OffersTopListView.Instance, OffersListView.Instance);
+                    break;
+                case "Auftraege":
+                    Start.Instance.Zeigen(OrderConfirmationsTopListView.Instance, OrderConfirmationsListView.Instance);
+                    break;
+                case "Bestellungen":
+                    Start.Instance.Zeigen(OrdersTopListView.Instance, OrdersListView.Instance);
+                    break;
+                case "Lieferscheine":
+                    Start.Instance.Zeigen(DeliveryNotesTopListView.Instance, DeliveryNotesListView.Instance);
+                    break;
+                case "Rechnungen":
+                    Start.Instance.Zeigen(InvoicesTopListView.Instance, InvoicesListView.Instance);
+                    break;
+                case "Gutschriften":
+                    Start.Instance.Zeigen(CreditNotesTopListView.Instance, CreditNotesListView.Instance);
+                    break;
+                case "Kunden":
+                    Start.Instance.Zeigen(null, ListViews.Customers.ListView.Instance);
+                    break;
+                case "Lieferanten":
+                    Start.Instance.Zeigen(null, ListViews.Distributors.ListView.Instance);
+                    break;
+                case "Spediteure":
+                    Start.Instance.Zeigen(null, ListViews.Carriers.ListView.Instance);
+                    break;
+                case "Artikel":
+                    Start.Instance.Zeigen(ListViews.Products.TopListView.Instance, ListViews.Products.ListView.Instance);
+                    break;
+            }
+        }
+
+        private void ButtonEmail_Click(object sender, RoutedEventArgs e)
+        {
+            EinstellungenNurEine.Instance.FirmaEmail();
+            EinstellungenNurEine.Instance.ShowDialog();
         }
 
         private void ButtonKasse_Click(object sender, RoutedEventArgs e)
