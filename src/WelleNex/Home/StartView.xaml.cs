@@ -81,6 +81,9 @@ namespace WelleNex.Home
                 case "Spediteure":
                     Start.Instance.Zeigen(null, ListViews.Carriers.ListView.Instance);
                     break;
+                case "Statistik":
+                    Start.Instance.Zeigen(null, new Apps.SalesStatistics16.SalesStatisticsView());
+                    break;
                 case "Artikel":
                     Start.Instance.Zeigen(ListViews.Products.TopListView.Instance, ListViews.Products.ListView.Instance);
                     break;
