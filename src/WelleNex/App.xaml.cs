@@ -69,6 +69,7 @@ namespace WelleNex
             {
                 start.SwitchContentErsteinstellungen(StartInitModel.Schritte.VorEinMigration);
             }
+            start.ErstenAdminAnlegen();
             if (!Anmelden())
             {
                 start.Beenden();
@@ -79,12 +80,14 @@ namespace WelleNex
         }
 
         /// <summary>
-        /// Mit Passwortschutz (Einstellung NutzePasswort) meldet sich ein Mitarbeiter an, bevor das Hauptfenster kommt.
+        /// Mit Passwortschutz (Einstellung NutzePasswort) meldet sich ein Mitarbeiter an, bevor das Hauptfenster kommt;
+        /// ohne ihn wird der gemerkte Mitarbeiter bzw. der erste Administrator angemeldet.
         /// </summary>
         private static bool Anmelden()
         {
             if (!Settings.Instance.NutzePasswort || !StaticTables.Employees.Collection.Any(x => !x.IstGeloescht))
             {
+                StartInitModel.Instance.OhnePasswortAnmelden();
                 return true;
             }
             LoPaEmViewModel.Instance.AnsichtInitiieren(LoPaEmViewModel.LpeAnsicht.Programmstart, LoPaEmViewModel.LpeUnterAnsicht.Keine, true);

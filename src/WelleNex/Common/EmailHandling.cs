@@ -204,13 +204,13 @@ namespace WelleNex.Common
 
         private void InternerSmtpVersandt()
         {
-            EsetAbsenderAdresse = "office@versand.example";
+            EsetAbsenderAdresse = Einstellungen.Settings.Instance.InternMailAbsender;
             EsetName = "WelleNex";
-            EsetUser = "office@versand.example";
+            EsetUser = Einstellungen.Settings.Instance.InternMailAbsender;
             EsetPass = "<SMTP_PASSWORD>";
-            EsetSmtp = "ex.mail.ovh.net";
-            EsetPort = 587;
-            EsetSsl = true;
+            EsetSmtp = Einstellungen.Settings.Instance.InternMailHost;
+            EsetPort = Einstellungen.Settings.Instance.InternMailPort;
+            EsetSsl = Einstellungen.Settings.Instance.InternMailSsl;
             Logger.Information("MailInfosAssigned", "", nameof(InternerSmtpVersandt));
 
         }
@@ -380,7 +380,7 @@ namespace WelleNex.Common
 
                         meinClient = new SmtpClient()
                         {
-                            Host = "mail.ersatzversand.example",
+                            Host = Einstellungen.Settings.Instance.InternMailErsatzHost,
                             Port = EsetPort,
                             UseDefaultCredentials = false,
                             DeliveryMethod = SmtpDeliveryMethod.Network,

@@ -326,9 +326,7 @@ namespace WelleNex.Common
                     MirageSeiteAnzeigen(mirage => new KasseHinweis(schluessel, mirage));
                     break;
                 case Schritte.MirageModuleAktivieren:
-                    // Die Seite der Zusatzpakete ist nicht im Quelltext enthalten: zurück zum Aufrufer.
-                    Logger.Information("Lizenz: Zusatzpakete aktivieren ist nicht verfügbar.");
-                    MirageSchliessen(false);
+                    MirageSeiteAnzeigen(mirage => new ModuleAktivieren(mirage, schluessel));
                     break;
                 case Schritte.MirageUpgrade:
                     MirageSchliessen(LizenzUpgrade(schluessel));
@@ -337,6 +335,14 @@ namespace WelleNex.Common
                     Logger.Error("Lizenz: kein Lizenzschritt " + schritt);
                     break;
             }
+        }
+
+        /// <summary>
+        /// Hinweis zu einem Zusatzpaket im Lizenzfenster, von dem aus es getestet oder aktiviert wird.
+        /// </summary>
+        public void ZusatzpaketHinweis(CredentialModule zusatzpaket)
+        {
+            MirageSeiteAnzeigen(mirage => new KasseHinweis(zusatzpaket, mirage));
         }
 
         private void MirageSeiteAnzeigen(Func<MirageStart, UserControl> seiteErstellen)
@@ -435,6 +441,54 @@ namespace WelleNex.Common
                 return false;
             }
             return LizenzPruefung.Instance.Pruefen() != Lizenzierungsstati.Gesperrt;
+        }
+
+        #endregion
+
+        #region Benutzer
+
+        /// <summary>
+        /// Beim ersten Start gibt es noch keinen Mitarbeiter: der erste Administrator wird angelegt (Name und E-Mail aus
+        /// den Firmendaten) und bekommt die erste Registrierkasse.
+        /// </summary>
+        public void ErstenAdminAnlegen()
+        {
+            if (StaticTables.Employees.Collection.Any(x => !x.IstGeloescht)) return;
+            Settings einstellungen = Settings.Instance;
+            var admin = new Mitarbeiter
+            {
+                Vorname = string.IsNullOrWhiteSpace(einstellungen.FirmenVorname) ? "Admin" : einstellungen.FirmenVorname,
+                Nachname = string.IsNullOrWhiteSpace(einstellungen.FirmenNachname) ? "WelleNex" : einstellungen.FirmenNachname,
+                EmailAdresse = einstellungen.FirmenEmail,
+                IstAdmin = true
+            };
+            MitarbeiterHandling.Speichern(admin);
+            KasseViewModel.Instance.ErstKassaAnlegen(admin);
+            Logger.Information("Erster Administrator angelegt: " + admin.NamensHandler.Benutzername);
+        }
+
+        /// <summary>
+        /// Ohne Passwortschutz meldet sich niemand an: aktueller Benutzer wird <see cref="AnzumeldenderMitarbeiter"/>.
+        /// </summary>
+        public void OhnePasswortAnmelden()
+        {
+            Employee employee = AnzumeldenderMitarbeiter();
+            if (employee == null) return;
+            var mitarbeiter = new Mitarbeiter(employee.ID);
+            mitarbeiter.MitarbeiterAlsAktuell();
+            LoPaEmViewModel.Instance.MitarbeiterHandler.AnmeldedatenSpeichern(mitarbeiter);
+        }
+
+        /// <summary>
+        /// Der Mitarbeiter, der sich an diesem Rechner zuletzt mit gemerktem Passwort angemeldet hat, sonst der erste
+        /// Administrator, sonst der erste Mitarbeiter (jeweils weder gelöscht noch ausgetreten).
+        /// </summary>
+        public Employee AnzumeldenderMitarbeiter()
+        {
+            var aktive = StaticTables.Employees.Collection.Where(x => !x.IstGeloescht && !x.IstAusgetreten).OrderBy(x => x.ID).ToList();
+            return aktive.FirstOrDefault(x => x.LetzteLoginErfolg && x.Maschine == Environment.UserName)
+                   ?? aktive.FirstOrDefault(x => x.IstAdmin)
+                   ?? aktive.FirstOrDefault();
         }
 
         #endregion

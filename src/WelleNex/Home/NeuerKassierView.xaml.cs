@@ -3,7 +3,7 @@ using System.Windows;
 namespace WelleNex.Home
 {
     /// <summary>
-    /// Eingabe von Name und E-Mail eines neuen Kassiers.
+    /// Eingabe von Name, E-Mail und erstem Passwort eines neuen Kassiers.
     /// </summary>
     public partial class NeuerKassierView
     {
@@ -28,12 +28,17 @@ namespace WelleNex.Home
             get { return TextBoxEmail.Text.Trim(); }
         }
 
+        public string Passwort
+        {
+            get { return PasswordBoxPasswort.Password; }
+        }
+
         private void ButtonAnlegen_Click(object sender, RoutedEventArgs e)
         {
             // Die Kassenverwaltung zeigt nur Mitarbeiter mit Vor- und Nachnamen.
-            if (Vorname.Length == 0 || Nachname.Length == 0)
+            if (Vorname.Length == 0 || Nachname.Length == 0 || Passwort.Length == 0)
             {
-                MessageBox.Show("Bitte Vor- und Nachnamen eingeben.", Title, MessageBoxButton.OK, MessageBoxImage.Information);
+                MessageBox.Show("Bitte Vor- und Nachnamen und ein Passwort eingeben.", Title, MessageBoxButton.OK, MessageBoxImage.Information);
                 return;
             }
             DialogResult = true;

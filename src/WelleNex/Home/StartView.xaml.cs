@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
-using WelleNex.DbModel;
-using WelleNex.DbModel.TableDescription;
+using WelleNex.Common;
 using WelleNex.Einstellungen;
 using WelleNex.ListViews.Documents;
 
@@ -26,21 +25,18 @@ namespace WelleNex.Home
             var eingabe = new NeuerKassierView();
             if (eingabe.ShowDialog() != true) return;
 
-            var kassier = new Employee
-            {
-                Vorname = eingabe.Vorname,
-                Nachname = eingabe.Nachname,
-                EmailFirma = eingabe.Email,
-                IdKassenbuchKassa = -1,
-                // Das Passwort setzt der Kassier bei der ersten Anmeldung.
-                IstSetzePasswort = true
-            };
+            var kassier = new Mitarbeiter { Vorname = eingabe.Vorname, Nachname = eingabe.Nachname, EmailAdresse = eingabe.Email };
+            kassier.PasswortHandler.Passwort.Wert = eingabe.Passwort;
+            kassier.PasswortHandler.PasswortErforderlich = true;
+            kassier.EmailHandler.EmailErforderlich = eingabe.Email.Length > 0;
             try
             {
-                DbModel.DAL.Employee.UpdateInsertDelete(kassier);
-                StaticTables.Employees.Refresh(RefreshArt.Erzwingen);
-                Logger.Information("Neuer Kassier angelegt: " + kassier.VollerName);
-                MessageBox.Show("Der Kassier " + kassier.VollerName + " wurde angelegt. Ordnen Sie ihn in den Kasseneinstellungen einer Registrierkasse zu.",
+                kassier.MitarbeiterErstellen();
+                // Das erste Passwort ersetzt der Kassier bei der ersten Anmeldung.
+                kassier.IstSetzePasswort = true;
+                MitarbeiterHandling.Speichern(kassier);
+                Logger.Information("Neuer Kassier angelegt: " + kassier.NamensHandler.Benutzername);
+                MessageBox.Show("Der Kassier " + kassier.NamensHandler.Benutzername + " wurde angelegt. Ordnen Sie ihn in den Kasseneinstellungen einer Registrierkasse zu.",
                                 "Neuer Kassier", MessageBoxButton.OK, MessageBoxImage.Information);
             }
             catch (Exception ex)
@@ -104,6 +100,23 @@ namespace WelleNex.Home
         private void ButtonNeuerKassier_Click(object sender, RoutedEventArgs e)
         {
             NeuerKassier();
+        }
+
+        private void ButtonMitarbeiter_Click(object sender, RoutedEventArgs e)
+        {
+            if (NurAdmin()) new MitarbeiterView().ShowDialog();
+        }
+
+        private void ButtonKasseneinstellungen_Click(object sender, RoutedEventArgs e)
+        {
+            if (NurAdmin()) new KasseEinstellungenView().ShowDialog();
+        }
+
+        private static bool NurAdmin()
+        {
+            if (StartInitModel.AktuellerBenutzer.IstAdmin) return true;
+            MessageBox.Show("Nur ein Administrator kann Mitarbeiter und Kassen verwalten.", "WelleNex", MessageBoxButton.OK, MessageBoxImage.Information);
+            return false;
         }
     }
 }

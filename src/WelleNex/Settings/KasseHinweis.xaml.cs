@@ -27,8 +27,9 @@ namespace WelleNex.Einstellungen
             Weiter = new RelayCommand(new Action<object>(WeiterExecute), new Predicate<object>(WeiterCanExecute));
             InitializeComponent();
         }
-        public KasseHinweis(WelleNex.Credentials.CredentialModule zusatzpaket)
+        public KasseHinweis(WelleNex.Credentials.CredentialModule zusatzpaket, WelleNex.Mirage.MirageStart miragestart)
         {
+            _miragestart = miragestart;
             _zusatzpaket = zusatzpaket;
             Abbrechen = new RelayCommand(new Action<object>(AbbrechenExecute), new Predicate<object>(AbbrechenCanExecute));
             Weiter = new RelayCommand(new Action<object>(WeiterExecute), new Predicate<object>(WeiterCanExecute));

@@ -198,7 +198,7 @@ namespace WelleNex.Einstellungen
 		}
 		private void AenderungenSpeichern(bool loeschen = false)
 		{
-			if (!KassaIstBearbeitet() && !loeschen) return;
+			if (!KassaIstBearbeitet() && !loeschen && !IstNeu) return;
 			bool speichern = loeschen;
 			if (!loeschen)
 			{
@@ -219,10 +219,7 @@ namespace WelleNex.Einstellungen
 				OriginalKassenkassa.Name = AktuelleKassenkassa.Name;
 				OriginalKassenkassa.Ziffer = AktuelleKassenkassa.Ziffer;
 			}
-			else
-			{
-				OriginalKassenkassa.Bezeichnung = AktuelleKassenkassa.Bezeichnung;
-			}
+			OriginalKassenkassa.Bezeichnung = AktuelleKassenkassa.Bezeichnung;
 			OriginalKassenkassa.Waehrung = AktuelleKassenkassa.Waehrung;
 			OriginalKassenkassa.NaechsteBuchungNummer = AktuelleKassenkassa.NaechsteBuchungNummer;
 		}

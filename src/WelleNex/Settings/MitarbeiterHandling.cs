@@ -70,6 +70,24 @@ namespace WelleNex.Einstellungen
             DbModel.DAL.Employee.UpdateInsertDelete(employee);
         }
 
+        /// <summary>
+        /// Legt den Mitarbeiter in der Tabelle Employee an oder schreibt ihn zurück (Spalten in der Reihenfolge von
+        /// Mitarbeiter.Parameter); ein neuer Mitarbeiter erhält dabei seine Id.
+        /// </summary>
+        public static void Speichern(Mitarbeiter mitarbeiter)
+        {
+            int id;
+            DbModel.DAL.DalBase.SQL_insert_update("Employee", mitarbeiter.Id, Spalten, mitarbeiter.Parameter(), out id);
+            mitarbeiter.Id = id;
+            DbModel.StaticTables.Employees.Refresh(DbModel.RefreshArt.Erzwingen);
+        }
+
+        private static readonly string[] Spalten =
+        {
+            "Vorname", "Nachname", "EmailFirma", "Passwort", "Token", "EmailBestaetigt", "Maschine", "IstSetzePasswort",
+            "IstGeloescht", "IstMerkePasswort", "IstAdmin", "IstAusgetreten", "LetzteLoginErfolg", "LetzteLogin", "LetzteLogout"
+        };
+
         #endregion
     }
 }

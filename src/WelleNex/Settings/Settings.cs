@@ -789,6 +789,33 @@ namespace WelleNex.Einstellungen
 
         #endregion
 
+        #region Interne E-Mails
+
+        // Versand der Mitarbeiter-E-Mails (Bestätigungscode, Passwort) von diesem Arbeitsplatz (Ini-Datei)
+
+        /// <summary>SMTP-Server der internen E-Mails.</summary>
+        public string InternMailHost { get { return AlsText(internMailHost, "ex.mail.ovh.net"); } set { internMailHost.Value = value; } }
+
+        /// <summary>Ersatzserver, wenn der Versand dreimal fehlschlägt.</summary>
+        public string InternMailErsatzHost { get { return AlsText(internMailErsatzHost, "mail.ersatzversand.example"); } set { internMailErsatzHost.Value = value; } }
+
+        /// <summary>Port der beiden Server.</summary>
+        public int InternMailPort { get { return AlsInt(internMailPort, 587); } set { internMailPort.Value = AusInt(value); } }
+
+        /// <summary>Absenderadresse, zugleich Benutzername am Server.</summary>
+        public string InternMailAbsender { get { return AlsText(internMailAbsender, "office@versand.example"); } set { internMailAbsender.Value = value; } }
+
+        /// <summary>SSL zum Server.</summary>
+        public bool InternMailSsl { get { return AlsText(internMailSsl, "1") == "1"; } set { internMailSsl.Value = AusBool(value); } }
+
+        private static readonly Setting internMailHost = new Setting(EmailRegion, "InternMailHost", IniQuelle, Setting.ValueType.String);
+        private static readonly Setting internMailErsatzHost = new Setting(EmailRegion, "InternMailErsatzHost", IniQuelle, Setting.ValueType.String);
+        private static readonly Setting internMailPort = new Setting(EmailRegion, "InternMailPort", IniQuelle, Setting.ValueType.String);
+        private static readonly Setting internMailAbsender = new Setting(EmailRegion, "InternMailAbsender", IniQuelle, Setting.ValueType.String);
+        private static readonly Setting internMailSsl = new Setting(EmailRegion, "InternMailSsl", IniQuelle, Setting.ValueType.String);
+
+        #endregion
+
         #region INotifyPropertyChanged
 
         public event PropertyChangedEventHandler PropertyChanged;

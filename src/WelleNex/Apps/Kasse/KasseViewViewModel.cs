@@ -108,6 +108,12 @@ namespace WelleNex.Apps.Kasse
             ParkhausController = new UserControlParkhausListe(this);
             StornoGrundController = new UserControlStornoGrund();
             NutzerWechselController = new UserControlBenutzerWechseln();
+            // Kassier gewechselt (oder abgebrochen): der angemeldete Mitarbeiter kassiert, die Anmeldung schließt sich.
+            LoPaEmViewModel.Instance.CloseRequested += (s, a) =>
+            {
+                AktEmployee = StartInitModel.AktuellerBenutzer.EmployeeZuMitarbeiter;
+                NutzerWechselControllerSichtbar = false;
+            };
             PopupController = new UserControlPopup();
         }
 
