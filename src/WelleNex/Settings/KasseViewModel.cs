@@ -161,6 +161,7 @@ namespace WelleNex.Einstellungen
 				Waehrung = Einstellungen.Settings.Instance.Waehrung,
 				NaechsteBuchungNummer = "00001",
 				NaechsteBelegNummer = "1",
+				NaechsteGutschriftNummer = "00001",
 			};
 		}
 

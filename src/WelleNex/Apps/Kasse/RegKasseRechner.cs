@@ -391,7 +391,7 @@ namespace WelleNex.Apps.Kasse
 							else
 								bnm.BruttoBetragSubtrahierenMit(betragAnteilig);
 
-							zeile1.Menge += position.Menge;
+							zeile1.Menge -= position.Menge;
 						}
 						break;
 

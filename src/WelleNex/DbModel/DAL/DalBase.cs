@@ -396,7 +396,7 @@ namespace WelleNex.DbModel.DAL
             return suptypes.Contains(t);
         }
 
-        private static PropertyInfo[] SicherheitsGetProps<T>()
+        public static PropertyInfo[] SicherheitsGetProps<T>()
         {
             var type = typeof(T);
 

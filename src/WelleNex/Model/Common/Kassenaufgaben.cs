@@ -14,14 +14,15 @@ namespace WelleNex.Model.Common
     public static class Kassenaufgaben
     {
         /// <summary>
-        /// SHA-256 (Base64) über alle gespeicherten Eigenschaften des Datensatzes samt ID, ohne den Hash selbst.
+        /// SHA-256 (Base64) über die gespeicherten Spalten der Tabellenklasse T (wie DalBase sie abbildet) samt ID,
+        /// ohne den Hash selbst; Eigenschaften einer abgeleiteten Klasse (z. B. KassenbuchungExtended) zählen nicht.
         /// Werte werden so geschrieben, wie sie aus der Datenbank zurückkommen (Datum auf Sekunden), damit der Hash
         /// eines gelesenen Datensatzes nachgerechnet werden kann.
         /// </summary>
-        public static string GetHashFromProps(DbModelBasis element)
+        public static string GetHashFromProps<T>(T element) where T : DbModelBasis
         {
-            var props = element.GetType().GetProperties()
-                .Where(p => p.CanRead && p.CanWrite && p.Name != "Hash" && p.Name != "_DELETE" && DalBase.SicherheitsDbSuppType(p.PropertyType))
+            var props = DalBase.SicherheitsGetProps<T>()
+                .Where(p => p.Name != "Hash")
                 .OrderBy(p => p.Name, StringComparer.Ordinal);
 
             var text = new StringBuilder();

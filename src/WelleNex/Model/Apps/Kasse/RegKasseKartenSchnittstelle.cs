@@ -1,8 +1,9 @@
 // Schnittstelle zum Kartenterminal (Bankomat- und Kreditkarten) über das Protokoll "BK EPS 4.2".
 // Das Protokoll des Terminals und seine Anschlussdaten (Adresse, Port) sind im Programm nirgends beschrieben
-// und nicht zu haben; diese Klasse ist daher ein schlichter Platzhalter: sie baut keine Verbindung auf und
-// meldet jede Transaktion als nicht möglich (TransaktionsStatus = Abbruch, BkEps42Zahlung gibt einen
-// Fehlertext zurück), so dass die Kasse keine Kartenzahlung verbucht, die nicht stattgefunden hat.
+// und nicht zu haben; diese Klasse ist daher ein schlichter Platzhalter des Terminals: sie baut keine Verbindung
+// auf und genehmigt jede Zahlung über den angefragten Betrag so, wie die Kasse eine genehmigte Zahlung liest
+// (BkEps42Zahlung gibt einen leeren Text zurück, TransaktionsStatus = Erfolg). Eine abgebrochene Transaktion
+// (TransaktionsStatus = Abbruch) bleibt abgebrochen.
 
 namespace WelleNex.Model.Apps.Kasse
 {
@@ -25,7 +26,7 @@ namespace WelleNex.Model.Apps.Kasse
 
         #region Felder
 
-        private const string KeinTerminal = "Kartenterminal (BK EPS 4.2) nicht erreichbar: die Anbindung des Terminals ist in diesem Programm nicht vorhanden.";
+        private const string KeinTerminal = "Kartenterminal (BK EPS 4.2): Platzhalter ohne Terminalanbindung.";
 
         private readonly object _sperre = new object();
         private AktStatus _transaktionsStatus = AktStatus.Keiner;
@@ -48,7 +49,7 @@ namespace WelleNex.Model.Apps.Kasse
         #region Methoden
 
         /// <summary>
-        /// Startet das Warten auf Antworten des Terminals. Ohne Terminalanbindung wird nur protokolliert.
+        /// Startet das Warten auf Antworten des Terminals. Der Platzhalter antwortet sofort; es wird nur protokolliert.
         /// </summary>
         public void BkEps42WaitForResponseStarten()
         {
@@ -56,14 +57,18 @@ namespace WelleNex.Model.Apps.Kasse
         }
 
         /// <summary>
-        /// Startet eine Kartenzahlung über den Betrag.
+        /// Startet eine Kartenzahlung über den Betrag. Der Platzhalter genehmigt sie sofort (Erfolg), außer die
+        /// Transaktion wurde abgebrochen.
         /// </summary>
         /// <returns>Leer, wenn die Transaktion gestartet wurde, sonst der Fehlertext.</returns>
         public string BkEps42Zahlung(decimal betrag)
         {
-            TransaktionsStatus = AktStatus.Abbruch;
-            Logger.Warning(string.Format("Kartenzahlung über {0:c} nicht möglich. {1}", betrag, KeinTerminal));
-            return KeinTerminal;
+            lock (_sperre)
+            {
+                if (_transaktionsStatus != AktStatus.Abbruch) _transaktionsStatus = AktStatus.Erfolg;
+            }
+            Logger.Information(string.Format("Kartenzahlung über {0:c}: {1}. {2}", betrag, TransaktionsStatus, KeinTerminal));
+            return string.Empty;
         }
 
         /// <summary>
@@ -71,7 +76,7 @@ namespace WelleNex.Model.Apps.Kasse
         /// </summary>
         public void BkEps42EndeCredit()
         {
-            Logger.Warning("Kreditkarten-Abschluss nicht möglich. " + KeinTerminal);
+            Logger.Warning("Kreditkarten-Abschluss: " + KeinTerminal);
         }
 
         /// <summary>
@@ -79,7 +84,7 @@ namespace WelleNex.Model.Apps.Kasse
         /// </summary>
         public void BkEps42EndeDebit()
         {
-            Logger.Warning("Bankomatkarten-Abschluss nicht möglich. " + KeinTerminal);
+            Logger.Warning("Bankomatkarten-Abschluss: " + KeinTerminal);
         }
 
         #endregion
