@@ -50,6 +50,8 @@ namespace WelleNex
                 new RoutedEventHandler((sender, args) => Logger.Statistik(((FrameworkElement)sender).Uid + "_" + ((FrameworkElement)sender).Name)));
 
             var start = StartInitModel.Instance;
+            start.NetzwerkOrdnerAnwenden();
+            start.ZustandLaden();
             bool ersterStart = !Paths.DatenbankMain.Existiert();
             if (!start.DatenbankBereitstellen())
             {
@@ -101,6 +103,12 @@ namespace WelleNex
         #endregion
 
         #region Beenden und Neustart
+
+        protected override void OnExit(ExitEventArgs e)
+        {
+            StartInitModel.Instance.ZustandSpeichern();
+            base.OnExit(e);
+        }
 
         /// <summary>
         /// Beendet das Programm.

@@ -13,6 +13,7 @@ using WelleNex.DbModel.DBUpdate;
 using WelleNex.DbModel.TableDescription;
 using WelleNex.Einstellungen;
 using WelleNex.Einstellungen.MeineFirma;
+using WelleNex.Extensions.ElementState;
 using WelleNex.FileUtility;
 using WelleNex.Mirage;
 
@@ -158,10 +159,11 @@ namespace WelleNex.Common
         {
             if (schritt == Schritte.VorEinNetzwerk)
             {
-                // Die Seite zur Netzwerkdatenbank ist nicht im Quelltext enthalten.
-                Logger.Warning("Ersteinstellungen: Netzwerkbetrieb einrichten ist nicht verfügbar.");
-                MessageBox.Show("Das Einrichten einer Netzwerkdatenbank ist in dieser Version nicht verfügbar. WelleNex verwendet die lokale Datenbank.",
-                                "Ersteinstellungen", MessageBoxButton.OK, MessageBoxImage.Information);
+                // Der Netzwerkzweig liegt außerhalb der Reihenfolge (von der Migrations- und der Willkommensseite aus).
+                if (_ersteinstellungenView != null)
+                {
+                    _ersteinstellungenView.SeiteAnzeigen(Netzwerk.Instance);
+                }
                 return;
             }
 
@@ -219,15 +221,19 @@ namespace WelleNex.Common
                     return MigrationCheck.Instance;
                 case Schritte.VorEinWillkommen:
                     return Willkommen.Instance;
+                case Schritte.VorEinFirmendaten:
+                    return Firmendaten.Instance;
                 case Schritte.VorEinBank:
                     return Bank.Instance;
+                case Schritte.VorEinTemplates:
+                    return Templates.Instance;
                 default:
-                    // Themes, Firmendaten und Druckvorlagen haben keine Seite im Quelltext.
+                    // Für die Farbschemen (Themes) hält der Quelltext nichts: weiter zur nächsten Seite.
                     return null;
             }
         }
 
-        private void ErsteinstellungenAbschliessen()
+        public void ErsteinstellungenAbschliessen()
         {
             Logger.Information("Ersteinstellungen abgeschlossen.");
             Fortschritt = 100;
@@ -236,6 +242,62 @@ namespace WelleNex.Common
             {
                 _ersteinstellungenView.DialogResult = true;
             }
+        }
+
+        /// <summary>
+        /// Schritt Druckvorlagen: kopiert die mitgelieferten Druckvorlagen (Paths.ReportsTemplateOrdner) in den
+        /// Druckvorlagenordner der Firma (Paths.ReportsInUseOrdner). Vorhandene bleiben, außer leeren, die ein Druck
+        /// vorher bei Bedarf angelegt hat.
+        /// </summary>
+        /// <returns>false, wenn die mitgelieferten Druckvorlagen fehlen.</returns>
+        public bool DruckvorlagenEinrichten()
+        {
+            string quelle = Paths.ReportsTemplateOrdner.AbsoluterPfadIntern;
+            if (!Directory.Exists(quelle))
+            {
+                Logger.Error("Die mitgelieferten Druckvorlagen fehlen: " + quelle);
+                return false;
+            }
+            bool erfolg = true;
+            foreach (string vorlage in Directory.GetFiles(quelle, "*.lst"))
+            {
+                string ziel = Path.Combine(Paths.ReportsInUseOrdner.AbsoluterPfad, Path.GetFileName(vorlage));
+                if (!File.Exists(ziel) || new FileInfo(ziel).Length == 0)
+                {
+                    erfolg &= Paths.DateiKopieren(vorlage, ziel, true);
+                }
+            }
+            Logger.Information("Druckvorlagen eingerichtet: " + Paths.ReportsInUseOrdner.AbsoluterPfadIntern);
+            return erfolg;
+        }
+
+        /// <summary>
+        /// Schritt Netzwerk: die Firmendaten (Datenbank, Druckvorlagen, Bilder) liegen ab jetzt im gemeinsamen Ordner.
+        /// Gibt es dort noch keine Datenbank, wird sie angelegt, sonst die vorhandene benutzt.
+        /// </summary>
+        /// <returns>false, wenn der Ordner nicht erreichbar ist oder die Datenbank nicht bereitsteht.</returns>
+        public bool NetzwerkdatenbankEinrichten(string ordner)
+        {
+            if (string.IsNullOrWhiteSpace(ordner) || !Directory.Exists(ordner))
+            {
+                Logger.Warning("Netzwerkordner nicht erreichbar: " + ordner);
+                return false;
+            }
+            Settings.Instance.NetzwerkOrdner = ordner;
+            Settings.Instance.NetworkInUse = "1";
+            NetzwerkOrdnerAnwenden();
+            return DatenbankBereitstellen();
+        }
+
+        /// <summary>
+        /// Im Netzwerkbetrieb (Einstellungen NetworkInUse, NetzwerkOrdner) liegen die Firmendaten im gemeinsamen Ordner;
+        /// beim Start vor dem ersten Zugriff auf die Datenbank.
+        /// </summary>
+        public void NetzwerkOrdnerAnwenden()
+        {
+            if (!Settings.Instance.IstNetzwerkModus || string.IsNullOrEmpty(Settings.Instance.NetzwerkOrdner)) return;
+            Paths.SetzeRoots(Paths.InstallRoot, Paths.WellenexdatRoot, Settings.Instance.NetzwerkOrdner, Paths.NutzerdatenRoot);
+            Logger.Information("Netzwerkbetrieb: Firmendaten in " + Paths.FirmendatenRoot);
         }
 
         /// <summary>
@@ -415,6 +477,8 @@ namespace WelleNex.Common
             {
                 return DbAktualisierung.Erstellen();
             }
+            // Die Version steht in den Einstellungen dieser Datenbank (nach dem Wechsel in den Netzwerkordner neu lesen).
+            StaticTables.Settings.Refresh(RefreshArt.Erzwingen);
             return DbAktualisierung.Aktualisieren();
         }
 
@@ -435,6 +499,40 @@ namespace WelleNex.Common
                 return false;
             }
             return LizenzPruefung.Instance.Pruefen() != Lizenzierungsstati.Gesperrt;
+        }
+
+        #endregion
+
+        #region Ansicht der Listen
+
+        /// <summary>
+        /// Lädt beim Start die gemerkte Ansicht der Listen (Spaltenreihenfolge und -breiten) aus Paths.ZustandDatei.
+        /// </summary>
+        public void ZustandLaden()
+        {
+            if (!Paths.ZustandDatei.Existiert()) return;
+            using (var datei = File.OpenRead(Paths.ZustandDatei.AbsoluterPfadIntern))
+            {
+                ElementStateOperations.Load(datei);
+            }
+        }
+
+        /// <summary>
+        /// Speichert beim Beenden die Ansicht der Listen in Paths.ZustandDatei.
+        /// </summary>
+        public void ZustandSpeichern()
+        {
+            try
+            {
+                using (var datei = File.Create(Paths.ZustandDatei.AbsoluterPfad))
+                {
+                    ElementStateOperations.Save(datei);
+                }
+            }
+            catch (Exception ex)
+            {
+                Logger.Warning("Ansicht der Listen nicht gespeichert: " + ex.Message);
+            }
         }
 
         #endregion

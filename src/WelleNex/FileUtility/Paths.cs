@@ -123,6 +123,8 @@ namespace WelleNex.FileUtility
         public static readonly Objekt LogDatei = new Objekt("WelleNex.log", Dateiebene.Benutzerdatei, Herkunft.Zeugbar, Vorgehen.Bedarf);
         public static readonly Objekt StatsDatei = new Objekt("Statistik.ini", Dateiebene.Benutzerdatei, Herkunft.Zeugbar, Vorgehen.Bedarf);
         public static readonly Objekt EinstellungenDatei = new Objekt("WelleNex.ini", Dateiebene.Benutzerdatei, Herkunft.Zeugbar, Vorgehen.Bedarf);
+        /// <summary>Gemerkte Ansicht der Listen (Spaltenreihenfolge und -breiten, ElementStateOperations).</summary>
+        public static readonly Objekt ZustandDatei = new Objekt("Zustand.xml", Dateiebene.Benutzerdatei, Herkunft.Zeugbar, Vorgehen.Bedarf);
         public static readonly Objekt DruckerConfig = new Objekt("Drucker", Dateiebene.Benutzerdatei);
         public static readonly Objekt MailSignaturenOrdner = new Objekt("Signaturen", Dateiebene.Benutzerdatei);
         public static readonly Objekt MailSignaturDateiPlainText = new Objekt("Standardsignatur.txt", MailSignaturenOrdner, Herkunft.Zeugbar, Vorgehen.Bedarf);

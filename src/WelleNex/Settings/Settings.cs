@@ -276,7 +276,7 @@ namespace WelleNex.Einstellungen
         public string BetreffSchlussrechnung { get { return AlsText(betreffSchlussrechnung, "Schlussrechnung "); } set { betreffSchlussrechnung.Value = value; } }
 
         /// <summary>Druckvorlage neuer Belege.</summary>
-        public string Standardvorlage { get { return standardvorlage.Value; } set { standardvorlage.Value = value; } }
+        public string Standardvorlage { get { return AlsText(standardvorlage, "Standardvorlage.lst"); } set { standardvorlage.Value = value; } }
 
         /// <summary>Logo auf neuen Belegen zeigen: "True"/"False" (bool.TryParse).</summary>
         public string Logo { get { return logo.Value; } set { logo.Value = value; } }
@@ -355,7 +355,7 @@ namespace WelleNex.Einstellungen
         private static readonly Setting betreffRechnung = new Setting(DokumenteRegion, "BetreffRechnung", DatenbankQuelle, Setting.ValueType.String); // Standard: "Rechnung "
         private static readonly Setting betreffSammelrechnung = new Setting(DokumenteRegion, "BetreffSammelrechnung", DatenbankQuelle, Setting.ValueType.String); // Standard: "Sammelrechnung "
         private static readonly Setting betreffSchlussrechnung = new Setting(DokumenteRegion, "BetreffSchlussrechnung", DatenbankQuelle, Setting.ValueType.String); // Standard: "Schlussrechnung "
-        private static readonly Setting standardvorlage = new Setting(DokumenteRegion, "Standardvorlage", DatenbankQuelle, Setting.ValueType.String);
+        private static readonly Setting standardvorlage = new Setting(DokumenteRegion, "Standardvorlage", DatenbankQuelle, Setting.ValueType.String); // Standard: "Standardvorlage.lst"
         private static readonly Setting logo = new Setting(DokumenteRegion, "Logo", DatenbankQuelle, Setting.ValueType.String);
         private static readonly Setting faelligkeit = new Setting(DokumenteRegion, "Faelligkeit", DatenbankQuelle, Setting.ValueType.String);
         private static readonly Setting faelligkeitZeit = new Setting(DokumenteRegion, "FaelligkeitZeit", DatenbankQuelle, Setting.ValueType.String); // Standard: "14"
@@ -764,6 +764,9 @@ namespace WelleNex.Einstellungen
         /// <summary><see cref="NetworkInUse"/> als Schalter.</summary>
         public bool IstNetzwerkModus { get { return NetworkInUse == "1"; } }
 
+        /// <summary>Im Netzwerkbetrieb der gemeinsame Ordner der Firmendaten (Datenbank, Druckvorlagen, Bilder).</summary>
+        public string NetzwerkOrdner { get { return netzwerkOrdner.Value; } set { netzwerkOrdner.Value = value; } }
+
         /// <summary>Version der Datenbank (Zahl als Text); der Start und das Datenbank-Update tragen sie ein.</summary>
         public string DbVersion { get { return dbVersion.Value; } set { dbVersion.Value = value; } }
 
@@ -785,6 +788,7 @@ namespace WelleNex.Einstellungen
         }
 
         private static readonly Setting networkInUse = new Setting(DatenbankRegion, "NetworkInUse", IniQuelle, Setting.ValueType.StringInt);
+        private static readonly Setting netzwerkOrdner = new Setting(DatenbankRegion, "NetzwerkOrdner", IniQuelle, Setting.ValueType.String);
         private static readonly Setting dbVersion = new Setting(DatenbankRegion, "DbVersion", DatenbankQuelle, Setting.ValueType.String);
 
         #endregion

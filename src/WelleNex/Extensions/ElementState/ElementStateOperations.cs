@@ -11,7 +11,8 @@ namespace WelleNex.Extensions.ElementState
     public static class ElementStateOperations
     {
         private static readonly object Sperre = new object();
-        private static readonly ConditionalWeakTable<DependencyObject, ElementState> Zustaende = new ConditionalWeakTable<DependencyObject, ElementState>();
+        // Erst beim ersten Element angelegt: Laden und Speichern der Zustandsdatei brauchen keine WPF-Typen.
+        private static ConditionalWeakTable<DependencyObject, ElementState> _zustaende;
         private static Persistency _persistency = new Persistency();
 
         #region Werte
@@ -96,7 +97,8 @@ namespace WelleNex.Extensions.ElementState
         {
             lock (Sperre)
             {
-                return Zustaende.GetValue(element, e => new ElementState(e));
+                if (_zustaende == null) _zustaende = new ConditionalWeakTable<DependencyObject, ElementState>();
+                return _zustaende.GetValue(element, e => new ElementState(e));
             }
         }
     }

@@ -138,6 +138,14 @@ namespace WelleNex.Extensions.Lists
                 }
 
                 _tableHandler.Collection.CollectionChanged += QuelleGeaendert;
+
+                // Gemerkte Spaltenreihenfolge (ColumnOrder über PropertyState) herstellen, Verschiebungen mitschreiben
+                var liste = GetListView();
+                if (liste != null && liste.View is GridView)
+                {
+                    liste.OrderColumns();
+                    ((GridView)liste.View).Columns.CollectionChanged += liste.ColumnOrderChanged;
+                }
             }
             Filtern();
         }

@@ -99,7 +99,7 @@ namespace WelleNex.Extensions.Lists
 
         public string ColumnOrder
         {
-            private get { return (string)GetValue(ColumnOrderProperty); }
+            get { return (string)GetValue(ColumnOrderProperty); }
             set { SetValue(ColumnOrderProperty, value); }
         }
 

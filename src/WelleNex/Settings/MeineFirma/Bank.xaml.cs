@@ -24,6 +24,7 @@ namespace WelleNex.Einstellungen.MeineFirma
         public Bank()
         {
             InitializeComponent();
+            DataContext = Settings.Instance;
             StartInitModel.Instance.Fortschritt = 80;
         }
 
