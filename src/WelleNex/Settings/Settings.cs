@@ -789,6 +789,23 @@ namespace WelleNex.Einstellungen
 
         #endregion
 
+        #region E-Rechnung
+
+        // Adressen des Webservice 2.0 des Unternehmensserviceportals (ER>B) für die e-Rechnung an den Bund (Ini-Datei)
+
+        private const string ERechnungRegion = "ERechnung";
+
+        /// <summary>ER>B-Webservice für die Zustellung.</summary>
+        public string ERechnungWebservice { get { return AlsText(eRechnungWebservice, "https://txm.portal.at/at.gv.bmf.erb/V2"); } set { eRechnungWebservice.Value = value; } }
+
+        /// <summary>ER>B-Webservice des Testsystems.</summary>
+        public string ERechnungWebserviceTest { get { return AlsText(eRechnungWebserviceTest, "https://txm.portal.at/at.gv.bmf.erb.test/V2"); } set { eRechnungWebserviceTest.Value = value; } }
+
+        private static readonly Setting eRechnungWebservice = new Setting(ERechnungRegion, "ERechnungWebservice", IniQuelle, Setting.ValueType.String);
+        private static readonly Setting eRechnungWebserviceTest = new Setting(ERechnungRegion, "ERechnungWebserviceTest", IniQuelle, Setting.ValueType.String);
+
+        #endregion
+
         #region INotifyPropertyChanged
 
         public event PropertyChangedEventHandler PropertyChanged;

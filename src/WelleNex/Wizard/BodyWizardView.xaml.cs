@@ -94,7 +94,7 @@ namespace WelleNex.Wizard
                 MessageBoxResult result = MessageBox.Show(Strings.UM_PROVISIONEN_ZU_VERRECHNEN_RECHNUNG_SPEICHERN, Strings.SPEICHERN_FRAGE, MessageBoxButton.YesNo, MessageBoxImage.Information);
                 if (result != MessageBoxResult.Yes) return;
 
-                _viewModel.Save();
+                if (!_viewModel.Save()) return;
             }
             
             _viewModel.SwitchContent(BodyWizardViewContent.Provision);

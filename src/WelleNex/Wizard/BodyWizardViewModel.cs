@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.IO;
 using System.Linq;
 using System.Windows;
 using WelleNex.Apps.Kasse;
@@ -11,6 +12,7 @@ using WelleNex.DbModel.Internal;
 using WelleNex.DbModel.TableDescription;
 using WelleNex.Extensions.Converter;
 using WelleNex.Extensions.Lists;
+using WelleNex.FileUtility;
 using WelleNex.Helper.Enums;
 using WelleNex.ListViews.Documents;
 using WelleNex._Resources.Languages;
@@ -38,6 +40,7 @@ namespace WelleNex.Wizard
         private Dokument _newDocument;
         private DokumentRechnungWiederholung _newDocumentWiederholung;
         private bool _wiederholungGeaendert;
+        private DokumentRechnung _lagerStand;
         private EventHandler _saveExecuted;
         private EventHandler _customerChanged;
 
@@ -96,6 +99,19 @@ namespace WelleNex.Wizard
             {
                 _currentContent = value;
                 OnPropertyChanged();
+            }
+        }
+
+        /// <summary>
+        /// Die Druckvorlagen im Druckvorlagenordner der Firma (Dateinamen) zur Auswahl von NewDocument.TemplateDatei.
+        /// </summary>
+        public string[] Vorlagen
+        {
+            get
+            {
+                return Paths.ReportsInUseOrdner.Existiert()
+                    ? Directory.GetFiles(Paths.ReportsInUseOrdner.AbsoluterPfad, "*.lst").Select(Path.GetFileName).OrderBy(name => name).ToArray()
+                    : new string[0];
             }
         }
 
@@ -432,6 +448,7 @@ namespace WelleNex.Wizard
 
                 if (rechnung != null)
                 {
+                    LagerBuchen(rechnung);
                     KassenbewegungenAbschliessen(rechnung, kassenbewegungen);
                     SpeichereWiederholung(rechnung);
                 }
@@ -511,6 +528,7 @@ namespace WelleNex.Wizard
                 _newDocumentWiederholung = null;
             }
             _wiederholungGeaendert = false;
+            _lagerStand = rechnung != null && rechnung.ID > 0 ? Lagerstand(rechnung) : null;
             _letzterSchritt = BodyWizardViewContent.General;
             NewDocument = dokument;
         }
@@ -662,6 +680,30 @@ namespace WelleNex.Wizard
             StaticTables.DokumentRechnungWiederholung.Collection.Add(wiederholung);
             _newDocumentWiederholung = (DokumentRechnungWiederholung)wiederholung.Clone();
             _wiederholungGeaendert = false;
+        }
+
+        /// <summary>
+        /// Bucht die Mengen der Lagerartikel, die sich seit dem letzten Speichern (bei einer neuen Rechnung: überhaupt)
+        /// geändert haben, nach Bestätigung im Dialog vom Lager ab (der Storno in der Liste bucht sie zurück).
+        /// </summary>
+        private void LagerBuchen(DokumentRechnung rechnung)
+        {
+            _wiLagerKontrolle.Instance.ShowDialog(_lagerStand, rechnung, new ActionLog { Source_ID_DokumentRechnung = rechnung.ID }, true);
+            if (_wiLagerKontrolle.Instance.DialogResult)
+            {
+                _lagerStand = Lagerstand(rechnung);
+            }
+        }
+
+        /// <summary>
+        /// Die Positionen der Rechnung, wie sie jetzt sind (Kopien), als schon gebuchter Lagerstand.
+        /// </summary>
+        private static DokumentRechnung Lagerstand(DokumentRechnung rechnung)
+        {
+            return new DokumentRechnung
+            {
+                Positionen = new ObservableCollection<DokumentPosition>(rechnung.Positionen.Select(position => (DokumentPosition)position.Clone()))
+            };
         }
 
         private void SpeichereKopierLog(Dokument dokument)

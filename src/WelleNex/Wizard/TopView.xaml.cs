@@ -26,6 +26,9 @@ namespace WelleNex.Wizard
             ButtonERechnung.Visibility = !CredentialManager.Credential.ERechnung.Aktiv
                                              ? Visibility.Collapsed
                                              : Visibility.Visible;
+            // eine Bestellung geht an einen Lieferanten, alle anderen Dokumente an einen Kunden
+            ButtonLieferant.Visibility = vm.NewDocument is DokumentBestellung ? Visibility.Visible : Visibility.Collapsed;
+            ButtonCustomer.Visibility = vm.NewDocument is DokumentBestellung ? Visibility.Collapsed : Visibility.Visible;
         }
 
         private void ButtonAktualisieren_Click(object sender, RoutedEventArgs e)

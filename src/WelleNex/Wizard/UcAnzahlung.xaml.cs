@@ -12,6 +12,13 @@ namespace WelleNex.Wizard
         {
             DataContext = new AnzahlungViewModel(wizardViewModel);
             InitializeComponent();
+
+            // die gewählte Zahlungsart (z.B. "Bar", "Kassenbuch:Name" oder "Registrierkasse") ins ViewModel
+            DropDownZahlungsart.ComboBox.SelectionChanged += (sender, args) =>
+            {
+                var eintrag = DropDownZahlungsart.ComboBox.SelectedItem as DbModel.TableDescription.List;
+                ((AnzahlungViewModel)DataContext).Zahlungsart = eintrag != null ? eintrag.Val : null;
+            };
         }
     }
 }

@@ -84,6 +84,29 @@ namespace WelleNex.Wizard
 			}
 		}
 
+		/// <summary>
+		/// RadioButtonBisZum: die Wiederholung endet am DatumBis (BisGesamt = 1), sonst nach Max Rechnungen (BisGesamt = 0).
+		/// </summary>
+		public bool BisZum
+		{
+			get { return RechnungWiederholung.BisGesamt == 1; }
+			set
+			{
+				RechnungWiederholung.BisGesamt = value ? 1 : 0;
+				OnPropertyChanged("BisZum");
+				OnPropertyChanged("Insgesamt");
+			}
+		}
+
+		/// <summary>
+		/// RadioButtonInsgesamt.
+		/// </summary>
+		public bool Insgesamt
+		{
+			get { return !BisZum; }
+			set { BisZum = !value; }
+		}
+
 		public DokumentRechnung NewDocument
 		{
 			get

@@ -36,9 +36,16 @@ namespace WelleNex.Wizard
                 if (send)
                 {
                     var xml = SerializeToString(eInvoice);
-                    eRechnungClient.Send(xml, test ? "https://txm.portal.at/at.gv.bmf.erb.test/V2" : "https://txm.portal.at/at.gv.bmf.erb/V2", username, pass, false);
+                    eRechnungClient.Send(xml, test ? Settings.Instance.ERechnungWebserviceTest : Settings.Instance.ERechnungWebservice, username, pass, false);
                     return true;
                 }
+                return false;
+            }
+            catch (InvalidOperationException ex) when (ex.Message.StartsWith("ER>B"))
+            {
+                // ER>B hat die Rechnung abgelehnt: seine Meldungen zeigen
+                Logger.Warning(ex.Message);
+                MessageBox.Show(ex.Message);
                 return false;
             }
             catch (Exception ex)

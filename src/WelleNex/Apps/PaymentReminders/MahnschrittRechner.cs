@@ -22,7 +22,7 @@ namespace WelleNex.Apps.PaymentReminders
 					Betreff = rechnung.Betreff.Value,
 					Datum = DateTime.Now,
 					Mahnspesen = mahnschritt.Mahnspesen,
-					Verzugszinsen = BerechneVerzugszinsen(rechnung.NextMahnDatum.HasValue ? rechnung.NextMahnDatum.Value : DateTime.Now, DateTime.Now, rechnung.OffeneBetragWithoutMahnkosten, VerzugszinsenAusSettings(rechnung.MahnStatus)),
+					Verzugszinsen = BerechneVerzugszinsen(rechnung.NextMahnDatum.HasValue ? rechnung.NextMahnDatum.Value : DateTime.Now, DateTime.Now, rechnung.OffeneBetragWithoutMahnkosten, mahnschritt.Verzugszinsen),
 					ZahlungsBedingungen = mahnschritt.Bedingungen,
 					Bearbeiter = rechnung.Bearbeiter,
 					ID_DokumentRechnung = rechnung.ID,

@@ -294,7 +294,13 @@ namespace WelleNex.DbModel.TableDescription
 
         public override object Clone()
         {
-            return MemberwiseClone();
+            var kopie = (DokumentRechnung)MemberwiseClone();
+            // eigene Liste der Zahlungen: Änderungen an der Kopie ändern die Zahlungen des Originals nicht
+            if (_aPayments != null)
+            {
+                kopie._aPayments = new ObservableCollection<Payment>(_aPayments);
+            }
+            return kopie;
         }
 
 

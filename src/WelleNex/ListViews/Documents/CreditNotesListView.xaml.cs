@@ -76,6 +76,14 @@ namespace WelleNex.ListViews.Documents
             Helper.OpenStatus(SelectedGutschrift);
         }
 
+        /// <summary>
+        /// Doppelklick öffnet das Dokument wie der Knopf Bearbeiten.
+        /// </summary>
+        private void ListViewDokumente_MouseDoubleClick(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        {
+            CreditNotesTopListView.Instance.ButtonEdit.RaiseEvent(new System.Windows.RoutedEventArgs(System.Windows.Controls.Primitives.ButtonBase.ClickEvent));
+        }
+
         private void OnPropertyChanged(string propertyName)
         {
             var handler = PropertyChanged;

@@ -1,12 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Xml.Schema;
 using System.Xml.Serialization;
 
 namespace WelleNex.Wizard.eRechnung
 {
     // Die e-Rechnung an den Bund im Format ebInterface 4.0 (http://www.ebinterface.at/schema/4p0/), wie sie
-    // eRechnungManager.Convert füllt und XmlSerializer schreibt. Elementnamen und -reihenfolge folgen dem Schema;
+    // eRechnungManager.Convert füllt und XmlSerializer schreibt. Elementnamen und -reihenfolge folgen dem Schema; die
+    // globalen Attribute des Schemas (GeneratingSystem, CountryCode, Unit, ...) stehen wie die Elemente im Namensraum eb;
     // Datumsangaben werden als xs:date (yyyy-MM-dd) geschrieben, fehlende Angaben (null) weggelassen.
 
     #region Rechnung
@@ -35,25 +37,25 @@ namespace WelleNex.Wizard.eRechnung
         [XmlNamespaceDeclarations]
         public XmlSerializerNamespaces Xmlns { get; set; }
 
-        [XmlAttribute]
+        [XmlAttribute(Form = XmlSchemaForm.Qualified, Namespace = ERechnung.Namensraum)]
         public string GeneratingSystem { get; set; }
 
         /// <summary>
         /// "Invoice" oder "CreditMemo".
         /// </summary>
-        [XmlAttribute]
+        [XmlAttribute(Form = XmlSchemaForm.Qualified, Namespace = ERechnung.Namensraum)]
         public string DocumentType { get; set; }
 
-        [XmlAttribute]
+        [XmlAttribute(Form = XmlSchemaForm.Qualified, Namespace = ERechnung.Namensraum)]
         public string InvoiceCurrency { get; set; }
 
-        [XmlAttribute]
+        [XmlAttribute(Form = XmlSchemaForm.Qualified, Namespace = ERechnung.Namensraum)]
         public string DocumentTitle { get; set; }
 
         /// <summary>
         /// Sprache nach ISO 639-2, z.B. "ger".
         /// </summary>
-        [XmlAttribute]
+        [XmlAttribute(Form = XmlSchemaForm.Qualified, Namespace = ERechnung.Namensraum)]
         public string Language { get; set; }
 
         [XmlElement(Order = 1)]
@@ -86,16 +88,6 @@ namespace WelleNex.Wizard.eRechnung
 
         [XmlElement(Order = 8)]
         public decimal TotalGrossAmount { get; set; }
-
-        /// <summary>
-        /// Zu zahlender Betrag: der Bruttobetrag der Rechnung.
-        /// </summary>
-        [XmlElement(Order = 9)]
-        public decimal PayableAmount
-        {
-            get { return TotalGrossAmount; }
-            set { }
-        }
 
         [XmlElement(Order = 10)]
         public EPaymentMethod PaymentMethod { get; set; }
@@ -183,7 +175,7 @@ namespace WelleNex.Wizard.eRechnung
     [XmlType(Namespace = ERechnung.Namensraum)]
     public class ECountry
     {
-        [XmlAttribute]
+        [XmlAttribute(Form = XmlSchemaForm.Qualified, Namespace = ERechnung.Namensraum)]
         public string CountryCode { get; set; }
 
         [XmlText]
@@ -253,7 +245,7 @@ namespace WelleNex.Wizard.eRechnung
     [XmlType(Namespace = ERechnung.Namensraum)]
     public class EQuantity
     {
-        [XmlAttribute]
+        [XmlAttribute(Form = XmlSchemaForm.Qualified, Namespace = ERechnung.Namensraum)]
         public string Unit { get; set; }
 
         [XmlText]

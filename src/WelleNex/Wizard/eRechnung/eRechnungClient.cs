@@ -10,8 +10,9 @@ namespace WelleNex.Wizard.eRechnung
     /// <summary>
     /// Liefert eine e-Rechnung (ebInterface-XML) über das Webservice 2.0 des Unternehmensserviceportals (ER>B) an den Bund:
     /// SOAP 1.1, Anmeldung mit dem Webservice-Benutzer des USP (WS-Security UsernameToken), Operation deliverInvoice
-    /// mit der Rechnung Base64-kodiert und den Zustellungseinstellungen (TestFlag). Die Adresse des Webservice
-    /// (Produktion oder Testsystem) gibt der Aufrufer an.
+    /// (Namensraum invoicedelivery/201306): deliverInvoiceInvoiceInput mit Invoice (die Rechnung Base64-kodiert) und
+    /// Settings (test, language); die Antwort trägt Success/DocumentID oder Fehlermeldungen. Die Adresse des Webservice
+    /// (Produktion oder Testsystem, Einstellungen ERechnungWebservice*) gibt der Aufrufer an.
     /// </summary>
     public static class eRechnungClient
     {
@@ -19,7 +20,7 @@ namespace WelleNex.Wizard.eRechnung
 
         private static readonly XNamespace Soap = "http://schemas.xmlsoap.org/soap/envelope/";
         private static readonly XNamespace Wsse = "http://docs.oasis-open.org/wss/2004/01/oasis-200401-wss-wssecurity-secext-1.0.xsd";
-        private static readonly XNamespace Erb = "http://erb.gv.at/ws/200/types";
+        private static readonly XNamespace Erb = "http://erb.eproc.brz.gv.at/ws/invoicedelivery/201306/";
         private const string PasswortText = "http://docs.oasis-open.org/wss/2004/01/oasis-200401-wss-username-token-profile-1.0#PasswordText";
 
         #endregion
@@ -31,8 +32,8 @@ namespace WelleNex.Wizard.eRechnung
         /// <param name="url">Adresse des Webservice.</param>
         /// <param name="benutzer">Webservice-Benutzer des USP.</param>
         /// <param name="passwort">Sein Passwort.</param>
-        /// <param name="testRechnung">Die Rechnung nur prüfen lassen, nicht zustellen (TestFlag).</param>
-        /// <returns>Die Rechnungs-ID, unter der ER>B die Rechnung angenommen hat.</returns>
+        /// <param name="testRechnung">Die Rechnung nur prüfen lassen, nicht zustellen (Settings/@test).</param>
+        /// <returns>Die Dokument-ID, unter der ER>B die Rechnung angenommen hat.</returns>
         /// <exception cref="InvalidOperationException">Das Webservice hat die Rechnung abgelehnt (mit seinen Meldungen).</exception>
         public static string Send(string xml, string url, string benutzer, string passwort, bool testRechnung)
         {
@@ -70,16 +71,17 @@ namespace WelleNex.Wizard.eRechnung
                                 new XElement(Wsse + "Username", benutzer ?? string.Empty),
                                 new XElement(Wsse + "Password", new XAttribute("Type", PasswortText), passwort ?? string.Empty)))),
                     new XElement(Soap + "Body",
-                        new XElement(Erb + "DeliverInvoice",
+                        new XElement(Erb + "deliverInvoiceInvoiceInput",
                             new XElement(Erb + "Invoice",
-                                new XAttribute("encoding", "UTF-8"),
+                                new XAttribute("encoding", "utf-8"),
                                 Convert.ToBase64String(Encoding.UTF8.GetBytes(xml))),
                             new XElement(Erb + "Settings",
-                                new XElement(Erb + "TestFlag", testRechnung ? "true" : "false"))))));
+                                new XAttribute("test", testRechnung ? "true" : "false"),
+                                new XAttribute("language", "de"))))));
         }
 
         /// <summary>
-        /// Liest die Rechnungs-ID aus der Antwort; ein SOAP-Fault oder Fehlermeldungen (ErrorDetail/Message) werden
+        /// Liest die Dokument-ID (Success/DocumentID) aus der Antwort; ein SOAP-Fault oder Fehlermeldungen (ErrorDetail/Message) werden
         /// als Ausnahme gemeldet.
         /// </summary>
         private static string AuswertenAntwort(string antwort, int statusCode)
@@ -101,10 +103,11 @@ namespace WelleNex.Wizard.eRechnung
                 throw new InvalidOperationException("ER>B: " + (text ?? fault.Value));
             }
 
-            var invoiceId = dokument.Descendants().FirstOrDefault(x => x.Name.LocalName == "InvoiceID");
-            if (invoiceId != null && !string.IsNullOrWhiteSpace(invoiceId.Value))
+            var documentId = dokument.Descendants().Where(x => x.Name.LocalName == "Success")
+                .Elements().FirstOrDefault(x => x.Name.LocalName == "DocumentID");
+            if (documentId != null && !string.IsNullOrWhiteSpace(documentId.Value))
             {
-                return invoiceId.Value.Trim();
+                return documentId.Value.Trim();
             }
 
             var meldungen = dokument.Descendants().Where(x => x.Name.LocalName == "Message").Select(x => x.Value.Trim()).ToList();
