@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows;
 using WelleNex.DbModel.TableDescription;
 
@@ -13,12 +14,49 @@ namespace WelleNex.Common
         private readonly DokumentEinzelnViewModel _viewModel;
 
         public DokumentEinzelnView(Dokument dokument)
+            : this(new DokumentEinzelnViewModel(dokument), string.Format("{0} {1}", dokument.Typ, dokument.Betreff))
         {
-            _viewModel = new DokumentEinzelnViewModel(dokument);
+        }
+
+        /// <summary>
+        /// Vorschau einer Mahnung.
+        /// </summary>
+        public DokumentEinzelnView(Mahnung mahnung)
+            : this(new DokumentEinzelnViewModel(mahnung), string.Format("{0} {1}", mahnung.Bezeichnung, mahnung.Betreff))
+        {
+        }
+
+        /// <summary>
+        /// Druckt, speichert als PDF oder versendet die Mahnungen nacheinander und schließt sich dann.
+        /// </summary>
+        public DokumentEinzelnView(IEnumerable<Mahnung> mahnungen, ExportArt exportArt)
+            : this(new DokumentEinzelnViewModel(mahnungen), "Mahnungen")
+        {
+            Loaded += (sender, args) => _viewModel.StartMultiExportMahnungen(exportArt);
+        }
+
+        /// <summary>
+        /// Druckt die Dokumente nacheinander (ohne Ordner) oder speichert sie als PDF-Dateien im Ordner und schließt sich dann.
+        /// </summary>
+        public DokumentEinzelnView(IEnumerable<Dokument> dokumente, string pdfOrdner)
+            : this(new DokumentEinzelnViewModel(dokumente), "Dokumente")
+        {
+            Loaded += (sender, args) =>
+            {
+                if (string.IsNullOrEmpty(pdfOrdner))
+                    _viewModel.StartMultiDruck();
+                else
+                    _viewModel.StartMultiSpeichern(pdfOrdner);
+            };
+        }
+
+        private DokumentEinzelnView(DokumentEinzelnViewModel viewModel, string titel)
+        {
+            _viewModel = viewModel;
             _viewModel.CloseRequested += ViewModelCloseRequested;
             DataContext = _viewModel;
             InitializeComponent();
-            Title = string.Format("{0} {1}", dokument.Typ, dokument.Betreff);
+            Title = titel;
         }
 
         private void ViewModelCloseRequested(object sender, EventArgs e)

@@ -123,6 +123,7 @@ namespace WelleNex.Data
 
         private void AktualisierenExecute(object o)
         {
+            DbModel.DAL.Ansprechpartner.UpdateInsertDelete(Ansprechpartner);
             AnsprechpartnerCollection.Remove(_realAnsprechpartner);
             StaticTables.Ansprechpartner.Collection.Remove(_realAnsprechpartner);
             AnsprechpartnerCollection.Add(Ansprechpartner);
@@ -137,6 +138,7 @@ namespace WelleNex.Data
 
         private void HinzufuegenExecute(object o)
         {
+            DbModel.DAL.Ansprechpartner.UpdateInsertDelete(Ansprechpartner);
             AnsprechpartnerCollection.Add(Ansprechpartner);
             StaticTables.Ansprechpartner.Collection.Add(Ansprechpartner);
             OnSwitchToList();

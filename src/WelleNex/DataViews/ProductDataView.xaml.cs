@@ -29,6 +29,7 @@ namespace WelleNex.DataViews
         {
             InitializeComponent();
             DataContext = this;
+            DropDownCategory.TextBinden("Category");
         }
 
         #endregion

@@ -38,6 +38,31 @@ namespace WelleNex.Extensions
         }
 
         /// <summary>
+        /// Der Kunde hat eigene Skonti (beim Bearbeiten des Kunden).
+        /// </summary>
+        public bool SkontoAktiv
+        {
+            get { return _viewModel.SkontoAktiv; }
+            set { _viewModel.SkontoAktiv = value; }
+        }
+
+        /// <summary>
+        /// Lädt die eigenen Skonti des Kunden (IdCustomer), ohne sie die Standardskonti.
+        /// </summary>
+        public void KundeAenderungDurchfuehren()
+        {
+            _viewModel.KundeAenderungDurchfuehren();
+        }
+
+        /// <summary>
+        /// Setzt die Skonti des Kunden auf die Standardskonti zurück.
+        /// </summary>
+        public void KundeAufStandardZuruecksetzen()
+        {
+            _viewModel.KundeAufStandardZuruecksetzen();
+        }
+
+        /// <summary>
         /// Lädt die Skonti der Rechnung, ihres Kunden (customerLaden) oder die Standardskonti.
         /// </summary>
         public void DokumentAenderungDurchfuehren(bool customerLaden)

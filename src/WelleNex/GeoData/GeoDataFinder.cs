@@ -67,6 +67,18 @@ namespace WelleNex.GeoData
             }
         }
 
+        /// <summary>
+        /// Die Orte einer Postleitzahl (die Spalte Plz hält eine oder mehrere, durch Komma getrennt);
+        /// lädt die Orte beim ersten Aufruf.
+        /// </summary>
+        public static List<string> FindeOrte(string plz)
+        {
+            if (_entries == null)
+                Init();
+            plz = (plz ?? string.Empty).Trim();
+            return _entries.Where(entry => plz.Length > 0 && entry.Plz.Split(',').Contains(plz)).Select(entry => entry.Name).ToList();
+        }
+
         private static void LoadEntriesFromResource(string resource)
         {
             foreach (var line in resource.Split('\n'))

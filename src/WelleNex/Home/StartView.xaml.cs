@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows;
 using WelleNex.DbModel;
 using WelleNex.DbModel.TableDescription;
@@ -15,6 +16,8 @@ namespace WelleNex.Home
         public StartView()
         {
             InitializeComponent();
+            // die Erinnerungen der Dokumente (DokumentStatusView), die heute fällig sind
+            Loaded += (sender, args) => ListBoxErinnerungen.ItemsSource = Common.DatensatzInformationen.GetAktuelleDatensatzInformationen().ToList();
         }
 
         /// <summary>
@@ -93,6 +96,23 @@ namespace WelleNex.Home
         private void ButtonEmail_Click(object sender, RoutedEventArgs e)
         {
             EinstellungenNurEine.Instance.FirmaEmail();
+            EinstellungenNurEine.Instance.ShowDialog();
+        }
+
+        private void Einstellung_Click(object sender, RoutedEventArgs e)
+        {
+            switch ((string)((FrameworkElement)sender).Tag)
+            {
+                case "Mwst":
+                    EinstellungenNurEine.Instance.Mehrwertsteuersaetze();
+                    break;
+                case "Skonto":
+                    EinstellungenNurEine.Instance.StandardSkonti();
+                    break;
+                case "Kassenbuch":
+                    EinstellungenNurEine.Instance.Kassenbuecher();
+                    break;
+            }
             EinstellungenNurEine.Instance.ShowDialog();
         }
 

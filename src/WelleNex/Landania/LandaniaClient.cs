@@ -110,15 +110,13 @@ namespace WelleNex.Landania
             anhaenge.Add(anhang);
 
             MailMessage mail = new MailMessage();
-            var from = new MailAddress("office@vendor.example", "WelleNex", Encoding.UTF8);
+            var from = new MailAddress(Einstellungen.Settings.Instance.InkassoAbsender, "WelleNex", Encoding.UTF8);
             mail.From = from;
-            mail.To.Add("orders@collection-agency.example");
+            mail.To.Add(Einstellungen.Settings.Instance.InkassoEmpfaenger);
             mail.Subject = "Inkasso Auftrag";
             mail.IsBodyHtml = false;
             mail.Body = "Anhang anbei";
-            EmailHandler.SendEmail(mail, anhaenge, true);
-
-            return true;
+            return EmailHandler.SendEmail(mail, anhaenge, true);
 
         }
 

@@ -45,8 +45,7 @@ namespace WelleNex.Einstellungen
             Title = "Liste bearbeiten";
             TextBlockListe.Text = "Einträge: " + section;
             TextBoxEintrag.Text = string.Empty;
-            PanelEmail.Visibility = Visibility.Collapsed;
-            PanelListe.Visibility = Visibility.Visible;
+            Zeigen(PanelListe);
             EintraegeLaden();
         }
 
@@ -67,8 +66,52 @@ namespace WelleNex.Einstellungen
             CheckBoxSsl.IsChecked = einstellungen.Ssl;
             CheckBoxCopyForMe.IsChecked = einstellungen.CopyForMe;
             CheckBoxUseKbEmail.IsChecked = einstellungen.UseKbEmail;
-            PanelListe.Visibility = Visibility.Collapsed;
-            PanelEmail.Visibility = Visibility.Visible;
+            Zeigen(PanelEmail);
+        }
+
+        /// <summary>
+        /// Zeigt die Steuersätze zum Bearbeiten.
+        /// </summary>
+        public void Mehrwertsteuersaetze()
+        {
+            _section = null;
+            Title = "Steuersätze";
+            DataGridMwst.ItemsSource = StaticTables.Mehrwertsteuer.Collection;
+            Zeigen(PanelMwst);
+        }
+
+        /// <summary>
+        /// Zeigt die fünf Standardskonti und ihren Drucktext zum Bearbeiten.
+        /// </summary>
+        public void StandardSkonti()
+        {
+            _section = null;
+            Title = "Standardskonti";
+            Settings einstellungen = Settings.Instance;
+            DataGridSkonti.ItemsSource = new[] { einstellungen.Skonto1Id, einstellungen.Skonto2Id, einstellungen.Skonto3Id, einstellungen.Skonto4Id, einstellungen.Skonto5Id }
+                .Select(id => new Skonto(StaticTables.Skonto.Collection.FirstOrDefault(skonto => skonto.ID == id), true))
+                .ToList();
+            TextBoxSkontoDruckvorlage.Text = einstellungen.SkontoDarstellungDruckvorlage;
+            Zeigen(PanelSkonto);
+        }
+
+        /// <summary>
+        /// Zeigt die Kassenbücher zum Bearbeiten.
+        /// </summary>
+        public void Kassenbuecher()
+        {
+            _section = null;
+            Title = "Kassenbücher";
+            DataGridKassenbuecher.ItemsSource = StaticTables.KassenbuchKasse.Collection;
+            Zeigen(PanelKassenbuch);
+        }
+
+        private void Zeigen(UIElement seite)
+        {
+            foreach (UIElement panel in new UIElement[] { PanelListe, PanelMwst, PanelSkonto, PanelKassenbuch, PanelEmail })
+            {
+                panel.Visibility = ReferenceEquals(panel, seite) ? Visibility.Visible : Visibility.Collapsed;
+            }
         }
 
         #endregion
@@ -162,6 +205,67 @@ namespace WelleNex.Einstellungen
                 MessageBox.Show("Die Änderung konnte nicht gespeichert werden.", Title, MessageBoxButton.OK, MessageBoxImage.Error);
             }
             EintraegeLaden();
+        }
+
+        #endregion
+
+        #region Steuersätze, Standardskonti, Kassenbücher
+
+        private void ButtonMwstNeu_Click(object sender, RoutedEventArgs e)
+        {
+            var saetze = StaticTables.Mehrwertsteuer.Collection;
+            saetze.Add(new Mehrwertsteuer(0m, saetze.Select(satz => satz.ListenPosition).DefaultIfEmpty(-1).Max() + 1));
+        }
+
+        private void ButtonMwstSpeichern_Click(object sender, RoutedEventArgs e)
+        {
+            DataGridMwst.CommitEdit(System.Windows.Controls.DataGridEditingUnit.Row, true);
+            Speichern(() =>
+            {
+                foreach (var satz in StaticTables.Mehrwertsteuer.Collection)
+                {
+                    DbModel.DAL.Mehrwertsteuer.UpdateInsertDelete(satz);
+                }
+            });
+        }
+
+        private void ButtonSkontoSpeichern_Click(object sender, RoutedEventArgs e)
+        {
+            DataGridSkonti.CommitEdit(System.Windows.Controls.DataGridEditingUnit.Row, true);
+            var skonti = ((System.Collections.Generic.List<Skonto>)DataGridSkonti.ItemsSource).ToArray();
+            Speichern(() =>
+            {
+                foreach (var skonto in skonti)
+                {
+                    DbModel.DAL.Skonto.UpdateInsertDelete(skonto);
+                }
+                Settings einstellungen = Settings.Instance;
+                einstellungen.Skonto1Id = skonti[0].ID;
+                einstellungen.Skonto2Id = skonti[1].ID;
+                einstellungen.Skonto3Id = skonti[2].ID;
+                einstellungen.Skonto4Id = skonti[3].ID;
+                einstellungen.Skonto5Id = skonti[4].ID;
+                einstellungen.SkontoDarstellungDruckvorlage = TextBoxSkontoDruckvorlage.Text;
+                StaticTables.Skonto.Refresh(RefreshArt.Erzwingen);
+            });
+        }
+
+        private void ButtonKassenbuchNeu_Click(object sender, RoutedEventArgs e)
+        {
+            StaticTables.KassenbuchKasse.Collection.Add(new KassenbuchKasse { Name = "Kassenbuch" });
+        }
+
+        private void ButtonKassenbuchSpeichern_Click(object sender, RoutedEventArgs e)
+        {
+            DataGridKassenbuecher.CommitEdit(System.Windows.Controls.DataGridEditingUnit.Row, true);
+            Speichern(() =>
+            {
+                foreach (var kasse in StaticTables.KassenbuchKasse.Collection)
+                {
+                    kasse.CHECK();
+                    DbModel.DAL.KassenbuchKasse.UpdateInsertDelete(kasse);
+                }
+            });
         }
 
         #endregion

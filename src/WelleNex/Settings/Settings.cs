@@ -789,6 +789,21 @@ namespace WelleNex.Einstellungen
 
         #endregion
 
+        #region Inkasso
+
+        // Inkassoauftrag an Landania (Landania/LandaniaClient.SendAkt): Absender und Empfänger der Auftragsmail (Datenbank)
+
+        /// <summary>Absenderadresse der Inkassoaufträge.</summary>
+        public string InkassoAbsender { get { return AlsText(inkassoAbsender, "office@vendor.example"); } set { inkassoAbsender.Value = value; } }
+
+        /// <summary>Adresse, an die Landania die Inkassoaufträge erhält.</summary>
+        public string InkassoEmpfaenger { get { return AlsText(inkassoEmpfaenger, "orders@collection-agency.example"); } set { inkassoEmpfaenger.Value = value; } }
+
+        private static readonly Setting inkassoAbsender = new Setting(MahnungRegion, "InkassoAbsender", DatenbankQuelle, Setting.ValueType.String); // Standard: "office@vendor.example"
+        private static readonly Setting inkassoEmpfaenger = new Setting(MahnungRegion, "InkassoEmpfaenger", DatenbankQuelle, Setting.ValueType.String); // Standard: "orders@collection-agency.example"
+
+        #endregion
+
         #region INotifyPropertyChanged
 
         public event PropertyChangedEventHandler PropertyChanged;

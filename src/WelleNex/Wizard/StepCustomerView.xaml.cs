@@ -62,5 +62,33 @@ namespace WelleNex.Wizard
                 _viewModel.LieferantUebernehmen(lieferant);
             }
         }
+
+        /// <summary>
+        /// Übernimmt die Anschrift eines Ansprechpartners des ausgewählten (sonst des übernommenen) Kunden bzw. Lieferanten.
+        /// </summary>
+        private void ButtonAnsprechpartner_Click(object sender, RoutedEventArgs e)
+        {
+            var auswahl = _wiAnsprechpartner.Instance;
+            var kunde = ListBoxAuswahl.SelectedItem as Customer ?? (IstBestellung ? null : _viewModel.NewDocument.Customer);
+            var lieferant = ListBoxAuswahl.SelectedItem as Distributor ?? (IstBestellung ? _viewModel.NewDocument.Distributor : null);
+            if (kunde != null)
+            {
+                auswahl.SetData(kunde);
+                auswahl.ShowDialog();
+                if (auswahl.DialogResult)
+                {
+                    _viewModel.KundeUebernehmen(auswahl.GetDataCustomer());
+                }
+            }
+            else if (lieferant != null)
+            {
+                auswahl.SetData(lieferant);
+                auswahl.ShowDialog();
+                if (auswahl.DialogResult)
+                {
+                    _viewModel.LieferantUebernehmen(auswahl.GetDataDistributor());
+                }
+            }
+        }
     }
 }

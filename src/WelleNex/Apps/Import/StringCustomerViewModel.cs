@@ -63,7 +63,7 @@ namespace WelleNex.Apps.Import
       {
          var einTeil = Eingabe.Split(';');
          if (IstPrivat)
-            Customer = new Customer
+            Customer = new Customer(false)
             {
                Anrede = einTeil[0],
                Vorname = einTeil[1],
@@ -79,7 +79,7 @@ namespace WelleNex.Apps.Import
                
             };
          else
-            Customer = new Customer
+            Customer = new Customer(false)
             {
                Anrede = einTeil[0],
                Firma = einTeil[1],

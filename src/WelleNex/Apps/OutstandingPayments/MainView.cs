@@ -1,3 +1,4 @@
+using System;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
@@ -66,6 +67,33 @@ namespace WelleNex.Apps.OutstandingPayments
             neu.Payments = new ObservableCollection<Payment>(Rechnung.Payments.Where(x => !ReferenceEquals(x, zahlung)));
             neu.Status = neu.Payments.Any() ? DokStatus.TeilweiseBezahlt : DokStatus.NichtBezahlt;
             neu.CalculateSummen();
+
+            InvoicesListView.Instance.Helper.DoInsertUpdateDelete(neu, ElementAction.Update, Rechnung);
+            Rechnung = neu;
+        }
+
+        /// <summary>
+        /// Erfasst eine Zahlung zur Rechnung; Status und offener Betrag werden neu bestimmt.
+        /// </summary>
+        public void ZahlungHinzufuegen(DateTime datum, decimal betrag)
+        {
+            if (Rechnung == null)
+            {
+                return;
+            }
+
+            var neu = (DokumentRechnung)Rechnung.Clone();
+            neu.Payments = new ObservableCollection<Payment>(Rechnung.Payments)
+            {
+                new Payment { Datum = datum, Betrag = betrag, ID_DokumentRechnung = Rechnung.ID }
+            };
+            neu.Status = DokStatus.TeilweiseBezahlt;
+            neu.CalculateSummen();
+            if (neu.OffeneBetrag <= 0)
+            {
+                neu.Status = DokStatus.Bezahlt;
+                neu.OffeneBetrag = 0;
+            }
 
             InvoicesListView.Instance.Helper.DoInsertUpdateDelete(neu, ElementAction.Update, Rechnung);
             Rechnung = neu;

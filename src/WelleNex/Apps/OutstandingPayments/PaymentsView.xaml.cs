@@ -1,3 +1,4 @@
+using System;
 using System.Windows;
 using System.Windows.Input;
 using WelleNex.Common;
@@ -16,6 +17,22 @@ namespace WelleNex.Apps.OutstandingPayments
             _context = context;
             DataContext = context;
             InitializeComponent();
+            NeueZahlungVorschlagen();
+        }
+
+        private void NeueZahlungVorschlagen()
+        {
+            DatePickerPaymentDate.Value = DateTime.Today;
+            DecimalUpDownPaymentBetrag.Value = _context.Rechnung != null ? _context.Rechnung.OffeneBetrag : 0;
+        }
+
+        private void ButtonZahlungErfassen_Click(object sender, RoutedEventArgs e)
+        {
+            if ((DecimalUpDownPaymentBetrag.Value ?? 0) == 0)
+                return;
+            _context.ZahlungHinzufuegen(DatePickerPaymentDate.Value ?? DateTime.Today, DecimalUpDownPaymentBetrag.Value.Value);
+            Rechnungsinformationen.Refresh();
+            NeueZahlungVorschlagen();
         }
 
         private void DeleteCanExecute(object sender, CanExecuteRoutedEventArgs e)

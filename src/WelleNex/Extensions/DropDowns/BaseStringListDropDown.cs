@@ -84,6 +84,16 @@ namespace WelleNex.Extensions.DropDowns
         #region Methoden
 
         /// <summary>
+        /// Bindet den Text der Auswahl an eine Eigenschaft des DataContext: frei eingebbar, die Einträge der Liste
+        /// als Vorschläge (für Textfelder wie Anrede, Land oder Gruppe eines Kunden).
+        /// </summary>
+        public void TextBinden(string pfad)
+        {
+            ComboBox.IsEditable = true;
+            ComboBox.SetBinding(ComboBox.TextProperty, new System.Windows.Data.Binding(pfad) { Mode = System.Windows.Data.BindingMode.TwoWay });
+        }
+
+        /// <summary>
         /// Füllt die Einträge neu aus der Tabelle List; die Auswahl bleibt, wenn es den Eintrag noch gibt.
         /// Beide Argumente dürfen null sein.
         /// </summary>

@@ -1,5 +1,6 @@
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using System.Windows;
 using System.Windows.Controls;
 using WelleNex.DbModel;
 using WelleNex.DbModel.TableDescription;
@@ -64,6 +65,33 @@ namespace WelleNex.ListViews.Carriers
                 _selected = value;
                 OnPropertyChanged("SelectedCarrier");
             }
+        }
+
+        #endregion
+
+        #region Neu, Bearbeiten, Löschen
+
+        private void ButtonNeu_Click(object sender, RoutedEventArgs e)
+        {
+            DataViews.CarrierDataView.Instance.Bearbeiten(null);
+        }
+
+        private void ButtonBearbeiten_Click(object sender, RoutedEventArgs e)
+        {
+            if (SelectedCarrier != null)
+            {
+                DataViews.CarrierDataView.Instance.Bearbeiten(SelectedCarrier);
+            }
+        }
+
+        private void ButtonLoeschen_Click(object sender, RoutedEventArgs e)
+        {
+            if (SelectedCarrier == null || MessageBox.Show("\"" + SelectedCarrier.Name + "\" löschen?", "Spediteure", MessageBoxButton.YesNo) != MessageBoxResult.Yes)
+            {
+                return;
+            }
+            Helper.DoInsertUpdateDelete(SelectedCarrier, ElementAction.Delete);
+            SelectedCarrier = null;
         }
 
         #endregion

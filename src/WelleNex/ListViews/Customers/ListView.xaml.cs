@@ -1,5 +1,6 @@
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using System.Windows;
 using System.Windows.Controls;
 using WelleNex.DbModel;
 using WelleNex.DbModel.TableDescription;
@@ -64,6 +65,33 @@ namespace WelleNex.ListViews.Customers
                 _selected = value;
                 OnPropertyChanged("SelectedCustomer");
             }
+        }
+
+        #endregion
+
+        #region Neu, Bearbeiten, Löschen
+
+        private void ButtonNeu_Click(object sender, RoutedEventArgs e)
+        {
+            DataViews.CustomerDataView.Instance.Bearbeiten(null);
+        }
+
+        private void ButtonBearbeiten_Click(object sender, RoutedEventArgs e)
+        {
+            if (SelectedCustomer != null)
+            {
+                DataViews.CustomerDataView.Instance.Bearbeiten(SelectedCustomer);
+            }
+        }
+
+        private void ButtonLoeschen_Click(object sender, RoutedEventArgs e)
+        {
+            if (SelectedCustomer == null || MessageBox.Show("\"" + SelectedCustomer.Name + "\" löschen?", "Kunden", MessageBoxButton.YesNo) != MessageBoxResult.Yes)
+            {
+                return;
+            }
+            Helper.DoInsertUpdateDelete(SelectedCustomer, ElementAction.Delete);
+            SelectedCustomer = null;
         }
 
         #endregion

@@ -1,5 +1,6 @@
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using System.Windows;
 using System.Windows.Controls;
 using WelleNex.DbModel;
 using WelleNex.DbModel.TableDescription;
@@ -64,6 +65,33 @@ namespace WelleNex.ListViews.Distributors
                 _selected = value;
                 OnPropertyChanged("SelectedDistributor");
             }
+        }
+
+        #endregion
+
+        #region Neu, Bearbeiten, Löschen
+
+        private void ButtonNeu_Click(object sender, RoutedEventArgs e)
+        {
+            DataViews.DistributorDataView.Instance.Bearbeiten(null);
+        }
+
+        private void ButtonBearbeiten_Click(object sender, RoutedEventArgs e)
+        {
+            if (SelectedDistributor != null)
+            {
+                DataViews.DistributorDataView.Instance.Bearbeiten(SelectedDistributor);
+            }
+        }
+
+        private void ButtonLoeschen_Click(object sender, RoutedEventArgs e)
+        {
+            if (SelectedDistributor == null || MessageBox.Show("\"" + SelectedDistributor.Name + "\" löschen?", "Lieferanten", MessageBoxButton.YesNo) != MessageBoxResult.Yes)
+            {
+                return;
+            }
+            Helper.DoInsertUpdateDelete(SelectedDistributor, ElementAction.Delete);
+            SelectedDistributor = null;
         }
 
         #endregion

@@ -3,11 +3,15 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using WelleNex.Apps.Kasse;
+using WelleNex.Apps.PaymentReminders;
+using WelleNex.Common;
 using WelleNex.Credentials;
 using WelleNex.DbModel;
 using WelleNex.DbModel.DAL;
+using WelleNex.DbModel.Internal;
 using WelleNex.DbModel.TableDescription;
 using WelleNex.Extensions.Lists;
+using WelleNex.Landania;
 using WelleNex._Resources.Languages;
 using WelleNex.Wizard;
 using Kassenbewegung = WelleNex.DbModel.TableDescription.Kassenbewegung;
@@ -303,6 +307,114 @@ namespace WelleNex.ListViews.Documents
         }
 
         #endregion Click-Events
+
+        #region Zahlungen, Mahnungen, Druck der Auswahl
+
+        private void ButtonZahlungen_Click(object sender, RoutedEventArgs e)
+        {
+            var rechnung = InvoicesListView.Instance.SelectedRechnung;
+            if (rechnung == null)
+            {
+                return;
+            }
+            var zahlungen = new Apps.OutstandingPayments.MainView(rechnung);
+            new Apps.OutstandingPayments.PaymentsView(zahlungen).ShowDialog();
+            InvoicesListView.Instance.SelectedRechnung = zahlungen.Rechnung;
+        }
+
+        /// <summary>
+        /// Mahnt die ausgewählten fälligen Rechnungen mit ihrem nächsten Mahnschritt: eine Mahnung wird in der Vorschau
+        /// gezeigt (Drucken, PDF, E-Mail), mehrere werden gedruckt; danach werden sie verbucht. Hat die Rechnung alle
+        /// Mahnstufen durchlaufen, geht der Inkassoauftrag an Landania.
+        /// </summary>
+        private void ButtonMahnen_Click(object sender, RoutedEventArgs e)
+        {
+            var auswahl = InvoicesListView.Instance.ListViewDokumente.SelectedItems.OfType<DokumentRechnung>().ToList();
+            var rechnungen = Mahnwesen.ZuMahnendeRechnungen(auswahl);
+            if (!rechnungen.Any())
+            {
+                var letzte = auswahl.FirstOrDefault(x => x.MahnStatus == (int)MahnType.Kanzlei && x.Status != DokStatus.Bezahlt && x.Status != DokStatus.Storno
+                                                        && (x.NextMahnDatum ?? System.DateTime.Today) <= System.DateTime.Today);
+                if (letzte != null)
+                {
+                    InkassoUebergeben(letzte);
+                    return;
+                }
+                MessageBox.Show("Unter den ausgewählten Rechnungen ist keine zu mahnen.", "Mahnen");
+                return;
+            }
+
+            var mahnungen = rechnungen.Select(Mahnwesen.ErstelleMahnung).ToList();
+            if (mahnungen.Count == 1)
+            {
+                new DokumentEinzelnView(mahnungen[0]).ShowDialog();
+            }
+            else
+            {
+                new DokumentEinzelnView(mahnungen, ExportArt.Drucken).ShowDialog();
+            }
+            if (MessageBox.Show("Wurden die Mahnungen versandt? Sie werden dann verbucht (Mahnstufe, Spesen, Zinsen).", "Mahnen", MessageBoxButton.YesNo) != MessageBoxResult.Yes)
+            {
+                return;
+            }
+            for (var i = 0; i < rechnungen.Count; i++)
+            {
+                var neu = MahnschrittRechner.UebernehmeMahnungsDatenInRechnung(rechnungen[i], mahnungen[i]);
+                if (neu == null)
+                {
+                    continue;
+                }
+                Mahnwesen.Protokollieren(mahnungen[i]);
+                InvoicesListView.Instance.Helper.DoInsertUpdateDelete(neu, ElementAction.Update, rechnungen[i]);
+            }
+        }
+
+        private void InkassoUebergeben(DokumentRechnung rechnung)
+        {
+            if (MessageBox.Show("Die Rechnung " + rechnung.Betreff + " hat alle Mahnstufen durchlaufen. Inkassoauftrag an Landania senden?", "Inkasso", MessageBoxButton.YesNo) != MessageBoxResult.Yes)
+            {
+                return;
+            }
+            var pdf = System.IO.Path.Combine(FileUtility.Paths.TempMailOrdner.AbsoluterPfad, rechnung.Betreff.Value + ".pdf");
+            if (!new DokumentEinzelnViewModel(rechnung).WizardView.SpeicherePdf(pdf, Einstellungen.Settings.Instance.SaveAsPDFA))
+            {
+                MessageBox.Show("Die Rechnung konnte nicht als PDF gespeichert werden.", "Inkasso");
+                return;
+            }
+            if (!new LandaniaClient().SendAkt(Mahnwesen.ErstelleInkassoAkt(rechnung, pdf)))
+            {
+                return;
+            }
+            var neu = (DokumentRechnung)rechnung.Clone();
+            neu.MahnStatus = (int)MahnType.Kanzlei + 1;
+            InvoicesListView.Instance.Helper.DoInsertUpdateDelete(neu, ElementAction.Update, rechnung);
+            InvoicesListView.Instance.SelectedRechnung = neu;
+        }
+
+        private void ButtonAuswahlDrucken_Click(object sender, RoutedEventArgs e)
+        {
+            var auswahl = InvoicesListView.Instance.ListViewDokumente.SelectedItems.OfType<DbModel.TableDescription.Dokument>().ToList();
+            if (auswahl.Any())
+            {
+                new DokumentEinzelnView(auswahl, null).ShowDialog();
+            }
+        }
+
+        private void ButtonAuswahlPdf_Click(object sender, RoutedEventArgs e)
+        {
+            var auswahl = InvoicesListView.Instance.ListViewDokumente.SelectedItems.OfType<DbModel.TableDescription.Dokument>().ToList();
+            if (!auswahl.Any())
+            {
+                return;
+            }
+            var ordner = WellenexFileDialog.OpenFolderDialog(Einstellungen.Settings.Instance.PdfRechnung);
+            if (!string.IsNullOrEmpty(ordner))
+            {
+                new DokumentEinzelnView(auswahl, ordner).ShowDialog();
+            }
+        }
+
+        #endregion
 
         #region Help-Touch
 
