@@ -1,7 +1,10 @@
+using System;
+using System.Globalization;
 using System.Linq;
 using WelleNex.Data;
 using WelleNex.DbModel;
 using WelleNex.DbModel.DAL;
+using WelleNex.Einstellungen;
 using WelleNex.GeoData;
 using Xunit;
 using Db = WelleNex.DbModel.TableDescription;
@@ -9,8 +12,8 @@ using Db = WelleNex.DbModel.TableDescription;
 namespace WelleNex.Tests
 {
     /// <summary>
-    /// Was die Datenansichten der Stammdaten aufrufen, soweit es keine WPF-Typen nennt: die Ansprechpartner
-    /// (AnsprechpartnerData) und die Ortssuche zur Postleitzahl. Der Kundenimport aus einer Textzeile
+    /// Was die Datenansichten der Stammdaten und die Einstellungen aufrufen, soweit es keine WPF-Typen nennt: die
+    /// Ansprechpartner (AnsprechpartnerData), die Standardskonti mit ihrem Drucktext und die Ortssuche zur Postleitzahl. Der Kundenimport aus einer Textzeile
     /// (StringCustomerViewModel.IstPrivat liest CustomerDataView) und die Skonti des Kunden (SkontoViewModel nennt
     /// PropertyChangedEventManager aus WindowsBase) laufen hier nicht.
     /// </summary>
@@ -50,6 +53,19 @@ namespace WelleNex.Tests
 
             Customer.Delete(kunde);
             Assert.Null(Customer.First(kunde.ID));
+        }
+
+        [Fact]
+        public void StandardskontoUndDrucktextWieDieEinstellungenSieSpeichern()
+        {
+            var skonto = new Db.Skonto(0, true, 14, 3m);
+            Skonto.UpdateInsertDelete(skonto);
+            Settings.Instance.Skonto1Id = skonto.ID;
+            Settings.Instance.SkontoDarstellungDruckvorlage = "[Skonto] % Skonto bei Zahlung innerhalb von [Tage] Tagen: [ReduzierterBetrag]";
+
+            var text = Skonto.GetOne(Settings.Instance.Skonto1Id).ToString(200m, DateTime.Today, Settings.Instance.SkontoDarstellungDruckvorlage);
+
+            Assert.Equal(string.Format(CultureInfo.CurrentCulture, "{0:N2} % Skonto bei Zahlung innerhalb von 14 Tagen: {1:N2}", 3m, 194m), text);
         }
 
         [Fact]
