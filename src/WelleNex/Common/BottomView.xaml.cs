@@ -99,7 +99,7 @@ namespace WelleNex.Common
 			try
 			{
 				String link = "mailto:" + ButtonEmailText.Text;
-				Process.Start(link);
+				CommonCode.OpenLink(link);
 			}
 			catch (Exception ex)
 			{

@@ -31,6 +31,9 @@ namespace WelleNex.Common
                 case PrintViewPrintType.SpediteureListe:
                     retVal = System.IO.Path.GetFileName(Paths.ReportsListeSpediteure.AbsoluterPfadIntern);
                     break;
+                case PrintViewPrintType.SpediteurDetail:
+                    retVal = System.IO.Path.GetFileName(Paths.ReportsDetailSpediteur.AbsoluterPfadIntern);
+                    break;
 
                 case PrintViewPrintType.ArtikelListeMitLager:
                 case PrintViewPrintType.ArtikelListeOhneLager:
@@ -170,6 +173,8 @@ namespace WelleNex.Common
                     return FileUtility.Paths.ReportsDetailLieferant.AbsoluterPfad;
                 case PrintViewPrintType.SpediteureListe:
                     return FileUtility.Paths.ReportsListeSpediteure.AbsoluterPfad;
+                case PrintViewPrintType.SpediteurDetail:
+                    return FileUtility.Paths.ReportsDetailSpediteur.AbsoluterPfad;
 
                 case PrintViewPrintType.ArtikelListeMitLager:
                 case PrintViewPrintType.ArtikelListeOhneLager:

@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using combit.ListLabel21;
 using combit.ListLabel21.DataProviders;
+using WelleNex.Apps.CashBook;
 using WelleNex.DbModel.ListLabel;
 using WelleNex.DbModel.TableDescription;
 using WelleNex.Einstellungen;
@@ -152,6 +154,148 @@ namespace WelleNex.Common
         public void AnsichtNachbestellungen(ListLabelPreviewControl vorschau)
         {
             Listendruck(vorschau, PrintViewPrintType.ArtikelListeNachbestellungen);
+        }
+
+        /// <summary>
+        /// Die Kunden, Lieferanten oder Spediteure ihrer Liste drucken, so wie die Liste sie (gefiltert) anzeigt.
+        /// </summary>
+        public void AnsichtListe(ListLabelPreviewControl vorschau, PrintViewPrintType ppt)
+        {
+            Listendruck(vorschau, ppt);
+        }
+
+        /// <summary>
+        /// Datenblatt eines Kunden mit seinen Ansprechpartnern, Dokumenten und Umsatzsummen.
+        /// </summary>
+        public void AnsichtKunde(ListLabelPreviewControl vorschau, Customer kunde)
+        {
+            Ausfuehren(vorschau, PrintViewPrintType.KundenDetailBlatt, false, () =>
+            {
+                var daten = new List<KundenDetailBlatt> { new KundenDetailBlatt(kunde) };
+                return lila =>
+                {
+                    lila.SetzeMeineFirmaVariablen();
+                    lila.SetzeKundenVariablen(kunde, daten);
+                    lila.DataSource = new ObjectDataProvider(daten);
+                };
+            });
+        }
+
+        /// <summary>
+        /// Datenblatt eines Lieferanten.
+        /// </summary>
+        public void AnsichtLieferant(ListLabelPreviewControl vorschau, Distributor lieferant)
+        {
+            Ausfuehren(vorschau, PrintViewPrintType.LieferantenDetail, false, () => lila =>
+            {
+                lila.SetzeMeineFirmaVariablen();
+                lila.SetzeLieferantVariablen(lieferant);
+                lila.DataSource = new ObjectDataProvider(lieferant);
+            });
+        }
+
+        /// <summary>
+        /// Datenblatt eines Spediteurs.
+        /// </summary>
+        public void AnsichtSpediteur(ListLabelPreviewControl vorschau, Carrier spediteur)
+        {
+            Ausfuehren(vorschau, PrintViewPrintType.SpediteurDetail, false, () => lila =>
+            {
+                lila.SetzeMeineFirmaVariablen();
+                lila.SetzeSpediteurVariablen(spediteur);
+                lila.DataSource = new ObjectDataProvider(spediteur);
+            });
+        }
+
+        /// <summary>
+        /// Datenblatt (Dokumente oder Beziehungen), Etikett oder Lagerbewegungen eines gespeicherten Artikels.
+        /// </summary>
+        public void AnsichtArtikel(ListLabelPreviewControl vorschau, Product artikel, PrintViewPrintType ppt)
+        {
+            Ausfuehren(vorschau, ppt, false, () =>
+            {
+                DataSet datenSet = null;
+                object daten;
+                switch (ppt)
+                {
+                    case PrintViewPrintType.ArtikelDetailBlattDokumente:
+                    case PrintViewPrintType.ArtikelDetailBlattBeziehungen:
+                        datenSet = new DataSet();
+                        datenSet.Tables.Add(Benannt(DbModel.DAL.Product.GetDataTable("ID = " + artikel.ID), "Artikeldaten"));
+                        datenSet.Tables.Add(Benannt(DbModel.DAL.DokumentRechnungPosition.GetDataTable("ID_Product = " + artikel.ID), "RechnungenPositionen"));
+                        datenSet.Tables.Add(Benannt(DbModel.DAL.ProductPrice.GetDataTable("ID_Product = " + artikel.ID), "Bezugsquellen"));
+                        daten = datenSet;
+                        break;
+                    case PrintViewPrintType.ArtikelDetailLagerbewegungen:
+                        daten = Benannt(DbModel.DAL.ProductMovement.GetDataTable("ID_Product = " + artikel.ID), "Lagerbewegungen");
+                        break;
+                    case PrintViewPrintType.ArtikelDetailEtikett:
+                        daten = Benannt(DataTableConverter.ConvertToDataTable(new[] { artikel }, DataTableConverter.ConvertType.Print), "Daten");
+                        break;
+                    default:
+                        throw new ArgumentOutOfRangeException("ppt", ppt, "Kein Artikeldruck");
+                }
+
+                return lila =>
+                {
+                    lila.SetzeMeineFirmaVariablen();
+                    lila.SetzeProduktVariablen(artikel, datenSet, ppt);
+                    lila.DataSource = daten;
+                };
+            });
+        }
+
+        /// <summary>
+        /// Die Provisionen eines Mitarbeiters.
+        /// </summary>
+        public void AnsichtProvisionen(ListLabelPreviewControl vorschau, Employee mitarbeiter)
+        {
+            Ausfuehren(vorschau, PrintViewPrintType.ProvisionenListe, false, () =>
+            {
+                var provisionen = DbModel.StaticTables.Provisionen.Collection.Where(x => x.ID_Employee == mitarbeiter.ID).ToList();
+                var daten = provisionen.Select(Provisionszeile).ToList();
+                return lila =>
+                {
+                    lila.SetzeMeineFirmaVariablen();
+                    lila.SetzeMitarbeiterVariablen(mitarbeiter, System.Windows.Data.CollectionViewSource.GetDefaultView(provisionen));
+                    lila.DataSource = new ObjectDataProvider(daten);
+                };
+            });
+        }
+
+        /// <summary>
+        /// Das Kassenbuch eines Monats: die Einträge des Monats mit Übertrag aus den Vormonaten und Saldo.
+        /// </summary>
+        public void AnsichtKassenbuch(ListLabelPreviewControl vorschau, KassenbuchKasse kasse, DateTime monat)
+        {
+            Ausfuehren(vorschau, PrintViewPrintType.Kassenbuch, false, () =>
+            {
+                var beginn = new DateTime(monat.Year, monat.Month, 1);
+                var eintraege = kasse.Kassenbucheintraege.Where(x => x.Datum.HasValue).ToList();
+                var daten = eintraege.Where(x => x.Datum >= beginn && x.Datum < beginn.AddMonths(1)).OrderBy(x => x.Datum).ThenBy(x => x.Nummer).ToList();
+                kasse.LlMonat = beginn;
+                kasse.LlIstMonat = true;
+                kasse.LlUebertrag = kasse.Anfangssaldo + eintraege.Where(x => x.Datum < beginn).Sum(x => x.Einnahmen - x.Ausgaben);
+                kasse.LlSaldo = kasse.LlUebertrag + daten.Sum(x => x.Einnahmen - x.Ausgaben);
+                return lila =>
+                {
+                    lila.SetzeMeineFirmaVariablen();
+                    lila.SetzeKassenbuchkasseVariablen(kasse);
+                    lila.DataSource = new ObjectDataProvider(daten);
+                };
+            });
+        }
+
+        /// <summary>
+        /// Der Beleg eines Kassenbucheintrags.
+        /// </summary>
+        public void AnsichtKassenbuchBeleg(ListLabelPreviewControl vorschau, KassenbuchEintragHilfsklasse eintrag)
+        {
+            Ausfuehren(vorschau, PrintViewPrintType.KassenbuchBeleg, false, () => lila =>
+            {
+                lila.SetzeMeineFirmaVariablen();
+                lila.SetzeKassenbuchbelegVariablen(eintrag);
+            });
         }
 
         /// <summary>
@@ -446,6 +590,37 @@ namespace WelleNex.Common
             }
 
             return set;
+        }
+
+        private static DataTable Benannt(DataTable tabelle, string name)
+        {
+            tabelle.TableName = name;
+            return tabelle;
+        }
+
+        private static ProvisionenListe Provisionszeile(Provision provision)
+        {
+            var rechnung = provision.Rechnung;
+            var position = rechnung == null ? null : rechnung.Positionen.FirstOrDefault(x => x.ID == provision.ID_DokumentRechnungPosition);
+            var produkt = position == null ? null : position.Product;
+            return new ProvisionenListe
+            {
+                KundeName = rechnung == null ? string.Empty : rechnung.KundeName,
+                KundeNummer = rechnung == null ? string.Empty : rechnung.KundeNummer,
+                Betreff = rechnung == null ? string.Empty : rechnung.Betreff.Value,
+                RechnungSummeNetto = rechnung == null ? 0 : rechnung.SummeNetto,
+                RechnungsDatum = rechnung == null ? DateTime.MinValue : rechnung.Datum ?? DateTime.MinValue,
+                OffenerBetrag = rechnung == null ? 0 : rechnung.OffeneBetrag,
+                ProvisionVerrechnungsDatum = provision.Verrechnungsdatum ?? DateTime.MinValue,
+                ProvisionKommentar = provision.Kommentar,
+                ProvisionProzent = provision.Prozent,
+                ProvisionVerrechnet = provision.Verrechnet,
+                ProvisionWert = provision.Provisionsbetrag,
+                ProduktArtikelnummer = position == null ? string.Empty : position.Artikelnummer,
+                ProduktPreis = position == null ? 0 : position.EinzelpreisNetto,
+                ProduktName = position == null ? string.Empty : position.Artikelname,
+                ProduktVAT = produkt == null ? 0 : produkt.VAT
+            };
         }
 
         private static void Melde(string fehler)

@@ -1,5 +1,7 @@
+using System;
 using System.ComponentModel;
 using System.Windows;
+using WelleNex.Common;
 using WelleNex.DbModel.TableDescription;
 using WelleNex.Extensions.Lists;
 
@@ -85,6 +87,22 @@ namespace WelleNex.DataViews
         private void ButtonZurueck_Click(object sender, RoutedEventArgs e)
         {
             Start.Instance.SwitchContent(SwitchContentType.Last);
+        }
+
+        /// <summary>
+        /// Datenblatt, Etikett oder Lagerbewegungen des gespeicherten Artikels drucken (Art im Tag der Schaltfläche).
+        /// </summary>
+        private void ButtonDrucken_Click(object sender, RoutedEventArgs e)
+        {
+            if (SelectedProduct == null || SelectedProduct.ID == 0)
+            {
+                MessageBox.Show("Bitte den Artikel zuerst speichern.");
+                return;
+            }
+            var printView = new PrintView();
+            ListLabelInstance.Instance.AnsichtArtikel(printView.LiLaInView.PreviewControl, SelectedProduct,
+                (PrintViewPrintType)Enum.Parse(typeof(PrintViewPrintType), (string)((FrameworkElement)sender).Tag));
+            printView.ShowDialog();
         }
 
         #endregion

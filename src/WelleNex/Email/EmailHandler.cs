@@ -170,9 +170,9 @@ namespace WelleNex.Email
             try
             {
                 Smtpclient = background
-                    ? new System.Net.Mail.SmtpClient("ssl.mailhostpro.net", 587)
+                    ? new System.Net.Mail.SmtpClient(Settings.Instance.HintergrundMailHost, Settings.Instance.HintergrundMailPort)
                     : (CommonCode.IsKbo3)
-                        ? new System.Net.Mail.SmtpClient("mailserver.example", 25)
+                        ? new System.Net.Mail.SmtpClient(Settings.Instance.Kbo3MailHost, Settings.Instance.Kbo3MailPort)
                         : new System.Net.Mail.SmtpClient(Settings.Instance.SmtpAddress, Settings.Instance.Port);
 
                 //Was andere SMTP anbieter wie andauernd wollen
@@ -180,9 +180,9 @@ namespace WelleNex.Email
                 Smtpclient.Credentials =
                     (ICredentialsByHost)
                         (background
-                            ? new NetworkCredential("<SMTP_USER>", "<SMTP_PASSWORD>")
-                            : (CommonCode.IsKbo3) ? new NetworkCredential("kunden@vendor.example", "<ONLINE_SMTP_PASSWORD>") : new NetworkCredential(Settings.Instance.User, Settings.Instance.Password));
-                Smtpclient.EnableSsl = background || !CommonCode.IsKbo3 && Settings.Instance.Ssl;
+                            ? new NetworkCredential(Settings.Instance.HintergrundMailBenutzer, Settings.Instance.HintergrundMailPasswort)
+                            : (CommonCode.IsKbo3) ? new NetworkCredential(Settings.Instance.Kbo3MailBenutzer, Settings.Instance.Kbo3MailPasswort) : new NetworkCredential(Settings.Instance.User, Settings.Instance.Password));
+                Smtpclient.EnableSsl = background ? Settings.Instance.HintergrundMailSsl : !CommonCode.IsKbo3 && Settings.Instance.Ssl;
                 return string.Empty;
             }
             catch (Exception ex)
@@ -206,11 +206,11 @@ namespace WelleNex.Email
             {
                 Smtpclient = new System.Net.Mail.SmtpClient
                 {
-                    Host = CommonCode.IsKbo3 ? "192.168.0.31" : "onlinemail.example",
-                    Port = 25,
+                    Host = CommonCode.IsKbo3 ? Settings.Instance.FehlerMailHostKbo3 : Settings.Instance.FehlerMailHost,
+                    Port = Settings.Instance.FehlerMailPort,
                     UseDefaultCredentials = false,
                     DeliveryMethod = SmtpDeliveryMethod.Network,
-                    Credentials = new NetworkCredential("noreply@vendor.example", "<BUGREPORT_SMTP_PASSWORD>"),
+                    Credentials = new NetworkCredential(Settings.Instance.FehlerMailBenutzer, Settings.Instance.FehlerMailPasswort),
                     EnableSsl = false
                 };
 
@@ -221,7 +221,7 @@ namespace WelleNex.Email
                     IsBodyHtml = false,
                     Body = Environment.MachineName + " | " + Environment.UserName + " | " + fehlermeldung,
                 };
-                message.To.Add("bugreports@vendor.example");
+                message.To.Add(Settings.Instance.FehlerberichtEmpfaenger);
                 Smtpclient.Send(message);
             }
             catch (Exception exc)

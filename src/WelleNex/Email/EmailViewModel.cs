@@ -209,6 +209,7 @@ namespace WelleNex.Email
 
                 _signaturSelectedIndex = value;
                 OnPropertyChanged(nameof(SignaturSelectedIndex));
+                _signaturName = ErstelleNeueSignatur || value >= SignaturenListe.Count ? string.Empty : SignaturenListe[value].SignaturName;
                 OnPropertyChanged(nameof(SignaturName));
                 OnPropertyChanged(nameof(SelectedSignaturPfad));
 
@@ -887,7 +888,8 @@ namespace WelleNex.Email
                         var sigPfad = new DirectoryInfo(Paths.MailSignaturenOrdner.AbsoluterPfadIntern);
                         if ((sigPfad.GetFiles()).Any())
                         {
-                            foreach (var file in sigPfad.GetFiles())
+                            // die Standardsignatur liegt auch im Ordner, steht aber schon an erster Stelle
+                            foreach (var file in sigPfad.GetFiles().Where(f => f.FullName != Path.GetFullPath(Paths.MailSignaturDateiPlainText.AbsoluterPfadIntern)))
                             {
                                 SignaturenListe.Add(new EmailSignaturen(Path.GetFileNameWithoutExtension(file.Name)));
                             }
@@ -915,6 +917,7 @@ namespace WelleNex.Email
         private string SiebKriterienString()
         {
             var wortliste = new List<string>();
+            var text = Instance.SignaturText;
             var worte = Instance.SignaturText.Split(new[] {'.', '?', '!', ' ', ';', ':', ',', '_', '/'}, StringSplitOptions.RemoveEmptyEntries);
             var siebKriterienDatum = worte.Where(word => word.Contains("###DATUM###"));
             var siebKriterienDatumMinus = worte.Where(word => word.Contains("###DATUM+"));
@@ -949,7 +952,7 @@ namespace WelleNex.Email
                 var now = DateTime.Now;
                 if (s.Equals("###DATUM###"))
                 {
-                    Instance.SignaturText = Instance.EmailSignaturSieb(Instance.SignaturText, true, s, now.ToShortDateString());
+                    text = Instance.EmailSignaturSieb(text, true, s, now.ToShortDateString());
                 }
                 else
                 {
@@ -964,15 +967,15 @@ namespace WelleNex.Email
                         {
                             now = now.AddDays(-dazu);
                         }
-                        Instance.SignaturText = Instance.EmailSignaturSieb(Instance.SignaturText, true, s, now.ToShortDateString());
+                        text = Instance.EmailSignaturSieb(text, true, s, now.ToShortDateString());
                     }
                     catch (Exception)
                     {
-                        Instance.SignaturText = Instance.EmailSignaturSieb(Instance.SignaturText, true, s, now.ToShortDateString());
+                        text = Instance.EmailSignaturSieb(text, true, s, now.ToShortDateString());
                     }
                 }
             }
-            return Instance.SignaturText;
+            return text;
         }
 
         /// <summary>

@@ -9,7 +9,7 @@ namespace WelleNex.ExceptionHandler
     {
         public static bool CheckAusfuehren()
         {
-            return CheckAusfuehren("http://updates.example/app2016/update.asp");
+            return CheckAusfuehren(Einstellungen.Settings.Instance.UpdateServer);
         }
 
         /// <param name="serverAdresse">Adresse der Update-Abfrage (ohne Parameter).</param>

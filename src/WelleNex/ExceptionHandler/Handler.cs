@@ -17,9 +17,6 @@ namespace WelleNex.ExceptionHandler
     {
         #region Felder
 
-        private const string FehlerberichtEmpfaenger = "bugreports@vendor.example";
-        private const string FehlerberichtAbsender = "noreply@vendor.example";
-
         private static readonly object Sperre = new object();
         private static bool _fensterOffen;
 
@@ -126,7 +123,7 @@ namespace WelleNex.ExceptionHandler
         private static void FehlerberichtSenden(MainView fenster)
         {
             MailAddress absender = GueltigeAdresse(fenster.SenderAddress, fenster.SenderName)
-                                   ?? new MailAddress(FehlerberichtAbsender, "WelleNex", Encoding.UTF8);
+                                   ?? new MailAddress(Einstellungen.Settings.Instance.FehlerberichtAbsender, "WelleNex", Encoding.UTF8);
 
             var text = new StringBuilder();
             text.AppendLine("Name: " + fenster.SenderName);
@@ -153,7 +150,7 @@ namespace WelleNex.ExceptionHandler
                 BodyEncoding = Encoding.UTF8,
                 IsBodyHtml = false
             };
-            nachricht.To.Add(FehlerberichtEmpfaenger);
+            nachricht.To.Add(Einstellungen.Settings.Instance.FehlerberichtEmpfaenger);
 
             if (EmailHandler.SendEmail(nachricht, null, true))
             {

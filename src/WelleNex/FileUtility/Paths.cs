@@ -91,6 +91,7 @@ namespace WelleNex.FileUtility
         public static readonly Objekt ReportsListeLieferanten = Vorlage("LieferantenListe.lst");
         public static readonly Objekt ReportsDetailLieferant = Vorlage("LieferantenDetail.lst");
         public static readonly Objekt ReportsListeSpediteure = Vorlage("SpediteureListe.lst");
+        public static readonly Objekt ReportsDetailSpediteur = Vorlage("SpediteurDetail.lst");
         public static readonly Objekt ReportsListeArtikel = Vorlage("ArtikelListe.lst");
         public static readonly Objekt ReportsListeArtikelLagerbewegungen = Vorlage("ArtikelLagerbewegungen.lst");
         public static readonly Objekt ReportsListeArtikelNachbestellen = Vorlage("ArtikelNachbestellen.lst");

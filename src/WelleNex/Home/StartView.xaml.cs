@@ -82,7 +82,7 @@ namespace WelleNex.Home
                     Start.Instance.Zeigen(null, ListViews.Carriers.ListView.Instance);
                     break;
                 case "Statistik":
-                    Start.Instance.Zeigen(null, new Apps.SalesStatistics16.SalesStatisticsView());
+                    Start.Instance.Zeigen(null, Apps.SalesStatistics16.SalesStatisticsView.Instance);
                     break;
                 case "Artikel":
                     Start.Instance.Zeigen(ListViews.Products.TopListView.Instance, ListViews.Products.ListView.Instance);
@@ -93,6 +93,18 @@ namespace WelleNex.Home
         private void ButtonEmail_Click(object sender, RoutedEventArgs e)
         {
             EinstellungenNurEine.Instance.FirmaEmail();
+            EinstellungenNurEine.Instance.ShowDialog();
+        }
+
+        private void ButtonWebShop_Click(object sender, RoutedEventArgs e)
+        {
+            EinstellungenNurEine.Instance.WebShop();
+            EinstellungenNurEine.Instance.ShowDialog();
+        }
+
+        private void ButtonDatensicherung_Click(object sender, RoutedEventArgs e)
+        {
+            EinstellungenNurEine.Instance.Datensicherung();
             EinstellungenNurEine.Instance.ShowDialog();
         }
 

@@ -46,6 +46,7 @@ namespace WelleNex.Einstellungen
             TextBlockListe.Text = "Einträge: " + section;
             TextBoxEintrag.Text = string.Empty;
             PanelEmail.Visibility = Visibility.Collapsed;
+            PanelSeite.Visibility = Visibility.Collapsed;
             PanelListe.Visibility = Visibility.Visible;
             EintraegeLaden();
         }
@@ -68,7 +69,35 @@ namespace WelleNex.Einstellungen
             CheckBoxCopyForMe.IsChecked = einstellungen.CopyForMe;
             CheckBoxUseKbEmail.IsChecked = einstellungen.UseKbEmail;
             PanelListe.Visibility = Visibility.Collapsed;
+            PanelSeite.Visibility = Visibility.Collapsed;
             PanelEmail.Visibility = Visibility.Visible;
+        }
+
+        /// <summary>
+        /// Zeigt die Webshop-Einstellungen.
+        /// </summary>
+        public void WebShop()
+        {
+            Seite("Webshop-Einstellungen", new Apps.WebShop.WebShopView());
+        }
+
+        /// <summary>
+        /// Zeigt die manuelle Datensicherung.
+        /// </summary>
+        public void Datensicherung()
+        {
+            Seite("Datensicherung", new Backup.ManuellesBackupView());
+        }
+
+        private void Seite(string titel, UIElement inhalt)
+        {
+            _section = null;
+            Title = titel;
+            TextBlockSeite.Text = titel;
+            ContentSeite.Content = inhalt;
+            PanelListe.Visibility = Visibility.Collapsed;
+            PanelEmail.Visibility = Visibility.Collapsed;
+            PanelSeite.Visibility = Visibility.Visible;
         }
 
         #endregion
@@ -170,11 +199,36 @@ namespace WelleNex.Einstellungen
 
         private void ButtonEmailSpeichern_Click(object sender, RoutedEventArgs e)
         {
+            if (EmailUebernehmen())
+            {
+                Close();
+            }
+        }
+
+        /// <summary>
+        /// Übernimmt die Eingaben und sendet eine Testnachricht an die eigene Adresse (EmailViewModel.VerbindungTesten).
+        /// </summary>
+        private void ButtonVerbindungTesten_Click(object sender, RoutedEventArgs e)
+        {
+            if (!EmailUebernehmen()) return;
+            var test = Email.EmailViewModel.Instance.VerbindungTesten;
+            if (test.CanExecute(null))
+            {
+                test.Execute(null);
+            }
+            else
+            {
+                MessageBox.Show("Bitte den Benutzernamen für den SMTP-Server eingeben.", Title);
+            }
+        }
+
+        private bool EmailUebernehmen()
+        {
             int port = 0;
             if (TextBoxPort.Text.Trim().Length > 0 && !int.TryParse(TextBoxPort.Text.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out port))
             {
                 MessageBox.Show("Der Port muss eine Zahl sein.", Title);
-                return;
+                return false;
             }
             Settings einstellungen = Settings.Instance;
             einstellungen.MailAddress = TextBoxMailAddress.Text.Trim();
@@ -187,7 +241,7 @@ namespace WelleNex.Einstellungen
             einstellungen.CopyForMe = CheckBoxCopyForMe.IsChecked == true;
             einstellungen.UseKbEmail = CheckBoxUseKbEmail.IsChecked == true;
             Logger.Information("E-Mail-Einstellungen gespeichert.");
-            Close();
+            return true;
         }
 
         #endregion

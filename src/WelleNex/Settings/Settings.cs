@@ -789,6 +789,59 @@ namespace WelleNex.Einstellungen
 
         #endregion
 
+        #region Server (Hersteller)
+
+        // Mailserver, Adressen und Update-Server des Herstellers (Ini-Datei); ohne Eintrag gelten die Werte des Programms.
+
+        /// <summary>SMTP-Server der Hintergrund-Mails (Fehlerbericht, Inkassoauftrag).</summary>
+        public string HintergrundMailHost { get { return AlsText(hintergrundMailHost, "ssl.mailhostpro.net"); } set { hintergrundMailHost.Value = value; } }
+        public int HintergrundMailPort { get { return AlsInt(hintergrundMailPort, 587); } set { hintergrundMailPort.Value = AusInt(value); } }
+        public string HintergrundMailBenutzer { get { return AlsText(hintergrundMailBenutzer, "<SMTP_USER>"); } set { hintergrundMailBenutzer.Value = value; } }
+        public string HintergrundMailPasswort { get { return AlsText(hintergrundMailPasswort, "<SMTP_PASSWORD>"); } set { hintergrundMailPasswort.Value = value; } }
+        public bool HintergrundMailSsl { get { return AlsText(hintergrundMailSsl, "1") == "1"; } set { hintergrundMailSsl.Value = AusBool(value); } }
+
+        /// <summary>SMTP-Server der Terminalserver-Installation (CommonCode.IsKbo3) statt des eigenen E-Mail-Kontos.</summary>
+        public string Kbo3MailHost { get { return AlsText(kbo3MailHost, "mailserver.example"); } set { kbo3MailHost.Value = value; } }
+        public int Kbo3MailPort { get { return AlsInt(kbo3MailPort, 25); } set { kbo3MailPort.Value = AusInt(value); } }
+        public string Kbo3MailBenutzer { get { return AlsText(kbo3MailBenutzer, "kunden@vendor.example"); } set { kbo3MailBenutzer.Value = value; } }
+        public string Kbo3MailPasswort { get { return AlsText(kbo3MailPasswort, "<ONLINE_SMTP_PASSWORD>"); } set { kbo3MailPasswort.Value = value; } }
+
+        /// <summary>SMTP-Server der Meldung an den Hersteller, wenn der Mailversand scheitert (IsKbo3: FehlerMailHostKbo3).</summary>
+        public string FehlerMailHost { get { return AlsText(fehlerMailHost, "onlinemail.example"); } set { fehlerMailHost.Value = value; } }
+        public string FehlerMailHostKbo3 { get { return AlsText(fehlerMailHostKbo3, "192.168.0.31"); } set { fehlerMailHostKbo3.Value = value; } }
+        public int FehlerMailPort { get { return AlsInt(fehlerMailPort, 25); } set { fehlerMailPort.Value = AusInt(value); } }
+        public string FehlerMailBenutzer { get { return AlsText(fehlerMailBenutzer, "noreply@vendor.example"); } set { fehlerMailBenutzer.Value = value; } }
+        public string FehlerMailPasswort { get { return AlsText(fehlerMailPasswort, "<BUGREPORT_SMTP_PASSWORD>"); } set { fehlerMailPasswort.Value = value; } }
+
+        /// <summary>Empfänger und Absender der Fehlerberichte.</summary>
+        public string FehlerberichtEmpfaenger { get { return AlsText(fehlerberichtEmpfaenger, "bugreports@vendor.example"); } set { fehlerberichtEmpfaenger.Value = value; } }
+        public string FehlerberichtAbsender { get { return AlsText(fehlerberichtAbsender, "noreply@vendor.example"); } set { fehlerberichtAbsender.Value = value; } }
+
+        /// <summary>Adresse der Update-Abfrage (CheckAufUpdate).</summary>
+        public string UpdateServer { get { return AlsText(updateServer, "http://updates.example/app2016/update.asp"); } set { updateServer.Value = value; } }
+
+        private static readonly Setting hintergrundMailHost = new Setting(ServerRegion, "HintergrundMailHost", IniQuelle, Setting.ValueType.String);
+        private static readonly Setting hintergrundMailPort = new Setting(ServerRegion, "HintergrundMailPort", IniQuelle, Setting.ValueType.String);
+        private static readonly Setting hintergrundMailBenutzer = new Setting(ServerRegion, "HintergrundMailBenutzer", IniQuelle, Setting.ValueType.String);
+        private static readonly Setting hintergrundMailPasswort = new Setting(ServerRegion, "HintergrundMailPasswort", IniQuelle, Setting.ValueType.String);
+        private static readonly Setting hintergrundMailSsl = new Setting(ServerRegion, "HintergrundMailSsl", IniQuelle, Setting.ValueType.String);
+        private static readonly Setting kbo3MailHost = new Setting(ServerRegion, "Kbo3MailHost", IniQuelle, Setting.ValueType.String);
+        private static readonly Setting kbo3MailPort = new Setting(ServerRegion, "Kbo3MailPort", IniQuelle, Setting.ValueType.String);
+        private static readonly Setting kbo3MailBenutzer = new Setting(ServerRegion, "Kbo3MailBenutzer", IniQuelle, Setting.ValueType.String);
+        private static readonly Setting kbo3MailPasswort = new Setting(ServerRegion, "Kbo3MailPasswort", IniQuelle, Setting.ValueType.String);
+        private static readonly Setting fehlerMailHost = new Setting(ServerRegion, "FehlerMailHost", IniQuelle, Setting.ValueType.String);
+        private static readonly Setting fehlerMailHostKbo3 = new Setting(ServerRegion, "FehlerMailHostKbo3", IniQuelle, Setting.ValueType.String);
+        private static readonly Setting fehlerMailPort = new Setting(ServerRegion, "FehlerMailPort", IniQuelle, Setting.ValueType.String);
+        private static readonly Setting fehlerMailBenutzer = new Setting(ServerRegion, "FehlerMailBenutzer", IniQuelle, Setting.ValueType.String);
+        private static readonly Setting fehlerMailPasswort = new Setting(ServerRegion, "FehlerMailPasswort", IniQuelle, Setting.ValueType.String);
+        private static readonly Setting fehlerberichtEmpfaenger = new Setting(ServerRegion, "FehlerberichtEmpfaenger", IniQuelle, Setting.ValueType.String);
+        private static readonly Setting fehlerberichtAbsender = new Setting(ServerRegion, "FehlerberichtAbsender", IniQuelle, Setting.ValueType.String);
+        private static readonly Setting updateServer = new Setting(ServerRegion, "UpdateServer", IniQuelle, Setting.ValueType.String);
+
+        private const string ServerRegion = "Server";
+
+        #endregion
+
         #region INotifyPropertyChanged
 
         public event PropertyChangedEventHandler PropertyChanged;

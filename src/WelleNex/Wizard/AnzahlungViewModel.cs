@@ -119,6 +119,8 @@ namespace WelleNex.Wizard
         public ICommand AddCommand { get; private set; }
         public ICommand AddRegKasseCommand { get; private set; }
         public ICommand LoeschenCommand { get; private set; }
+        public ICommand KassenbuchDruckenCommand { get; private set; }
+        public ICommand KassenbuchBelegDruckenCommand { get; private set; }
 
         public AnzahlungViewModel(BodyWizardViewModel wizardViewModel)
         {
@@ -138,6 +140,9 @@ namespace WelleNex.Wizard
             AddCommand = new RelayCommand(Add);
             AddRegKasseCommand = new RelayCommand(AddRegKasse);
             LoeschenCommand = new RelayCommand(Loeschen);
+            KassenbuchDruckenCommand = new RelayCommand(KassenbuchDrucken, o => SelectedKassenbuchKasse != null);
+            KassenbuchBelegDruckenCommand = new RelayCommand(KassenbuchBelegDrucken,
+                o => NewDocument.ListeKassenbuchEintraegeNochZuSpeichern != null && NewDocument.ListeKassenbuchEintraegeNochZuSpeichern.Any());
 
             PropertyChangedEventManager.AddHandler(NewPayment, PaymentChangedHandler, string.Empty);
 
@@ -233,6 +238,26 @@ namespace WelleNex.Wizard
             Save(null);
 
             Kommentar = string.Empty;
+        }
+
+        /// <summary>
+        /// Das Kassenbuch der gewählten Kasse im Monat der Zahlung drucken.
+        /// </summary>
+        private void KassenbuchDrucken(object o)
+        {
+            var printView = new PrintView();
+            ListLabelInstance.Instance.AnsichtKassenbuch(printView.LiLaInView.PreviewControl, SelectedKassenbuchKasse, NewPayment.Datum ?? DateTime.Today);
+            printView.ShowDialog();
+        }
+
+        /// <summary>
+        /// Den Beleg des zuletzt hier vorbereiteten Kassenbucheintrags drucken.
+        /// </summary>
+        private void KassenbuchBelegDrucken(object o)
+        {
+            var printView = new PrintView();
+            ListLabelInstance.Instance.AnsichtKassenbuchBeleg(printView.LiLaInView.PreviewControl, NewDocument.ListeKassenbuchEintraegeNochZuSpeichern.Last());
+            printView.ShowDialog();
         }
 
         private bool BefuelleKabuEintraege()

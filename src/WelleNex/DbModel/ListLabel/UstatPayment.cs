@@ -15,8 +15,8 @@ namespace WelleNex.DbModel.ListLabel
             ZahlungenEingang = UstatPaymentIncome.CreatePaymentIncome(von, bis, customer, type);
             ZahlungenAusgang = UstatPaymentOutgoing.CreatePaymentOutgoing(von, bis, customer, distributor, carrier, type);
             ZahlungenKasse = UstatPaymentPos.CreatePaymentPos(von, bis, customer, type);
-            Land = "Österreich";
-            Ort = "Musterort";
+            Land = customer != null ? customer.Land : string.Empty;
+            Ort = customer != null ? customer.Ort : string.Empty;
 
         }
 

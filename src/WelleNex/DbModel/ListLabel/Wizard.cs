@@ -802,11 +802,17 @@ namespace WelleNex.DbModel.ListLabel
                 Mahnung mahnung = null,
                 bool dummy = false)
         {
-            AddWizardElements(lila, dokument, buchung, mahnung, druckkopiebetreff, null, duplikat, dummy);
+            using (var rtb = new RichTextBox())
+            {
+                AddWizardElements(lila, dokument, buchung, mahnung, druckkopiebetreff, rtb, duplikat, dummy);
+            }
         }
         public static void GeneratePrintjob(this combit.ListLabel21.ListLabel lila, TableDescription.Kassenbuchung buchung, bool duplikat = false)
         {
-            AddWizardElements(lila, null, buchung, null, string.Empty, null, duplikat, false);
+            using (var rtb = new RichTextBox())
+            {
+                AddWizardElements(lila, null, buchung, null, string.Empty, rtb, duplikat, false);
+            }
         }
 
 

@@ -1,6 +1,8 @@
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using System.Windows;
 using System.Windows.Controls;
+using WelleNex.Common;
 using WelleNex.DbModel;
 using WelleNex.DbModel.TableDescription;
 using WelleNex.Extensions.Lists;
@@ -76,6 +78,31 @@ namespace WelleNex.ListViews.Carriers
                 handler(this, new PropertyChangedEventArgs(propertyName));
             }
         }
+
+        #region Drucken
+
+        /// <summary>
+        /// Die angezeigten Spediteure drucken.
+        /// </summary>
+        private void ButtonListeDrucken_Click(object sender, RoutedEventArgs e)
+        {
+            var printView = new PrintView();
+            ListLabelInstance.Instance.AnsichtListe(printView.LiLaInView.PreviewControl, PrintViewPrintType.SpediteureListe);
+            printView.ShowDialog();
+        }
+
+        /// <summary>
+        /// Das Datenblatt des ausgewählten Eintrags drucken.
+        /// </summary>
+        private void ButtonDatenblattDrucken_Click(object sender, RoutedEventArgs e)
+        {
+            if (SelectedCarrier == null) return;
+            var printView = new PrintView();
+            ListLabelInstance.Instance.AnsichtSpediteur(printView.LiLaInView.PreviewControl, SelectedCarrier);
+            printView.ShowDialog();
+        }
+
+        #endregion
 
         #region Listenhilfe
 

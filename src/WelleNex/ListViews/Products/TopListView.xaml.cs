@@ -189,6 +189,11 @@ namespace WelleNex.ListViews.Products
         private void InventurlistePrint(object sender, RoutedEventArgs e)
         {
             PrintExecuted(ProductPrintType.Inventurliste);
+        }
+
+        private void PreisinformationPrint(object sender, RoutedEventArgs e)
+        {
+            PrintCommand.Execute(ProductPrintType.Preisinformation);
         }   
     }
 }
