@@ -23,11 +23,12 @@ namespace SmtpServer
         private int _anzahl;
 
         /// <param name="ordner">Ordner, in den jede empfangene Nachricht als Datei geschrieben wird.</param>
-        public Server(string ordner)
+        /// <param name="port">0: ein freier Port</param>
+        public Server(string ordner, int port = 0)
         {
             _ordner = ordner;
             Directory.CreateDirectory(ordner);
-            _listener = new TcpListener(IPAddress.Loopback, 0);
+            _listener = new TcpListener(IPAddress.Loopback, port);
             _listener.Start();
             Port = ((IPEndPoint)_listener.LocalEndpoint).Port;
             Task.Run(Annehmen);
