@@ -51,7 +51,7 @@ namespace WelleNex.Tests
 
             // Jeder Druckpfad nennt eine mitgelieferte Vorlage, Belege die Standardvorlage
             var vorlagen = Paths.ListeAllerPaths.Where(x => x.UeberOrdner == Paths.ReportsInUseOrdner).ToList();
-            Assert.Equal(29, vorlagen.Count);
+            Assert.Equal(30, vorlagen.Count);
             foreach (var vorlage in vorlagen)
             {
                 Assert.Equal(Mitgeliefert(vorlage.Name), File.ReadAllText(vorlage.AbsoluterPfadIntern));

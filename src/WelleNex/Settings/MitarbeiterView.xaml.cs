@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
+using WelleNex.Common;
 
 namespace WelleNex.Einstellungen
 {
@@ -29,6 +30,14 @@ namespace WelleNex.Einstellungen
         {
             var mitarbeiter = ListBoxMitarbeiter.SelectedItem as Mitarbeiter;
             if (mitarbeiter != null && mitarbeiter != _viewModel.AusgewaehlterMitarbeiter) _viewModel.AusgewaehlterMitarbeiter = mitarbeiter;
+        }
+
+        private void ButtonProvisionen_Click(object sender, RoutedEventArgs e)
+        {
+            if (_viewModel.AusgewaehlterMitarbeiter == null || _viewModel.IstNeu) return;
+            var printView = new PrintView();
+            ListLabelInstance.Instance.AnsichtProvisionen(printView.LiLaInView.PreviewControl, _viewModel.AusgewaehlterMitarbeiter.EmployeeZuMitarbeiter);
+            printView.ShowDialog();
         }
 
         private void PbPasswort_PasswordChanged(object sender, RoutedEventArgs e)
