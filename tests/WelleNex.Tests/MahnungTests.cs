@@ -9,7 +9,7 @@ using WelleNex.Einstellungen;
 using WelleNex.ListViews.Documents;
 using Xunit;
 using Db = WelleNex.DbModel.TableDescription;
-using Einstellung = WelleNex.Einstellungen.Setting;
+using WelleNex.Mahnungen;
 
 namespace WelleNex.Tests
 {
@@ -64,11 +64,7 @@ namespace WelleNex.Tests
         [Fact]
         public void MahnschrittMitSpesenUndZinsenWirdProtokolliert()
         {
-            foreach (var feld in new[] { "Bezeichnung=1. Mahnung", "Mahnspesen=5", "Verzugszinsen=4" })
-            {
-                var teile = feld.Split('=');
-                new Einstellung("Mahnung", "MahnschrittLevel1." + teile[0], Einstellung.Source.Datenbank, Einstellung.ValueType.String).Value = teile[1];
-            }
+            Settings.Instance.SetMahnSchritt(new Mahnschritt { Level = 1, Bezeichnung = "1. Mahnung", Frist = 14, Mahnspesen = 5m, Verzugszinsen = 4m });
             var rechnung = GespeicherteRechnung(1000m, 0m);
             rechnung.FaelligkeitsDatum = DateTime.Today.AddDays(-11);
             rechnung.NextMahnDatum = DateTime.Today.AddDays(-10);

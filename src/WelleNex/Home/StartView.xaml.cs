@@ -108,7 +108,11 @@ namespace WelleNex.Home
                 case "Kassenbuch":
                     EinstellungenNurEine.Instance.Kassenbuecher();
                     break;
+                case "Mahnstufen":
+                    EinstellungenNurEine.Instance.Mahnstufen();
+                    break;
             }
+            EinstellungenNurEine.Instance.ShowDialog();
         }
 
         private void ButtonWebShop_Click(object sender, RoutedEventArgs e)

@@ -96,6 +96,17 @@ namespace WelleNex.Einstellungen
         }
 
         /// <summary>
+        /// Zeigt die vier Mahnstufen zum Bearbeiten.
+        /// </summary>
+        public void Mahnstufen()
+        {
+            _section = null;
+            Title = "Mahnstufen";
+            DataGridMahnstufen.ItemsSource = Enumerable.Range(1, 4).Select(Settings.Instance.GetMahnSchrittByLevel).ToList();
+            Zeigen(PanelMahnstufen);
+        }
+
+        /// <summary>
         /// Zeigt die Kassenbücher zum Bearbeiten.
         /// </summary>
         public void Kassenbuecher()
@@ -108,7 +119,7 @@ namespace WelleNex.Einstellungen
 
         private void Zeigen(UIElement seite)
         {
-            foreach (UIElement panel in new UIElement[] { PanelListe, PanelMwst, PanelSkonto, PanelKassenbuch, PanelEmail, PanelSeite })
+            foreach (UIElement panel in new UIElement[] { PanelListe, PanelMwst, PanelSkonto, PanelMahnstufen, PanelKassenbuch, PanelEmail, PanelSeite })
             {
                 panel.Visibility = ReferenceEquals(panel, seite) ? Visibility.Visible : Visibility.Collapsed;
             }
@@ -273,6 +284,13 @@ namespace WelleNex.Einstellungen
                 einstellungen.SkontoDarstellungDruckvorlage = TextBoxSkontoDruckvorlage.Text;
                 StaticTables.Skonto.Refresh(RefreshArt.Erzwingen);
             });
+        }
+
+        private void ButtonMahnstufenSpeichern_Click(object sender, RoutedEventArgs e)
+        {
+            DataGridMahnstufen.CommitEdit(System.Windows.Controls.DataGridEditingUnit.Row, true);
+            var stufen = (System.Collections.Generic.List<Mahnungen.Mahnschritt>)DataGridMahnstufen.ItemsSource;
+            Speichern(() => stufen.ForEach(Settings.Instance.SetMahnSchritt));
         }
 
         private void ButtonKassenbuchNeu_Click(object sender, RoutedEventArgs e)

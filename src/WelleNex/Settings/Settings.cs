@@ -501,6 +501,14 @@ namespace WelleNex.Einstellungen
             }
         }
 
+        /// <summary>
+        /// Speichert die Felder einer Mahnstufe (Mahnschritt.Level 1 bis 4).
+        /// </summary>
+        public void SetMahnSchritt(Mahnschritt schritt)
+        {
+            new[] { mahnschrittLevel1, mahnschrittLevel2, mahnschrittLevel3, mahnschrittLevel4 }[schritt.Level - 1].Schreiben(schritt);
+        }
+
         private static readonly MahnschrittSpeicher mahnschrittLevel1 = new MahnschrittSpeicher(1);
         private static readonly MahnschrittSpeicher mahnschrittLevel2 = new MahnschrittSpeicher(2);
         private static readonly MahnschrittSpeicher mahnschrittLevel3 = new MahnschrittSpeicher(3);
@@ -545,6 +553,16 @@ namespace WelleNex.Einstellungen
                     Mahnspesen = AlsDecimal(_mahnspesen, 0m),
                     Verzugszinsen = AlsDecimal(_verzugszinsen, 0m)
                 };
+            }
+
+            public void Schreiben(Mahnschritt schritt)
+            {
+                _bezeichnung.Value = schritt.Bezeichnung;
+                _bedingungen.Value = schritt.Bedingungen;
+                _vortext.Value = schritt.Vortext;
+                _frist.Value = AusInt(schritt.Frist);
+                _mahnspesen.Value = schritt.Mahnspesen.ToString(CultureInfo.InvariantCulture);
+                _verzugszinsen.Value = schritt.Verzugszinsen.ToString(CultureInfo.InvariantCulture);
             }
         }
 
