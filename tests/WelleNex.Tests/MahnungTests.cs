@@ -84,6 +84,10 @@ namespace WelleNex.Tests
             Assert.Equal(rechnung.ID, PayReminderLog.GetOne(mahnung.ID).ID_DokumentRechnung);
             rechnung.CalculateSummen();
             Assert.Equal(1005m + mahnung.Verzugszinsen, rechnung.OffeneBetrag);
+            var zweite = Mahnwesen.ErstelleMahnung(rechnung); // jede Mahnung bringt die Zinsen ihres Zeitraums
+            Mahnwesen.Protokollieren(zweite);
+            rechnung.CalculateSummen();
+            Assert.Equal(1010m + mahnung.Verzugszinsen + zweite.Verzugszinsen, rechnung.OffeneBetrag);
 
             // nach der Kanzlei-Stufe (4) wird nicht mehr gemahnt, eine bezahlte Rechnung nie
             rechnung.MahnStatus = 4;

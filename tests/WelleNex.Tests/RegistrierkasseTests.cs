@@ -30,6 +30,9 @@ namespace WelleNex.Tests
             var position = KassenbuchungPosition.GetOneOrAll().Single(x => x.IdKassenbuchung == buchung.ID);
             Assert.Equal(position.Hash, Kassenaufgaben.GetHashFromProps(position));
             Assert.Equal(2m, KassenbuchungMwst.GetOneOrAll().Single(x => x.IdKassenbuchung == buchung.ID).Betrag);
+            var mwst = new Db.KassenbuchungMwst(buchung.ID, 20m, 44.5m / 6m, 44.5m / 1.2m, 44.5m); // 7,41666… wird 7,416667
+            KassenbuchungMwst.UpdateInsert(mwst);
+            Assert.Equal(mwst.Hash, Kassenaufgaben.GetHashFromProps(KassenbuchungMwst.GetOneOrAll(mwst.ID).Single()));
             Assert.Equal(20m, KassenbuchungZahlung.GetOneOrAll().Single(x => x.IdKassenbuchung == buchung.ID).Erhalten);
             Assert.Contains(StaticTables.Kassenbuchungen.Collection, x => x.ID == buchung.ID);
 
@@ -42,7 +45,9 @@ namespace WelleNex.Tests
         {
             Testumgebung.Datenbank();
             Settings.Instance.KarteNutz = true;
-            var beleg = BezahlterBeleg();
+            Db.Kassenbuchung beleg;
+            try { beleg = BezahlterBeleg(); }
+            finally { Settings.Instance.KarteNutz = false; }
 
             var gelesen = Kassenbuchung.GetOneOrAll(beleg.ID).Single();
             Assert.Equal(RegKasseStatus.Bezahlt, gelesen.BuchungStatus);
@@ -85,6 +90,19 @@ namespace WelleNex.Tests
             Assert.Equal(7.5m, zeile.BrtNetMwst.Single().NettoBetrag);
         }
 
+        [Fact]
+        public void ZahlungsartenberichtZaehltGutschriftMitRabattNachIhremBetrag()
+        {
+            Testumgebung.Datenbank();
+            var beleg = BezahlterBeleg();
+            GutschriftZu(beleg, 1m);
+            GutschriftZu(beleg, 1m, 10m);
+
+            var zeile = RegKasseRechner.Analyse(RegKasseAnalyse.Zahlungsarten, beleg.IdKassenkassa, tagId: beleg.IdKassentag)
+                .Single(x => x.Zahlungsart == RegKasseZahlArt.Gutschrift.ToString());
+            Assert.Equal(5.7m, zeile.BrtNetMwst.Single().BruttoBetrag);
+        }
+
         /// <summary>
         /// Neue Kassa aus den Kasse-Einstellungen mit einem Kassentag; darauf wie die Kasse ein Beleg über
         /// 4 Kaffee zu 3 € (20 %), bar mit 5 € angezahlt und der Rest (7 €) mit Karte am Terminal bezahlt.
@@ -122,21 +140,23 @@ namespace WelleNex.Tests
         }
 
         /// <summary>
-        /// Gutschrift über eine Menge Kaffee des Belegs, gebucht wie RegKasseGutschrift sie bucht.
+        /// Gutschrift über eine Menge Kaffee des Belegs (mit dem Rabatt des Belegs in Prozent), gebucht wie RegKasseGutschrift sie bucht.
         /// </summary>
-        private static Db.Kassenbuchung GutschriftZu(Db.Kassenbuchung beleg, decimal menge)
+        private static Db.Kassenbuchung GutschriftZu(Db.Kassenbuchung beleg, decimal menge, decimal rabattProzent = 0m)
         {
             StaticTables.KassenbuchungGutschrift.Refresh(); // wie beim Öffnen des Journals geladen
             var position = (Db.KassenbuchungPosition)beleg.BuchungPositionen.Single().Clone();
             position.Menge = menge;
             position.AktualisiereWerte(false, false);
+            var rabatt = position.Summe * rabattProzent / 100m;
             var gutschrift = new Db.Kassenbuchung
             {
                 IdKassenkassa = beleg.IdKassenkassa, IdKassentag = beleg.IdKassentag, BuchungTyp = RegKasseTyp.Gutschrift, BuchungStatus = RegKasseStatus.Erstellt,
-                BuchungZahlart = RegKasseZahlArt.Gutschrift, SummeBrutto = position.Summe, SummeNetto = position.Summe / 1.2m
+                BuchungZahlart = RegKasseZahlArt.Gutschrift, SummeBrutto = position.Summe - rabatt, SummeNetto = (position.Summe - rabatt) / 1.2m, Rabatt = rabatt
             };
             gutschrift.Buchungnummer = RegKasseInstance.NaechstenummerHochzaehlen(gutschrift.IdKassenkassa, true);
             Kassenbuchung.UpdateInsert(gutschrift, true);
+            KassenbuchungMwst.UpdateInsert(new Db.KassenbuchungMwst(gutschrift.ID, 20m, gutschrift.SummeBrutto - gutschrift.SummeNetto, gutschrift.SummeNetto, gutschrift.SummeBrutto));
             KassenbuchungGutschrift.UpdateInsert(new Db.KassenbuchungGutschrift(gutschrift.ID, position));
             return gutschrift;
         }

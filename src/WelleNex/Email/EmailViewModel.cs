@@ -684,6 +684,7 @@ namespace WelleNex.Email
             HoleAlleSignaturen();
             GrindHeight = new GridLength(25);
             MailMessageText = string.Empty;
+            _signaturName = SignaturenListe[SignaturSelectedIndex].SignaturName;
             OnPropertyChanged(nameof(SignaturName));
             OnPropertyChanged(nameof(SelectedSignaturPfad));
             SignaturText = !File.Exists(SelectedSignaturPfad) ? Strings.SIGNATUR_WURDE_NICHT_GEFUNDEN : File.ReadAllText(SelectedSignaturPfad);

@@ -376,7 +376,7 @@ namespace WelleNex.Einstellungen
                 PasswortHandler.PasswortSetzen,
                 IstGeloescht,
                 PasswortHandler.PasswortMerken,
-                IstAdmin,
+                _istAdmin,
                 IstAusgetreten,
                 LetzteLoginErfolg,
                 LetzteLogin,

@@ -156,8 +156,8 @@ namespace WelleNex.Einstellungen
             {
                 mitarbeiter.Vorname = mitarbeiter.NamensHandler.VornameEdit.Wert;
                 mitarbeiter.Nachname = mitarbeiter.NamensHandler.NachnameEdit.Wert;
-                if (email != (mitarbeiter.EmployeeZuMitarbeiter.EmailFirma ?? string.Empty)) mitarbeiter.MitarbeiterEmailAendern();
                 if (passwort.PasswortErforderlich) mitarbeiter.MitarbeiterPasswortAendern();
+                if (email != (mitarbeiter.EmployeeZuMitarbeiter.EmailFirma ?? string.Empty)) mitarbeiter.MitarbeiterEmailAendern();
             }
             Speichern(mitarbeiter);
         }
@@ -183,6 +183,11 @@ namespace WelleNex.Einstellungen
 
         private void Speichern(Mitarbeiter mitarbeiter)
         {
+            if (mitarbeiter.IstAusgetreten && mitarbeiter.Id == StartInitModel.AktuellerBenutzer.Id)
+            {
+                MessageBox.Show("Der angemeldete Mitarbeiter kann nicht austreten.", "Mitarbeiter");
+                return;
+            }
             try
             {
                 MitarbeiterHandling.Speichern(mitarbeiter);

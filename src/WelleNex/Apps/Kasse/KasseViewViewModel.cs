@@ -69,8 +69,7 @@ namespace WelleNex.Apps.Kasse
         {
             if (Einstellungen.Settings.Instance.KarteNutz)
             {
-                _rkks = new RegKasseKartenSchnittstelle();
-                _rkks.BkEps42WaitForResponseStarten();
+                KartenterminalStarten();
             }
 
             if (CommonCode.IsKbo3)
@@ -2167,6 +2166,7 @@ namespace WelleNex.Apps.Kasse
                         zahlbg.DoWork += (send, arg) =>
                         {
                             if (!Einstellungen.Settings.Instance.KarteNutz || zahlart != RegKasseZahlArt.EcKarte) return;
+                            KartenterminalStarten();
                             _rkks.TransaktionsStatus = RegKasseKartenSchnittstelle.AktStatus.Keiner;
                             var antwort = _rkks.BkEps42Zahlung(betrag);
                             if (!string.IsNullOrEmpty(antwort))
@@ -2540,8 +2540,19 @@ namespace WelleNex.Apps.Kasse
         public void BkAbschluss()
         {
             if (!Einstellungen.Settings.Instance.KarteNutz) return;
+            KartenterminalStarten();
             _rkks.BkEps42EndeCredit();
             _rkks.BkEps42EndeDebit();
+        }
+
+        /// <summary>
+        /// Verbindet das Kartenterminal beim ersten Gebrauch, auch wenn KarteNutz erst bei offener Kasse eingeschaltet wurde.
+        /// </summary>
+        private void KartenterminalStarten()
+        {
+            if (_rkks != null) return;
+            _rkks = new RegKasseKartenSchnittstelle();
+            _rkks.BkEps42WaitForResponseStarten();
         }
 
         private bool ErgebnisAusObj(object o)

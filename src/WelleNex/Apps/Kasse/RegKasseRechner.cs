@@ -424,7 +424,7 @@ namespace WelleNex.Apps.Kasse
 								var bnm = zeile1.BrtNetMwst.FirstOrDefault(w => w.MwstSatz == mwst.Mwst);
 								var betragAnteilig = buchung.SummeBrutto == 0.0M
 									? 0.0M
-									: ((mwst.Brutto/100.0M) * (kb.Summe/buchung.SummeBrutto) * 100.0M);
+									: ((mwst.Brutto/100.0M) * (kb.Summe/(buchung.SummeBrutto + buchung.Rabatt)) * 100.0M);
 
 								if (bnm == null)
 								{

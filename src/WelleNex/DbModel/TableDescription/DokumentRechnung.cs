@@ -355,7 +355,7 @@ namespace WelleNex.DbModel.TableDescription
                 }
             }
             if (letzte != null)
-                verzugszinsen = letzte.Verzugszinsen;
+                verzugszinsen = mahnungen.Sum(x => x.Verzugszinsen);
 
             return verzugszinsen;
         }

@@ -16,8 +16,8 @@ namespace WelleNex.Model.Common
         /// <summary>
         /// SHA-256 (Base64) über die gespeicherten Spalten der Tabellenklasse T (wie DalBase sie abbildet) samt ID,
         /// ohne den Hash selbst; Eigenschaften einer abgeleiteten Klasse (z. B. KassenbuchungExtended) zählen nicht.
-        /// Werte werden so geschrieben, wie sie aus der Datenbank zurückkommen (Datum auf Sekunden), damit der Hash
-        /// eines gelesenen Datensatzes nachgerechnet werden kann.
+        /// Werte werden so geschrieben, wie sie aus der Datenbank zurückkommen (Datum auf Sekunden, Beträge auf die sechs
+        /// Nachkommastellen der Spalten DECIMAL(24,6)), damit der Hash eines gelesenen Datensatzes nachgerechnet werden kann.
         /// </summary>
         public static string GetHashFromProps<T>(T element) where T : DbModelBasis
         {
@@ -41,7 +41,7 @@ namespace WelleNex.Model.Common
         {
             if (wert == null) return string.Empty;
             if (wert is DateTime) return ((DateTime)wert).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
-            if (wert is decimal) return Convert.ToDouble(wert).ToString("R", CultureInfo.InvariantCulture);
+            if (wert is decimal) return Math.Round((decimal)wert, 6, MidpointRounding.AwayFromZero).ToString("0.######", CultureInfo.InvariantCulture);
             if (wert is TimeSpan) return ((TimeSpan)wert).TotalMinutes.ToString(CultureInfo.InvariantCulture);
             return Convert.ToString(wert, CultureInfo.InvariantCulture);
         }
