@@ -1,7 +1,10 @@
+using System.Globalization;
+using System.IO;
 using System.Linq;
 using WelleNex.DbModel.DAL;
 using WelleNex.Dokumente;
 using WelleNex.Einstellungen;
+using WelleNex.FileUtility;
 using Xunit;
 using Db = WelleNex.DbModel.TableDescription;
 
@@ -59,6 +62,46 @@ namespace WelleNex.Tests
 
             Product.Delete(artikel);
             Assert.Null(Product.GetOne(artikel.ID));
+        }
+
+        /// <summary>
+        /// Angehängte Dateien eines neuen Artikels (ProductDataView): erst im Ordner 0_Benutzer, beim Speichern in den
+        /// Ordner seiner ID verschoben, den das Löschen des Artikels (Products.TopListView.DeleteExecuted) entfernt.
+        /// </summary>
+        [Fact]
+        public void ArtikelDateienAnhaengenKopierenLoeschen()
+        {
+            var stamm = Paths.ProdukteDateienOrdner.AbsoluterPfad;
+            var temp = DateienUtility.GetDirectoryPathById(stamm, 0);
+            var quelle = Directory.CreateTempSubdirectory().FullName;
+            var plan = Path.Combine(quelle, "Plan.pdf");
+            var foto = Path.Combine(quelle, "Foto.jpg");
+            File.WriteAllText(plan, "Plan");
+            File.WriteAllText(foto, "Foto");
+
+            DateienUtility.AddFile(plan, stamm, 0);
+            DateienUtility.ClearTempFiles(stamm);
+            Assert.False(Directory.Exists(temp));
+
+            DateienUtility.AddFile(plan, stamm, 0);
+            DateienUtility.AddFile(foto, stamm, 0);
+            File.WriteAllText(plan, "anders");
+            Assert.Throws<IOException>(() => DateienUtility.AddFile(plan, stamm, 0));
+            var artikel = new Db.Product { Name = "Regal" };
+            Product.UpdateInsertDelete(artikel, false, true);
+            DateienUtility.MoveFiles(0, artikel.ID, stamm);
+
+            var ordner = Path.Combine(stamm, artikel.ID.ToString(CultureInfo.InvariantCulture));
+            Assert.False(Directory.Exists(temp));
+            Assert.Equal(new[] { "Foto.jpg", "Plan.pdf" }, Directory.GetFiles(ordner).Select(Path.GetFileName).OrderBy(n => n));
+            Assert.Equal("Plan", File.ReadAllText(Path.Combine(ordner, "Plan.pdf")));
+
+            DateienUtility.DeleteFile(stamm, artikel.ID, "Foto.jpg");
+            var kopie = Path.Combine(quelle, "Kopie.pdf");
+            File.WriteAllText(kopie, "alt");
+            DateienUtility.DownloadFile(stamm, "Plan.pdf", artikel.ID, kopie);
+            Assert.Equal(new[] { "Plan.pdf" }, Directory.GetFiles(ordner).Select(Path.GetFileName));
+            Assert.Equal("Plan", File.ReadAllText(kopie));
         }
 
         [Fact]

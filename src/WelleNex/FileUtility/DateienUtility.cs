@@ -42,7 +42,8 @@ namespace WelleNex.FileUtility
             var path = Path.Combine(GetDirectoryPathById(rootPath, id), fileName);
             var startInfo = new ProcessStartInfo
             {
-                FileName = path
+                FileName = path,
+                UseShellExecute = true
             };
             if (File.Exists(path))
             {
