@@ -9,11 +9,14 @@ using System.Windows.Markup;
 using System.Windows.Threading;
 using WelleNex.Backup;
 using WelleNex.Common;
+using WelleNex.Credentials;
 using WelleNex.DbModel;
 using WelleNex.Einstellungen;
 using WelleNex.ExceptionHandler;
 using WelleNex.Extensions;
+using WelleNex.Extensions.Lists;
 using WelleNex.FileUtility;
+using WelleNex.ListViews.Documents;
 
 namespace WelleNex
 {
@@ -78,7 +81,22 @@ namespace WelleNex
                 return;
             }
             AutoBackup.DoBackup();
+            RechnungenWiederholen();
             new Start().Show();
+        }
+
+        /// <summary>
+        /// Erstellt die fälligen Rechnungswiederholungen (Zusatzpaket Rechnungswiederholung), gespeichert wie im Assistenten
+        /// über die Rechnungsliste, und nennt die neuen Rechnungen.
+        /// </summary>
+        private static void RechnungenWiederholen()
+        {
+            if (!CredentialManager.Credential.RechnungWiederholung.Aktiv) return;
+            var neue = StartInitModel.Instance.RechnungenWiederholen(
+                rechnung => InvoicesListView.Instance.Helper.DoInsertUpdateDelete(rechnung, ElementAction.Insert));
+            if (neue.Count == 0) return;
+            MessageBox.Show("Wiederkehrende Rechnungen erstellt:\n" + string.Join("\n", neue.Select(x => x.Betreff.Value + " vom " + x.Datum.Value.ToShortDateString() + ": " + x.KundeName)),
+                "Rechnungswiederholung", MessageBoxButton.OK, MessageBoxImage.Information);
         }
 
         /// <summary>

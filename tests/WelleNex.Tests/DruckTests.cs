@@ -5,6 +5,7 @@ using WelleNex.Common;
 using WelleNex.DbModel;
 using WelleNex.DbModel.DAL;
 using WelleNex.DbModel.ListLabel;
+using WelleNex.Einstellungen;
 using WelleNex.FileUtility;
 using Xunit;
 using Db = WelleNex.DbModel.TableDescription;
@@ -52,6 +53,34 @@ namespace WelleNex.Tests
             Assert.Contains("Summen.UmsatzNetto=200", text);
             Assert.Contains("Summen.MahnungenDurchschnitt=1", text);
             Assert.Contains("Betreff=DR-1;", text);
+        }
+
+        /// <summary>
+        /// Firmen- und Bankdaten, nach dem ersten Start in den Fenstern der Startseite geändert (EinstellungenNurEine.Firmendaten
+        /// und Bankverbindung: die Seiten der Ersteinstellungen, an Settings gebunden), stehen nach dem nächsten Start im Beleg.
+        /// Der Beleg (WizardView.Refresh, Wizard.GeneratePrintjob) nennt eine Windows-Forms-RichTextBox: der Auftrag hier setzt
+        /// seine Firmenvariablen wie er (AddGeneralVariables: SetzeMeineFirmaVariablen) in die Standardvorlage.
+        /// </summary>
+        [Fact]
+        public void NachDemErstenStartGeaenderteFirmendatenStehenImBeleg()
+        {
+            Testumgebung.Datenbank();
+            Settings.Instance.Firma = "Umzug GmbH";
+            Settings.Instance.FirmenOrt = "Steyr";
+            Settings.Instance.FirmenIban = "AT483200000012345864";
+            Settings.Instance.FirmenUidNummer = "ATU12345678";
+            Assert.True(StartInitModel.Instance.DatenbankBereitstellen());
+            var auftrag = new ListLabelAuftrag(Path.Combine(Paths.ReportsInUseOrdner.AbsoluterPfad, Settings.Instance.Standardvorlage),
+                PrintViewPrintType.Keiner, lila => lila.SetzeMeineFirmaVariablen(), "RE-1", string.Empty);
+            var pdf = Path.Combine(Paths.TempOrdner.AbsoluterPfad, "RE-1.pdf");
+
+            Assert.Null(auftrag.ExportierePdf(pdf, false));
+
+            var text = File.ReadAllText(pdf);
+            foreach (var zeile in new[] { "Firmenname=Umzug GmbH", "Ort=Steyr", "Iban=AT483200000012345864", "UidNummer=ATU12345678" })
+            {
+                Assert.Contains("MeineFirma." + zeile, text);
+            }
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.ObjectModel;
 using System.Linq;
 using WelleNex.Apps.PaymentReminders;
+using WelleNex.Common;
 using WelleNex.DbModel;
 using WelleNex.DbModel.DAL;
 using WelleNex.Dokumente;
@@ -47,7 +48,16 @@ namespace WelleNex.Tests
             rechnung.VersandkostenMwStProzent = 20;
             rechnung.VersandkostenName = "Versandkosten";
             rechnung.CalculateSummen();
+            Speichern(rechnung);
+            return rechnung;
+        }
 
+        /// <summary>
+        /// Eine neue Rechnung speichern wie die Rechnungsliste mit DAL.DokumentRechnung.UpdateInsertDelete (das eine
+        /// MessageBox nennt): Nummer weiterzählen, Kopf, Positionen, Texte, in den Zwischenspeicher.
+        /// </summary>
+        private static void Speichern(Db.DokumentRechnung rechnung)
+        {
             var nummer = new Hochzaehlen(Settings.Instance.NummerRechnung);
             nummer.Increment();
             Settings.Instance.NummerRechnung = nummer.SourceString;
@@ -59,7 +69,19 @@ namespace WelleNex.Tests
             }
             rechnung.SaveDokumentText();
             StaticTables.Rechnungen.Collection.Add(rechnung);
-            return rechnung;
+        }
+
+        /// <summary>
+        /// Die Schritte von WiederholungViewModel.Save und BodyWizardViewModel.SpeichereWiederholung.
+        /// </summary>
+        private static void Wiederholen(Db.DokumentRechnung rechnung, Db.DokumentRechnungWiederholung wiederholung)
+        {
+            wiederholung.ID_DokumentRechnung = rechnung.ID;
+            rechnung.WiederholungStatus = true;
+            rechnung.Wiederholung = wiederholung.DatumVon;
+            DalBase.UpdateInsertDelete("DokumentRechnung", rechnung);
+            DokumentRechnungWiederholung.UpdateInsertDelete(wiederholung);
+            StaticTables.DokumentRechnungWiederholung.Refresh(RefreshArt.Erzwingen);
         }
 
         [Fact]
@@ -117,22 +139,67 @@ namespace WelleNex.Tests
         public void RechnungswiederholungWirdGespeichertUndGelesen()
         {
             var rechnung = NeueRechnung();
-            var wiederholung = new Db.DokumentRechnungWiederholung
+            Wiederholen(rechnung, new Db.DokumentRechnungWiederholung
             {
-                Zeit = Db.Frequenz.Monate.ToString(), DatumVon = new DateTime(2026, 8, 1), Abstand = 3, BisGesamt = 0, Max = 4,
-                ID_DokumentRechnung = rechnung.ID
-            };
-            rechnung.WiederholungStatus = true;
-            rechnung.Wiederholung = wiederholung.DatumVon;
-            DalBase.UpdateInsertDelete("DokumentRechnung", rechnung);
-            DokumentRechnungWiederholung.UpdateInsertDelete(wiederholung);
+                Zeit = Db.Frequenz.Monate.ToString(), DatumVon = new DateTime(2026, 8, 1), Abstand = 3, BisGesamt = 0, Max = 4
+            });
 
-            StaticTables.DokumentRechnungWiederholung.Refresh(RefreshArt.Erzwingen);
             var geladen = DokumentRechnung.GetOne(rechnung.ID);
             Assert.True(geladen.WiederholungStatus);
             Assert.Equal(Db.Frequenz.Monate, geladen.RechnungWiederholung.Frequenz);
             Assert.Equal(4, geladen.RechnungWiederholung.Max);
             Assert.Equal(new DateTime(2026, 11, 1), geladen.NextWiederholungDatum);
+        }
+
+        /// <summary>
+        /// Beim Start (App.RechnungenWiederholen: StartInitModel.RechnungenWiederholen speichert dort über die Rechnungsliste,
+        /// hier mit deren Schritten): eine monatliche Wiederholung, seit drei Tagen fällig, ergibt genau eine Rechnung mit der
+        /// nächsten Nummer; die Quelle rückt einen Monat weiter, ein zweiter Start am selben Tag erstellt keine.
+        /// </summary>
+        [Fact]
+        public void FaelligeMonatlicheWiederholungErstelltEineRechnung()
+        {
+            Testumgebung.NeueOrdner();
+            Assert.True(StartInitModel.Instance.DatenbankBereitstellen());
+            Settings.Instance.BetreffRechnung = "RE-";
+            Settings.Instance.NummerRechnung = "0200";
+            var quelle = NeueRechnung();
+            quelle.Vortext = "Wartung";
+            quelle.SaveDokumentText();
+            var beginn = DateTime.Today.AddDays(-3);
+            Wiederholen(quelle, new Db.DokumentRechnungWiederholung { Zeit = "Monate", DatumVon = beginn, Abstand = 1, BisGesamt = 0, Max = 12 });
+
+            var neu = StartInitModel.Instance.RechnungenWiederholen(Speichern).Single();
+
+            var geladen = DokumentRechnung.GetOne(neu.ID);
+            Assert.Equal("RE-0201", geladen.Betreff.Value);
+            Assert.Equal(beginn, geladen.Datum);
+            Assert.Equal(new[] { "Beratung", "Buch" }, geladen.Positionen.Select(p => p.Artikelname).OrderBy(x => x));
+            Assert.Equal(307.5m, geladen.SummeBrutto);
+            Assert.Equal(307.5m, geladen.OffeneBetrag);
+            Assert.Equal("Wartung", geladen.Vortext);
+            Assert.False(geladen.WiederholungStatus);
+            Assert.Equal(beginn.AddMonths(1), DokumentRechnung.GetOne(quelle.ID).Wiederholung);
+            Assert.Equal(1, DokumentRechnungWiederholung.Get().Single().TotWiederholung);
+            Assert.Empty(StartInitModel.Instance.RechnungenWiederholen(Speichern));
+            Assert.Equal("Wartung", DokumentRechnung.GetOne(quelle.ID).Vortext);
+        }
+
+        /// <summary>
+        /// Alle 10 Tage seit 25 Tagen: versäumte Termine werden nachgeholt, aber nur bis zur Anzahl (Max 2) bzw. bis zum
+        /// Enddatum; eine Wiederholung über ihrer Anzahl erstellt keine mehr.
+        /// </summary>
+        [Fact]
+        public void WiederholungEndetMitIhrerAnzahlUndIhremEnddatum()
+        {
+            Testumgebung.NeueOrdner();
+            Assert.True(StartInitModel.Instance.DatenbankBereitstellen());
+            var beginn = DateTime.Today.AddDays(-25);
+            Wiederholen(NeueRechnung(), new Db.DokumentRechnungWiederholung { Zeit = "Tage", DatumVon = beginn, Abstand = 10, BisGesamt = 0, Max = 2 });
+            Assert.Equal(new DateTime?[] { beginn, beginn.AddDays(10) }, StartInitModel.Instance.RechnungenWiederholen(Speichern).Select(x => x.Datum));
+
+            Wiederholen(NeueRechnung(), new Db.DokumentRechnungWiederholung { Zeit = "Tage", DatumVon = beginn, Abstand = 10, BisGesamt = 1, DatumBis = beginn.AddDays(5) });
+            Assert.Equal(new DateTime?[] { beginn }, StartInitModel.Instance.RechnungenWiederholen(Speichern).Select(x => x.Datum));
         }
 
         /// <summary>

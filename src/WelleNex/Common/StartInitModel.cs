@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
@@ -553,6 +554,63 @@ namespace WelleNex.Common
             return aktive.FirstOrDefault(x => x.LetzteLoginErfolg && x.Maschine == Environment.UserName)
                    ?? aktive.FirstOrDefault(x => x.IstAdmin)
                    ?? aktive.FirstOrDefault();
+        }
+
+        #endregion
+
+        #region Rechnungswiederholung
+
+        /// <summary>
+        /// Erstellt beim Start die fälligen Rechnungswiederholungen: für jede Rechnung mit Wiederholung, deren
+        /// Wiederholungsdatum (Dokument.Wiederholung) heute oder früher ist, eine Kopie (Clone) mit der nächsten
+        /// Rechnungsnummer, datiert auf das Wiederholungsdatum, offen, ohne Zahlungen und ohne eigene Wiederholung.
+        /// Danach rückt die Rechnung auf NextWiederholungDatum weiter und TotWiederholung zählt eins hoch; nach dem
+        /// Enddatum (BisGesamt 1) bzw. nach Max Rechnungen (BisGesamt 0) entsteht keine mehr.
+        /// </summary>
+        /// <param name="speichern">speichert eine neue Rechnung (wie der Assistent: über die Rechnungsliste)</param>
+        /// <returns>die neuen Rechnungen</returns>
+        public List<DokumentRechnung> RechnungenWiederholen(Action<DokumentRechnung> speichern)
+        {
+            var neue = new List<DokumentRechnung>();
+            var rechnungen = StaticTables.Rechnungen.Collection;
+            foreach (var alt in rechnungen.Where(x => x.WiederholungStatus && x.Wiederholung?.Date <= DateTime.Today).ToList())
+            {
+                // frisch gelesen: jede Kopie lädt Texte und Positionen selbst (sonst teilt Clone sie mit der Liste)
+                var quelle = DbModel.DAL.DokumentRechnung.GetOne(alt.ID);
+                var wiederholung = quelle.RechnungWiederholung;
+                while (wiederholung != null && quelle.Wiederholung.Value.Date <= DateTime.Today && quelle.NextWiederholungDatum > quelle.Wiederholung
+                       && (wiederholung.BisGesamt == 1 ? quelle.Wiederholung.Value.Date <= wiederholung.DatumBis : wiederholung.TotWiederholung < wiederholung.Max))
+                {
+                    var kopie = (DokumentRechnung)quelle.Clone();
+                    kopie.Id0DokumentText();
+                    var positionen = kopie.Positionen;
+                    kopie.ID = 0;
+                    foreach (var position in positionen)
+                    {
+                        position.ID = 0;
+                        position.Dokument = kopie;
+                    }
+                    kopie.Betreff = kopie.CreateBetreff();
+                    kopie.Datum = quelle.Wiederholung.Value.Date;
+                    kopie.NextMahnDatum = kopie.FaelligkeitsDatum?.AddDays(1);
+                    kopie.Status = (int)DbModel.Internal.StatusBezahlt.NochNichtBezahlt;
+                    kopie.MahnStatus = 0;
+                    kopie.Payments = new ObservableCollection<Payment>();
+                    kopie.DokumentStatus = new ObservableCollection<DatensatzInformation>();
+                    kopie.Wiederholung = null;
+                    kopie.WiederholungStatus = false;
+                    kopie.CalculateSummen();
+                    speichern(kopie);
+                    neue.Add(kopie);
+
+                    quelle.Wiederholung = quelle.NextWiederholungDatum;
+                    wiederholung.TotWiederholung++;
+                    DbModel.DAL.DalBase.UpdateInsertDelete("DokumentRechnung", quelle);
+                    DbModel.DAL.DokumentRechnungWiederholung.UpdateInsertDelete(wiederholung);
+                }
+                rechnungen[rechnungen.IndexOf(alt)] = quelle;
+            }
+            return neue;
         }
 
         #endregion

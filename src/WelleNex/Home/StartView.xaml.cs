@@ -111,6 +111,12 @@ namespace WelleNex.Home
                 case "Mahnstufen":
                     EinstellungenNurEine.Instance.Mahnstufen();
                     break;
+                case "Firmendaten":
+                    EinstellungenNurEine.Instance.Firmendaten();
+                    break;
+                case "Bank":
+                    EinstellungenNurEine.Instance.Bankverbindung();
+                    break;
             }
             EinstellungenNurEine.Instance.ShowDialog();
         }

@@ -141,6 +141,26 @@ namespace WelleNex.Einstellungen
             Seite("Datensicherung", new Backup.ManuellesBackupView());
         }
 
+        /// <summary>
+        /// Zeigt die Firmendaten (Seite der Ersteinstellungen, ohne deren Blättern; gespeichert in den Einstellungen).
+        /// </summary>
+        public void Firmendaten()
+        {
+            var seite = new MeineFirma.Firmendaten();
+            seite.PanelBlaettern.Visibility = Visibility.Collapsed;
+            Seite("Firmendaten", seite);
+        }
+
+        /// <summary>
+        /// Zeigt die Bankverbindung (Seite der Ersteinstellungen, ohne deren Blättern; gespeichert in den Einstellungen).
+        /// </summary>
+        public void Bankverbindung()
+        {
+            var seite = new MeineFirma.Bank();
+            seite.PanelBlaettern.Visibility = Visibility.Collapsed;
+            Seite("Bankverbindung", seite);
+        }
+
         private void Seite(string titel, UIElement inhalt)
         {
             _section = null;

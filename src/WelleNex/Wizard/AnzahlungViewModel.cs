@@ -379,6 +379,12 @@ namespace WelleNex.Wizard
             else if (istReka)
             {
                 NewDocument.ListeRegKasseneintraegeNochZuSpeichern?.RemoveAll(x => x.HilfsIndexAnzahlung == NewDocument.Payments.IndexOf(_paymentToRemove));
+                if (_paymentToRemove.IdRegKassenbewegung > 0)
+                {
+                    // schon in der Registrierkasse gebucht: Stornobuchung
+                    Loeschen(true);
+                    return;
+                }
             }
 
             RemovePayment();
