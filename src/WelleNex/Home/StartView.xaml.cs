@@ -132,6 +132,11 @@ namespace WelleNex.Home
             ContentView.Instance.KassenViewOeffnen();
         }
 
+        private void ButtonKassenbuch_Click(object sender, RoutedEventArgs e)
+        {
+            new Apps.CashBook.CashBookView().ShowDialog();
+        }
+
         private void ButtonNeuerKassier_Click(object sender, RoutedEventArgs e)
         {
             NeuerKassier();

@@ -295,12 +295,17 @@ namespace WelleNex.Einstellungen
 
         private void ButtonKassenbuchNeu_Click(object sender, RoutedEventArgs e)
         {
-            StaticTables.KassenbuchKasse.Collection.Add(new KassenbuchKasse { Name = "Kassenbuch" });
+            StaticTables.KassenbuchKasse.Collection.Add(new KassenbuchKasse { Name = "Kassenbuch", NaechsteNummer = 1 });
         }
 
         private void ButtonKassenbuchSpeichern_Click(object sender, RoutedEventArgs e)
         {
             DataGridKassenbuecher.CommitEdit(System.Windows.Controls.DataGridEditingUnit.Row, true);
+            if (StaticTables.KassenbuchKasse.Collection.Any(x => string.IsNullOrWhiteSpace(x.Name)))
+            {
+                MessageBox.Show(_Resources.Languages.Strings.BITTE_WAEHLEN_SIE_EINEN_NAMEN_FUER_KASSENBUCH, Title);
+                return;
+            }
             Speichern(() =>
             {
                 foreach (var kasse in StaticTables.KassenbuchKasse.Collection)
