@@ -1,6 +1,7 @@
 namespace WelleNex.Common
 {
   using System;
+  using System.Collections.Generic;
   using System.Linq;
   using WelleNex.DbModel;
   using WelleNex.DbModel.TableDescription;
@@ -63,6 +64,16 @@ namespace WelleNex.Common
       /// Datum bis
       /// </summary>
       public DateTime DatumBis { get; private set; }
+
+      /// <summary>
+      /// Die zu druckenden Eingangsrechnungen: nur offene bzw. nur die im Zeitraum (Rechnungsdatum), nach Datum.
+      /// </summary>
+      public List<Eingangsrechnung> Auswahl(IEnumerable<Eingangsrechnung> rechnungen)
+      {
+        return rechnungen.Where(x => !NurOffene || !x.Bezahlt)
+                         .Where(x => !DatumFiltern || (x.DatumRechnung >= DatumVon.Date && x.DatumRechnung < DatumBis.Date.AddDays(1)))
+                         .OrderBy(x => x.DatumRechnung).ToList();
+      }
     }
 
     /// <summary>

@@ -299,6 +299,23 @@ namespace WelleNex.Common
         }
 
         /// <summary>
+        /// Die Ausgaben (Eingangsrechnungen mit ihren Positionen), gefiltert nach den Druckoptionen.
+        /// </summary>
+        public void AnsichtAusgaben(ListLabelPreviewControl vorschau, AusgabenLlHelfer helfer)
+        {
+            Ausfuehren(vorschau, PrintViewPrintType.Eingangsrechnungen, false, () =>
+            {
+                var daten = helfer.Auswahl(DbModel.StaticTables.Eingangsrechnungen.Collection);
+                return lila =>
+                {
+                    lila.SetzeMeineFirmaVariablen();
+                    lila.SetzeAusgabenVariablen(helfer);
+                    lila.DataSource = new ObjectDataProvider(daten);
+                };
+            });
+        }
+
+        /// <summary>
         /// Kassenbon (Beleg oder Gutschrift) der Registrierkasse anzeigen oder direkt drucken.
         /// </summary>
         public void AnsichtRegistrierkasse(ListLabelPreviewControl vorschau, Kassenbuchung buchung, bool duplikat, bool direkt)

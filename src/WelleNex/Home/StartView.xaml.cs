@@ -80,6 +80,9 @@ namespace WelleNex.Home
                 case "Spediteure":
                     Start.Instance.Zeigen(null, ListViews.Carriers.ListView.Instance);
                     break;
+                case "Ausgaben":
+                    Start.Instance.Zeigen(null, ListViews.Ausgaben.ListView.Instance);
+                    break;
                 case "Statistik":
                     Start.Instance.Zeigen(null, Apps.SalesStatistics16.SalesStatisticsView.Instance);
                     break;
@@ -110,6 +113,9 @@ namespace WelleNex.Home
                     break;
                 case "Mahnstufen":
                     EinstellungenNurEine.Instance.Mahnstufen();
+                    break;
+                case "Rechnungsarten":
+                    EinstellungenNurEine.Instance.Ausgabenrechnungsarten();
                     break;
             }
             EinstellungenNurEine.Instance.ShowDialog();

@@ -117,9 +117,20 @@ namespace WelleNex.Einstellungen
             Zeigen(PanelKassenbuch);
         }
 
+        /// <summary>
+        /// Zeigt die Ausgabenrechnungsarten (Eingangsrechnungen) mit ihrem Geldverkehr zum Bearbeiten.
+        /// </summary>
+        public void Ausgabenrechnungsarten()
+        {
+            _section = null;
+            Title = _Resources.Languages.Strings.AUSGABENRECHNUNGSARTEN;
+            DataGridRechnungsarten.ItemsSource = StaticTables.EingangsrechnungsRechnungsarten.Collection;
+            Zeigen(PanelRechnungsarten);
+        }
+
         private void Zeigen(UIElement seite)
         {
-            foreach (UIElement panel in new UIElement[] { PanelListe, PanelMwst, PanelSkonto, PanelMahnstufen, PanelKassenbuch, PanelEmail, PanelSeite })
+            foreach (UIElement panel in new UIElement[] { PanelListe, PanelMwst, PanelSkonto, PanelMahnstufen, PanelKassenbuch, PanelRechnungsarten, PanelEmail, PanelSeite })
             {
                 panel.Visibility = ReferenceEquals(panel, seite) ? Visibility.Visible : Visibility.Collapsed;
             }
@@ -245,7 +256,7 @@ namespace WelleNex.Einstellungen
 
         #endregion
 
-        #region Steuersätze, Standardskonti, Kassenbücher
+        #region Steuersätze, Standardskonti, Kassenbücher, Ausgabenrechnungsarten
 
         private void ButtonMwstNeu_Click(object sender, RoutedEventArgs e)
         {
@@ -307,6 +318,23 @@ namespace WelleNex.Einstellungen
                 {
                     kasse.CHECK();
                     DbModel.DAL.KassenbuchKasse.UpdateInsertDelete(kasse);
+                }
+            });
+        }
+
+        private void ButtonRechnungsartNeu_Click(object sender, RoutedEventArgs e)
+        {
+            StaticTables.EingangsrechnungsRechnungsarten.Collection.Add(new EingangsrechnungRechnungsart { Name = "Rechnung" });
+        }
+
+        private void ButtonRechnungsartenSpeichern_Click(object sender, RoutedEventArgs e)
+        {
+            DataGridRechnungsarten.CommitEdit(System.Windows.Controls.DataGridEditingUnit.Row, true);
+            Speichern(() =>
+            {
+                foreach (var art in StaticTables.EingangsrechnungsRechnungsarten.Collection)
+                {
+                    DbModel.DAL.EingangsrechnungRechnungsart.UpdateInsertDelete(art);
                 }
             });
         }
