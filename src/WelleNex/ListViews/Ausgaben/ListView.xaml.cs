@@ -121,7 +121,7 @@ namespace WelleNex.ListViews.Ausgaben
         private void ButtonDrucken_Click(object sender, RoutedEventArgs e)
         {
             var helfer = new AusgabenLlHelfer(CheckBoxPositionen.IsChecked == true, CheckBoxNurOffene.IsChecked == true, CheckBoxDatumFiltern.IsChecked == true,
-                DatePickerVon.SelectedDate ?? DateTime.MinValue, DatePickerBis.SelectedDate ?? DateTime.MaxValue.Date);
+                DatePickerVon.SelectedDate ?? DateTime.MinValue, DatePickerBis.SelectedDate ?? DateTime.Today);
             var printView = new PrintView();
             ListLabelInstance.Instance.AnsichtAusgaben(printView.LiLaInView.PreviewControl, helfer);
             printView.ShowDialog();
