@@ -107,6 +107,7 @@ namespace WelleNex.Tests
             StaticTables.Distributors.Refresh(RefreshArt.Erzwingen);
             var rechnung = Rechnung("ST-1", DateTime.Today, 100m, "Bank");
             rechnung.ID_Distributor = lieferant.ID;
+            var vorher = new UstatTurnover(PrintViewPrintType.Turnover).Rueckblick;
 
             Assert.Null(Ausgabenbuchung.Speichern(rechnung, lieferant.Name));
 
@@ -119,8 +120,8 @@ namespace WelleNex.Tests
             var zahlung = Assert.Single(UstatPaymentOutgoing.CreatePaymentOutgoing(DateTime.Today, DateTime.Today, null, lieferant, null, PrintViewPrintType.ZahlungenAusgaenge));
             Assert.Equal(100m, zahlung.Betrag);
             var rueckblick = new UstatTurnover(PrintViewPrintType.Turnover).Rueckblick;
-            Assert.Equal(150m, rueckblick.Single(x => x.Bezeichnung == "Eingangsrechnungen").Monat1);
-            Assert.Equal(100m, rueckblick.Single(x => x.Bezeichnung == "Ausgaben").Monat1);
+            foreach (var (zeile, betrag) in new[] { ("Eingangsrechnungen", 150m), ("Ausgaben", 100m) })
+                Assert.Equal(betrag, rueckblick.Single(x => x.Bezeichnung == zeile).Monat1 - vorher.Single(x => x.Bezeichnung == zeile).Monat1);
         }
 
         /// <summary>
