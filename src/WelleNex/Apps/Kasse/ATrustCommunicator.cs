@@ -32,10 +32,9 @@ namespace WelleNex.Apps.Kasse
 										  {
 											  FileName = "regsvr32.exe",
 											  Arguments = "\"" + regiServer + "\"",
-											  UseShellExecute = false,
+											  UseShellExecute = true,
 											  CreateNoWindow = true,
-											  RedirectStandardOutput = true,
-											  UserName = Environment.UserName,
+											  RedirectStandardOutput = false,
 											  Verb = "runas"
 										  }
 								  };
