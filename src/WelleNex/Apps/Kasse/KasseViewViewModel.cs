@@ -1145,6 +1145,7 @@ namespace WelleNex.Apps.Kasse
         private void KundenLadeAlle()
         {
             StaticTables.Customers.Refresh(RefreshArt.Standard);
+            KundenLaden = true;
             var ladekunden = new BackgroundWorker();
             ladekunden.DoWork += (sender, args) =>
             {
@@ -2191,7 +2192,7 @@ namespace WelleNex.Apps.Kasse
                         };
                         zahlbg.RunWorkerCompleted += (send, arg) =>
                         {
-                            if (zahlart == RegKasseZahlArt.EcKarte && Einstellungen.Settings.Instance.KarteNutz && _rkks.TransaktionsStatus == RegKasseKartenSchnittstelle.AktStatus.Abbruch) return;
+                            if (zahlart == RegKasseZahlArt.EcKarte && Einstellungen.Settings.Instance.KarteNutz && _rkks.TransaktionsStatus != RegKasseKartenSchnittstelle.AktStatus.Erfolg) return;
                             DbModel.DAL.KassenbuchungZahlung.UpdateInsert(new KassenbuchungZahlung(AktBuchung.ID, zahlart.ToString(), betrag, erhalt));
                             var spchart = AktBuchung.OffenerBetrag > 0 ? SpeicherArt.Anzahlt : SpeicherArt.Bezahlt;
                             RegKasseLogger.Buchung(AktBuchung, AktEmployee).Edit(ErhalteTatdetail(outenum, spchart), String.Format("{0:c}", erhalt));
@@ -2454,10 +2455,10 @@ namespace WelleNex.Apps.Kasse
                         kundesuchen.DoWork += (schicker, arg) =>
                         {
                             while (KundenLaden) Thread.Sleep(150);
-                            AktKunde = KundenListe.FirstOrDefault(x => x.Id == id);
                         };
                         kundesuchen.RunWorkerCompleted += (schicker, arg) =>
                         {
+                            AktKunde = _kundenListeAlle.FirstOrDefault(x => x.Id == id);
                             KundeWirdAngelegt = false;
                             NeuenKundenSetzenUndSpezifischerPreis();
                         };
