@@ -63,7 +63,7 @@ namespace WelleNex.Apps.Kasse
             var kunde = StaticTables.Customers.Collection.FirstOrDefault(x => x.ID == buchung.IdKunde);
             GewaehlterKunde = kunde == null ? new RegKasseKunde(true) : new RegKasseKunde(kunde);
 
-            _gewaehlterEmployee = StaticTables.Employees.Collection.FirstOrDefault(x => x.ID == buchung.IdMitarbeiter) ??
+            GewaehlterEmployee = StaticTables.Employees.Collection.FirstOrDefault(x => x.ID == buchung.IdMitarbeiter) ??
                                   StartInitModel.AktuellerBenutzer.EmployeeZuMitarbeiter;
             _aktKassentag = null;
             _aktKassenkassa = StaticTables.Kassenkassen.Collection.FirstOrDefault(x => x.ID == IdKassenkassa);
