@@ -117,7 +117,7 @@ namespace WelleNex.Apps.Kasse
                 _rabattEuro = value;
                 OnPropertyChanged(nameof(RabattEuro));
 
-                RabattProzent = null;
+                if (value != null) RabattProzent = null;
             }
         }
 
@@ -130,7 +130,7 @@ namespace WelleNex.Apps.Kasse
                 _rabattProzent = value;
                 OnPropertyChanged(nameof(RabattProzent));
 
-                RabattEuro = null;
+                if (value != null) RabattEuro = null;
             }
         }
 
