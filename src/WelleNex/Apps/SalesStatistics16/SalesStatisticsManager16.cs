@@ -1131,7 +1131,7 @@ namespace WelleNex.Apps.SalesStatistics16
 					if (PaymentRbOffen)
 					{
 						AktuellerPrintTyp = PrintViewPrintType.ZahlungenOffenPosten;
-						if (PersonenFilterAktiv)
+						if (PersonenFilterAktiv && SelectedPCustomer != null)
 						{
 							customer = (Customer)SelectedPCustomer.Clone();
 						}
@@ -1139,7 +1139,7 @@ namespace WelleNex.Apps.SalesStatistics16
 					else if (PaymentRbEingang)
 					{
 						AktuellerPrintTyp = PrintViewPrintType.ZahlungenEingaenge;
-						if (PersonenFilterAktiv)
+						if (PersonenFilterAktiv && SelectedPCustomer != null)
 						{
 							customer = (Customer)SelectedPCustomer.Clone();
 						}
@@ -1151,15 +1151,15 @@ namespace WelleNex.Apps.SalesStatistics16
 						{
 							if (PaymentRbKunde)
 							{
-								customer = (Customer)SelectedPCustomer.Clone();
+								customer = SelectedPCustomer != null ? (Customer)SelectedPCustomer.Clone() : null;
 							}
 							else if (PaymentRbLieferant)
 							{
-								distributor = (Distributor)SelectedDistributor.Clone();
+								distributor = SelectedDistributor != null ? (Distributor)SelectedDistributor.Clone() : null;
 							}
 							else if (PaymentRbSpediteur)
 							{
-								carrier = (Carrier)SelectedCarrier.Clone();
+								carrier = SelectedCarrier != null ? (Carrier)SelectedCarrier.Clone() : null;
 							}
 						}
 					}
@@ -1183,7 +1183,7 @@ namespace WelleNex.Apps.SalesStatistics16
 					else if (CustomerRbEinzelne)
 					{
 						AktuellerPrintTyp = PrintViewPrintType.EinzelnerKunde;
-						customer = (Customer)SelectedCustomer.Clone();
+						customer = SelectedCustomer != null ? (Customer)SelectedCustomer.Clone() : null;
 					}
 					else if (CustomerRbGruppe)
 					{
@@ -1193,7 +1193,7 @@ namespace WelleNex.Apps.SalesStatistics16
 					else if (CustomerRbAProK)
 					{
 						AktuellerPrintTyp = PrintViewPrintType.ArtikelProKunde;
-						customer = (Customer)SelectedCustomer.Clone();
+						customer = SelectedCustomer != null ? (Customer)SelectedCustomer.Clone() : null;
 					}
 					break;
 				case ContentInhalte.Product:
@@ -1207,7 +1207,7 @@ namespace WelleNex.Apps.SalesStatistics16
 					else if (ProductRbEinzeln)
 					{
 						AktuellerPrintTyp = PrintViewPrintType.EinzelnerArtikel;
-						artikel = (Product)SelectedProduct.Clone();
+						artikel = SelectedProduct != null ? (Product)SelectedProduct.Clone() : null;
 					}
 					else if (ProductRbGruppeSumme)
 					{
