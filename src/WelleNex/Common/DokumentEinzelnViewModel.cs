@@ -129,6 +129,7 @@ namespace WelleNex.Common
         public async void StartMultiSpeichern(string pfad)
         {
             FehlerListe = new List<string>();
+            var benutzteNamen = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
             WizardView.RechteSeitenLeisteAnzeigen = false;
             for (int i = 0; i < _dokumente.Count; i++)
             {
@@ -138,7 +139,13 @@ namespace WelleNex.Common
 
                 // Wait because print job is async
                 await Task.Delay(2000);
-                if (!WizardView.SpeicherePdf(Path.Combine(pfad, _dokumente[i].Betreff + @".pdf"), Settings.Instance.SaveAsPDFA))
+                var basisName = string.Join("_", (_dokumente[i].Betreff + "").Split(Path.GetInvalidFileNameChars()));
+                var dateiName = basisName;
+                for (int n = 2; !benutzteNamen.Add(dateiName); n++)
+                {
+                    dateiName = basisName + "_" + n;
+                }
+                if (!WizardView.SpeicherePdf(Path.Combine(pfad, dateiName + @".pdf"), Settings.Instance.SaveAsPDFA))
                 {
                     FehlerListe.Add(_dokumente[i].Betreff.ToString());
                 }
