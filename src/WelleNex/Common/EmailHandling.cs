@@ -160,7 +160,6 @@ namespace WelleNex.Common
 
             if (PasswortAnfordernModus)
             {
-                EmailAdresseErgebnis.Wert = false;
                 EmailAdresseErgebnis.Wert = EmailVerifizieren();
                 return;
             }
