@@ -179,7 +179,7 @@ namespace WelleNex.Common
                 {
                     if (_searchExtension != null && _searchExtension.Length > 0)
                     {
-                        if (!_searchExtension.Any(ext => ext == "*.*" || file.EndsWith(ext.Substring(1))))
+                        if (!_searchExtension.Any(ext => ext == "*.*" || file.EndsWith(ext.Substring(1), StringComparison.OrdinalIgnoreCase)))
                             continue;
                     }
                     _backgroundWorker.ReportProgress(1, new FileWithIcon(filename, false));
@@ -269,7 +269,7 @@ namespace WelleNex.Common
             string selected;
 
             if (SearchExtension != null && SearchExtension[0] != "*.*")
-                selected = SelectedPath.Replace(SearchExtension[0].Substring(1), "") + SearchExtension[0].Substring(1);
+                selected = SelectedPath.Replace(SearchExtension[0].Substring(1), "", StringComparison.OrdinalIgnoreCase) + SearchExtension[0].Substring(1);
             else
                 selected = SelectedPath;
 
@@ -371,7 +371,7 @@ namespace WelleNex.Common
             if (string.IsNullOrEmpty(SelectedPath))
                 return false;
 
-            if (CurrentDirectory.Contains(SelectedPath))
+            if (CurrentDirectory.EndsWith("\\" + SelectedPath, StringComparison.OrdinalIgnoreCase))
             {
                 SelectedPath = CurrentDirectory;
                 return Directory.Exists(CurrentDirectory);
