@@ -10,6 +10,11 @@ namespace WelleNex.Common
     public static class BackgroundWorkerHandler
     {
         private static readonly object Sperre = new object();
+
+        /// <summary>
+        /// Sperre, unter der ein Speichervorgang wartet, bis keiner mehr läuft, und sich dann anmeldet.
+        /// </summary>
+        public static readonly object StartSperre = new object();
         private static int _aktive;
         private static event ActiveChangeHandler ActiveChanged;
 

@@ -20,6 +20,8 @@ namespace WelleNex.DbModel.DAL
         private static readonly DalTable<TableDescription.DokumentAngebot> table
             = new DalTable<TableDescription.DokumentAngebot>("DokumentAngebot");
 
+        private static readonly object workerStartLock = BackgroundWorkerHandler.StartSperre;
+
         public static ObservableCollection<TableDescription.DokumentAngebot> GetHigherIdThen(int x)
         {
             return table.Get("ID > " + x);
@@ -108,12 +110,15 @@ namespace WelleNex.DbModel.DAL
             {
                 try
                 {
-                    while (BackgroundWorkerHandler.IsAnyWorkerActive)
+                    lock (workerStartLock)
                     {
-                        Thread.Sleep(250);
-                    }
+                        while (BackgroundWorkerHandler.IsAnyWorkerActive)
+                        {
+                            Thread.Sleep(250);
+                        }
 
-                    BackgroundWorkerHandler.Activate();
+                        BackgroundWorkerHandler.Activate();
+                    }
 
                     foreach (var position in angebot.Positionen.Where(position => position != null))
                     {
@@ -126,6 +131,7 @@ namespace WelleNex.DbModel.DAL
                 catch (Exception e)
                 {
                     Logger.Warning("BGW-TC - DAL.DokumentAngebot " + angebot.Betreff + "Fehler: " + e);
+                    Handler.HandleException(e);
                 }
             };
             backgroundWorker.RunWorkerCompleted += (sender, args) =>
@@ -143,12 +149,15 @@ namespace WelleNex.DbModel.DAL
             {
                 try
                 {
-                    while (BackgroundWorkerHandler.IsAnyWorkerActive)
+                    lock (workerStartLock)
                     {
-                        Thread.Sleep(250);
-                    }
+                        while (BackgroundWorkerHandler.IsAnyWorkerActive)
+                        {
+                            Thread.Sleep(250);
+                        }
 
-                    BackgroundWorkerHandler.Activate();
+                        BackgroundWorkerHandler.Activate();
+                    }
 
                     foreach (var dokActionLog in angebot.ActionLog.Where(dokActionLog => dokActionLog != null && dokActionLog.Source_ID_DokumentAngebot == angebot.ID))
                     {
