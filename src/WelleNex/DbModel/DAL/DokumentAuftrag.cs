@@ -18,6 +18,8 @@ namespace WelleNex.DbModel.DAL
 		private static readonly DalTable<TableDescription.DokumentAuftrag> table =
 			new DalTable<TableDescription.DokumentAuftrag>("DokumentAuftrag");
 
+		private static readonly object workerLock = BackgroundWorkerHandler.StartSperre;
+
 		public static ObservableCollection<TableDescription.DokumentAuftrag> GetHigherIdThen(int x)
 		{
 			return table.Get("ID > " + x);
@@ -91,10 +93,12 @@ namespace WelleNex.DbModel.DAL
 			BackgroundWorker saveChildObjectsWorker = new BackgroundWorker();
 			saveChildObjectsWorker.DoWork += (sender, args) => {
 				try {
-					while (BackgroundWorkerHandler.IsAnyWorkerActive) {
-						System.Threading.Thread.Sleep(250);
+					lock (workerLock) {
+						while (BackgroundWorkerHandler.IsAnyWorkerActive) {
+							System.Threading.Thread.Sleep(250);
+						}
+						BackgroundWorkerHandler.Activate();
 					}
-					BackgroundWorkerHandler.Activate();
 
 					var allPositionen = from position in auftrag.Positionen where position != null select position;
 					foreach (TableDescription.DokumentAuftragPosition oDokumentAuftragPosition in allPositionen) {
@@ -104,6 +108,7 @@ namespace WelleNex.DbModel.DAL
 				}
 				catch (System.Exception e) {
 					Logger.Warning("BGW-TC - DAL.DokumentAuftrag " + auftrag.Betreff + "Fehler: " + e);
+					Handler.HandleException(e);
 				}
 			};
 			saveChildObjectsWorker.RunWorkerCompleted += (sender, args) => {
@@ -118,10 +123,12 @@ namespace WelleNex.DbModel.DAL
 			BackgroundWorker assignWorker = new BackgroundWorker();
 			assignWorker.DoWork += (sender, args) => {
 				try {
-					while (BackgroundWorkerHandler.IsAnyWorkerActive) {
-						System.Threading.Thread.Sleep(250);
+					lock (workerLock) {
+						while (BackgroundWorkerHandler.IsAnyWorkerActive) {
+							System.Threading.Thread.Sleep(250);
+						}
+						BackgroundWorkerHandler.Activate();
 					}
-					BackgroundWorkerHandler.Activate();
 
 					foreach (var dokActionLog in auftrag.ActionLog.Where(dokActionLog => dokActionLog != null && dokActionLog.Source_ID_DokumentAuftrag == auftrag.ID)) {
 						ActionLog.UpdateInsertDelete(dokActionLog);
