@@ -19,6 +19,8 @@ namespace WelleNex.DbModel.DAL
     {
         private static readonly DalTable<DbModel.TableDescription.DokumentGutschrift> table = new DalTable<DbModel.TableDescription.DokumentGutschrift>("DokumentGutschrift");
 
+        private static readonly object workerLock = BackgroundWorkerHandler.StartSperre;
+
         public static long Checksum()
         {
             return table.Checksum();
@@ -113,12 +115,15 @@ namespace WelleNex.DbModel.DAL
             bgwGutschriftPositions.DoWork += (sender, args) => {
                 try
                 {
-                    while (BackgroundWorkerHandler.IsAnyWorkerActive)
+                    lock (workerLock)
                     {
-                        Thread.Sleep(250);
-                    }
+                        while (BackgroundWorkerHandler.IsAnyWorkerActive)
+                        {
+                            Thread.Sleep(250);
+                        }
 
-                    BackgroundWorkerHandler.Activate();
+                        BackgroundWorkerHandler.Activate();
+                    }
                 
                     foreach (var position in gutschrift.Positionen.Where(position => position != null))
                     {
@@ -130,6 +135,7 @@ namespace WelleNex.DbModel.DAL
                 catch (Exception e)
                 {
                     Logger.Warning("BGW-TC - DAL.DokumentGutschrift " + gutschrift.Betreff + "Fehler: " + e);
+                    ExceptionHandler.Handler.HandleException(e);
                 }
             };
 
@@ -146,12 +152,15 @@ namespace WelleNex.DbModel.DAL
             {
                 try
                 {
-                    while (BackgroundWorkerHandler.IsAnyWorkerActive)
+                    lock (workerLock)
                     {
-                        Thread.Sleep(250);
-                    }
+                        while (BackgroundWorkerHandler.IsAnyWorkerActive)
+                        {
+                            Thread.Sleep(250);
+                        }
 
-                    BackgroundWorkerHandler.Activate();
+                        BackgroundWorkerHandler.Activate();
+                    }
 
                     foreach (var oLogentry in gutschrift.ActionLog.Where(dokActionLog => dokActionLog != null && dokActionLog.Source_ID_DokumentGutschrift == gutschrift.ID)
                         )
