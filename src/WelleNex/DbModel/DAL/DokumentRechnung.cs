@@ -84,11 +84,14 @@ namespace WelleNex.DbModel.DAL
             {
                 try
                 {
-                    while (BackgroundWorkerHandler.IsAnyWorkerActive)
+                    lock (workerLock)
                     {
-                        Thread.Sleep(250);
+                        while (BackgroundWorkerHandler.IsAnyWorkerActive)
+                        {
+                            Thread.Sleep(250);
+                        }
+                        BackgroundWorkerHandler.Activate();
                     }
-                    BackgroundWorkerHandler.Activate();
 
                     foreach (DbModel.TableDescription.DokumentPosition pos in rechnung.Positionen.Where(position => position != null))
                     {
@@ -100,6 +103,7 @@ namespace WelleNex.DbModel.DAL
                 catch (Exception e)
                 {
                     Logger.Warning("BGW-TC - DAL.DokumentRechnung " + rechnung.Betreff + "Fehler: " + e);
+                    Handler.HandleException(e);
                 }
             };
             positionenWorker.RunWorkerCompleted += delegate (object sender, RunWorkerCompletedEventArgs args)
@@ -118,11 +122,14 @@ namespace WelleNex.DbModel.DAL
             {
                 try
                 {
-                    while (BackgroundWorkerHandler.IsAnyWorkerActive)
+                    lock (workerLock)
                     {
-                        Thread.Sleep(250);
+                        while (BackgroundWorkerHandler.IsAnyWorkerActive)
+                        {
+                            Thread.Sleep(250);
+                        }
+                        BackgroundWorkerHandler.Activate();
                     }
-                    BackgroundWorkerHandler.Activate();
 
                     foreach (DbModel.TableDescription.Payment zahlung in rechnung.Payments.Where(payment => payment != null))
                     {
@@ -224,6 +231,7 @@ namespace WelleNex.DbModel.DAL
 
         #region private variable
         private static readonly DalTable<DbModel.TableDescription.DokumentRechnung> table = new DalTable<DbModel.TableDescription.DokumentRechnung>("DokumentRechnung");
+        private static readonly object workerLock = BackgroundWorkerHandler.StartSperre;
         #endregion
     }
 }
