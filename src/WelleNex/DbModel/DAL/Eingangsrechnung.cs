@@ -48,6 +48,10 @@ namespace WelleNex.DbModel.DAL
                 zahlung._DELETE = true;
                 EingangsrechnungZahlung.UpdateInsertDelete(zahlung);
             }
+            foreach (DbModel.TableDescription.EingangsrechnungPosition position in eingangsrechnung.EingangsrechnungenPositionen.Where(position => position != null))
+                position._DELETE = true;
+            foreach (DbModel.TableDescription.EingangsrechnungSkonto skonto in eingangsrechnung.EingangsrechnungenSkonto.Where(skonto => skonto != null))
+                skonto._DELETE = true;
             UpdateInsertDelete(eingangsrechnung);
         }
 
