@@ -61,6 +61,7 @@ namespace WelleNex.DbModel.DAL
             catch (Exception e)
             {
                 Logger.Warning("KassenbuchungGutschrift Datenbankeintrag fehlgeschlagen: " + e);
+                throw;
             }
         }
 
