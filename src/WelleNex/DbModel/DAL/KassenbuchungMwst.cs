@@ -55,11 +55,12 @@ namespace WelleNex.DbModel.DAL
 
         public static void UpdateInsert(WelleNex.DbModel.TableDescription.KassenbuchungMwst element )
         {
+            WelleNex.DbModel.TableDescription.KassenbuchungMwst entfernen = null;
             try
             {
                 if (element.ID > 0)
                 {
-                    var entfernen = StaticTables.KassenbuchungMwsteuern.Collection.FirstOrDefault(x => x.ID == element.ID);
+                    entfernen = StaticTables.KassenbuchungMwsteuern.Collection.FirstOrDefault(x => x.ID == element.ID);
                     if (entfernen != null)
                     {
                         StaticTables.KassenbuchungMwsteuern.Collection.Remove(entfernen);
@@ -79,6 +80,11 @@ namespace WelleNex.DbModel.DAL
             catch (Exception e)
             {
                 Logger.Warning("KassenbuchungMwst Datenbankeintrag fehlgeschlagen: " + e);
+                if (entfernen != null && !StaticTables.KassenbuchungMwsteuern.Collection.Contains(entfernen))
+                {
+                    StaticTables.KassenbuchungMwsteuern.Collection.Add(entfernen);
+                }
+                throw;
             }
         }
 
