@@ -97,6 +97,7 @@ namespace WelleNex.DbModel.DAL
             catch (Exception ex)
             {
                 Logger.Warning("KassenbuchungPosition Datenbankeintrag fehlgeschlagen: " + ex);
+                throw;
             }
             return element.ID;
         }
