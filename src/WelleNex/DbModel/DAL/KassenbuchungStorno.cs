@@ -59,12 +59,13 @@ namespace WelleNex.DbModel.DAL
         ///#CongressCopy: true
         public static void UpdateInsert(TableDescription.KassenbuchungStorno element)
         {
+            TableDescription.KassenbuchungStorno vorhanden = null;
             try
             {
                 // dupletten vermeiden
                 if (element.ID > 0)
                 {
-                    var vorhanden = StaticTables.KassenbuchungStornos.Collection.FirstOrDefault(x => x.ID == element.ID);
+                    vorhanden = StaticTables.KassenbuchungStornos.Collection.FirstOrDefault(x => x.ID == element.ID);
                     if (vorhanden != null)
                     {
                         StaticTables.KassenbuchungStornos.Collection.Remove(vorhanden);
@@ -84,6 +85,9 @@ namespace WelleNex.DbModel.DAL
             catch (Exception ex)
             {
                 Logger.Warning("KassenbuchungPosition Datenbankeintrag fehlgeschlagen: " + ex);
+                if (vorhanden != null && !StaticTables.KassenbuchungStornos.Collection.Contains(vorhanden))
+                    StaticTables.KassenbuchungStornos.Collection.Add(vorhanden);
+                throw;
             }
         }
     }
