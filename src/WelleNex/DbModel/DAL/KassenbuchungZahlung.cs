@@ -99,6 +99,7 @@ namespace WelleNex.DbModel.DAL
             catch (Exception ex)
             {
                 Logger.Warning("KassenbuchungPosition Datenbankeintrag fehlgeschlagen: " + ex);
+                throw;
             }
         }
     }
