@@ -89,12 +89,13 @@ namespace WelleNex.DbModel.DAL
             lock (_lock)
             {
                 if (element == null) return 0;
+                TableDescription.Kassenkassa vorhanden = null;
                 try
                 {
                     // dupletten vermeiden
                     if (element.ID > 0)
                     {
-                        var vorhanden = StaticTables.Kassenkassen.Collection.FirstOrDefault(x => x.ID == element.ID);
+                        vorhanden = StaticTables.Kassenkassen.Collection.FirstOrDefault(x => x.ID == element.ID);
                         if (vorhanden != null)
                         {
                             StaticTables.Kassenkassen.Collection.Remove(vorhanden);
@@ -116,6 +117,9 @@ namespace WelleNex.DbModel.DAL
                 catch (Exception ex)
                 {
                     Logger.Warning("Kassenkassa Datenbankeintrag fehlgeschlagen: " + ex);
+                    if (vorhanden != null && !StaticTables.Kassenkassen.Collection.Contains(vorhanden))
+                        StaticTables.Kassenkassen.Collection.Add(vorhanden);
+                    return 0;
                 }
                 return element.ID;
             }
