@@ -94,12 +94,13 @@ namespace WelleNex.DbModel.DAL
             lock (_lock)
             {
                 if (element == null) return 0;
+                TableDescription.Kassentag vorhanden = null;
                 try
                 {
                     // dupletten vermeiden
                     if (element.ID > 0)
                     {
-                        var vorhanden = StaticTables.Kassentage.Collection.FirstOrDefault(x => x.ID == element.ID);
+                        vorhanden = StaticTables.Kassentage.Collection.FirstOrDefault(x => x.ID == element.ID);
                         if (vorhanden != null)
                         {
                             StaticTables.Kassentage.Collection.Remove(vorhanden);
@@ -118,6 +119,9 @@ namespace WelleNex.DbModel.DAL
                 catch (Exception ex)
                 {
                     Logger.Warning("Kassentag Datenbankeintrag fehlgeschlagen: " + ex);
+                    if (vorhanden != null && !StaticTables.Kassentage.Collection.Contains(vorhanden))
+                        StaticTables.Kassentage.Collection.Add(vorhanden);
+                    return 0;
                 }
                 return element.ID;
             }
