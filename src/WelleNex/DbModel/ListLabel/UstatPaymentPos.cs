@@ -15,7 +15,7 @@ namespace WelleNex.DbModel.ListLabel
             ;
 
         private const string sqlstirngKassenGutschriften =
-            @"SELECT DateValue([rg.Datum]) AS Datum,  'Gutschrift' AS ZahlungsArt, rg.Summe AS Betrag, rg.Summe * -1 AS Erhalten, rb.IdKunde AS ID_Customer, rb.IdKassenkassa AS ID_KassenKassa, rb.KundeName, rb.KundeNummer, rb.BuchungsTyp, rb.BuchungsStatus, rb.Buchungnummer FROM RegKassenbuchung AS rb INNER JOIN RegKassenbuchungGutschrift AS rg ON rb.ID = rg.IdGutschrift;"
+            @"SELECT DateValue(rg.Datum) AS Datum,  'Gutschrift' AS ZahlungsArt, rg.Summe AS Betrag, rg.Summe * -1 AS Erhalten, rb.IdKunde AS ID_Customer, rb.IdKassenkassa AS ID_KassenKassa, rb.KundeName, rb.KundeNummer, rb.BuchungsTyp, rb.BuchungsStatus, rb.Buchungnummer FROM RegKassenbuchung AS rb INNER JOIN RegKassenbuchungGutschrift AS rg ON rb.ID = rg.IdGutschrift;"
             ;
 
         internal static List<UstatPaymentPos> CreatePaymentPos(DateTime? von, DateTime? bis, TableDescription.Customer customer, PrintViewPrintType type)
