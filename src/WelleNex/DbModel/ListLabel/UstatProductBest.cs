@@ -18,7 +18,7 @@ namespace WelleNex.DbModel.ListLabel
             if (type == PrintViewPrintType.BesteArtikel)
             {
                 var sqlgruppe = von != null && bis != null
-                ? $"AND ([DokumentRechnung].[Datum] Between #{ToSqlDateShort((DateTime) von)}# And #{ToSqlDateShort((DateTime) bis)}#)"
+                ? $"AND (DateValue([DokumentRechnung].[Datum]) Between #{ToSqlDateShort((DateTime) von)}# And #{ToSqlDateShort((DateTime) bis)}#)"
                 : "";
                 sqlgruppe +=
                     string.IsNullOrEmpty(artikelgruppe)
@@ -27,7 +27,7 @@ namespace WelleNex.DbModel.ListLabel
                 var dt = DalBase.SQL_select_DataTable(string.Format(Sqlstring, sqlgruppe));
                 list = ConvertToObject(dt);
                 sqlgruppe = von != null && bis != null
-                ? $"AND ([RegKassenbuchung].[Datum] Between #{ToSqlDateShort((DateTime)von)}# And #{ToSqlDateShort((DateTime)bis)}#)"
+                ? $"AND (DateValue([RegKassenbuchung].[Datum]) Between #{ToSqlDateShort((DateTime)von)}# And #{ToSqlDateShort((DateTime)bis)}#)"
                 : "";
                 sqlgruppe +=
                     string.IsNullOrEmpty(artikelgruppe)
