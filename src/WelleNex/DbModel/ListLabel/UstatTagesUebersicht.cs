@@ -20,7 +20,11 @@ namespace WelleNex.DbModel.ListLabel
             var vonKassa = kassenbuchungen.Any() ? kassenbuchungen.Min(m => m.Datum) : DateTime.Now;
             var bis = ausgangsRechnung.Any() ? ausgangsRechnung.Max(m => m.Datum) : DateTime.Now;
             var bisKassa = kassenbuchungen.Any() ? kassenbuchungen.Max(m => m.Datum) : DateTime.Now;
-            for (DateTime day = von <= vonKassa ? von : vonKassa; day <= (bis >= bisKassa ? bis : bisKassa); day = day.AddDays(1))
+            var alleDaten = kassenbuchungenGutschriften.Select(s => s.Datum).Concat(einnahmen.Select(s => s.Datum))
+                .Concat(eingangsRechnungenZahlungen.Select(s => s.Datum)).Concat(kassenbuchungenZahlungen.Select(s => s.Datum)).ToList();
+            var start = alleDaten.Concat(new[] { von <= vonKassa ? von : vonKassa }).Min();
+            var ende = alleDaten.Concat(new[] { bis >= bisKassa ? bis : bisKassa }).Max();
+            for (DateTime day = start; day <= ende; day = day.AddDays(1))
             {
                 tagesUebersicht.Add(new UstatTagesUebersicht
                 {
