@@ -22,13 +22,13 @@ namespace WelleNex.DbModel.ListLabel
             {
                 Bezeichnung = "Eingänge",
                 Monat = Einnahmen.Where(w => w.Datum.Month == DateTime.Now.Month && w.Datum.Year == DateTime.Now.Year).Sum(s => s.SummeBetrag) / DateTime.Now.Day * 30 
-                        + EingangsRechnungenZahlungen.Where(w => w.Datum.Month == DateTime.Now.Month && w.Datum.Year == DateTime.Now.Year && w.Geldverkehr == 1).Sum(s => s.SummeBetrag)
+                        + EingangsRechnungenZahlungen.Where(w => w.Datum.Month == DateTime.Now.Month && w.Datum.Year == DateTime.Now.Year && w.Geldverkehr == 1).Sum(s => s.SummeBetrag) / DateTime.Now.Day * 30
                         + KassenbuchungZahlung.Where(w => w.Datum.Month == DateTime.Now.Month && w.Datum.Year == DateTime.Now.Year).Sum(s => s.SummeBetrag) / DateTime.Now.Day * 30,
                 VorMonat = Einnahmen.Where(w => w.Datum.Month == DateTime.Now.AddMonths(-1).Month && w.Datum.Year == DateTime.Now.AddMonths(-1).Year).Sum(s => s.SummeBetrag)
                         + EingangsRechnungenZahlungen.Where(w => w.Datum.Month == DateTime.Now.AddMonths(-1).Month && w.Datum.Year == DateTime.Now.AddMonths(-1).Year && w.Geldverkehr == 1).Sum(s => s.SummeBetrag)
                         + KassenbuchungZahlung.Where(w => w.Datum.Month == DateTime.Now.AddMonths(-1).Month && w.Datum.Year == DateTime.Now.AddMonths(-1).Year).Sum(s => s.SummeBetrag),
                 Jahr = Einnahmen.Where(w => w.Datum.Year == DateTime.Now.Year).Sum(s => s.SummeBetrag) / DateTime.Now.DayOfYear * 365
-                        + EingangsRechnungenZahlungen.Where(w => w.Datum.Year == DateTime.Now.Year && w.Geldverkehr == 1).Sum(s => s.SummeBetrag)
+                        + EingangsRechnungenZahlungen.Where(w => w.Datum.Year == DateTime.Now.Year && w.Geldverkehr == 1).Sum(s => s.SummeBetrag) / DateTime.Now.DayOfYear * 365
                         + KassenbuchungZahlung.Where(w => w.Datum.Year == DateTime.Now.Year).Sum(s => s.SummeBetrag) / DateTime.Now.DayOfYear * 365,
                 VorJahr = Einnahmen.Where(w => w.Datum.Year == DateTime.Now.AddYears(-1).Year).Sum(s => s.SummeBetrag)
                         + EingangsRechnungenZahlungen.Where(w => w.Datum.Year == DateTime.Now.AddYears(-1).Year && w.Geldverkehr == 1).Sum(s => s.SummeBetrag)
@@ -37,7 +37,7 @@ namespace WelleNex.DbModel.ListLabel
             ust.Add(new UstatTurnoverPrognose
             {
                 Bezeichnung = "Ausgänge",
-                Monat = EingangsRechnungenZahlungen.Where(w => w.Datum.Month == DateTime.Now.Month && w.Datum.Year == DateTime.Now.Year && w.Geldverkehr == 0).Sum(s => s.SummeBetrag),
+                Monat = EingangsRechnungenZahlungen.Where(w => w.Datum.Month == DateTime.Now.Month && w.Datum.Year == DateTime.Now.Year && w.Geldverkehr == 0).Sum(s => s.SummeBetrag) / DateTime.Now.Day * 30,
                 VorMonat = EingangsRechnungenZahlungen.Where(w => w.Datum.Month == DateTime.Now.AddMonths(-1).Month && w.Datum.Year == DateTime.Now.AddMonths(-1).Year && w.Geldverkehr == 0).Sum(s => s.SummeBetrag),
                 Jahr = EingangsRechnungenZahlungen.Where(w => w.Datum.Year == DateTime.Now.Year && w.Geldverkehr == 0).Sum(s => s.SummeBetrag) / DateTime.Now.DayOfYear * 365,
                 VorJahr = EingangsRechnungenZahlungen.Where(w => w.Datum.Year == DateTime.Now.AddYears(-1).Year && w.Geldverkehr == 0).Sum(s => s.SummeBetrag)
