@@ -218,6 +218,7 @@ namespace WelleNex.DbModel.TableDescription {
             set {
                 if (_idCarriers != value) {
                     _idCarriers = value;
+                    _carriers = null;
                     OnPropertyChanged("ID_Carrier");
                 }
             }
