@@ -1106,6 +1106,7 @@ namespace WelleNex.DbModel.TableDescription
                 wortStart = "###DATUM+";
                 wortEnd = "###";
                 wortEndZeitraum = wort.Remove(0, wort.IndexOf(wortStart, StringComparison.Ordinal) + 9);
+                if (wortEndZeitraum.IndexOf(wortEnd, StringComparison.Ordinal) < 0) continue;
                 zuSiebendesWort = wortEndZeitraum.Remove(wortEndZeitraum.IndexOf(wortEnd, StringComparison.Ordinal));
 
                 string addDatumVariable = wortStart + zuSiebendesWort + wortEnd;
@@ -1121,6 +1122,7 @@ namespace WelleNex.DbModel.TableDescription
                 wortStart = "###DATUM-";
                 wortEnd = "###";
                 wortEndZeitraum = wort.Remove(0, wort.IndexOf(wortStart, StringComparison.Ordinal) + 9);
+                if (wortEndZeitraum.IndexOf(wortEnd, StringComparison.Ordinal) < 0) continue;
                 zuSiebendesWort = wortEndZeitraum.Remove(wortEndZeitraum.IndexOf(wortEnd, StringComparison.Ordinal));
 
                 string addDatumVariable = wortStart + zuSiebendesWort + wortEnd;
