@@ -152,6 +152,7 @@ namespace WelleNex.DbModel.TableDescription
                 if (_idEingangsrechnungenRechnungsarten != value)
                 {
                     _idEingangsrechnungenRechnungsarten = value;
+                    EingangsrechnungenRechnungsarten = null;
                     OnPropertyChanged("ID_EingangsrechnungRechnungsart");
                 }
             }
@@ -529,7 +530,8 @@ namespace WelleNex.DbModel.TableDescription
         public object Clone()
         {
             var cloned = MemberwiseClone();
-            ((Eingangsrechnung)cloned).Buchungsnummer = new NumberString(Buchungsnummer.Value);
+            if ((object)Buchungsnummer != null)
+                ((Eingangsrechnung)cloned).Buchungsnummer = new NumberString(Buchungsnummer.Value);
             return cloned;
         }
 
