@@ -149,9 +149,10 @@ namespace WelleNex.DbModel.TableDescription
             {
                 if (!NaechsteNummerTimeStamp.HasValue
                     || (WelleNex.Kassabuch.ResetStyle.ResetStyleItemSource[ResetStyle] == Strings.MONATLICH &&
-                        tag.Value.Month == DateTime.Now.Month && tag.Value.Year == DateTime.Now.Year)
+                        tag.Value.Month == DateTime.Now.Month && tag.Value.Year == DateTime.Now.Year &&
+                        NaechsteNummerTimeStamp.Value.Month == DateTime.Now.Month && NaechsteNummerTimeStamp.Value.Year == DateTime.Now.Year)
                     || (WelleNex.Kassabuch.ResetStyle.ResetStyleItemSource[ResetStyle] == Strings.JAEHRLICH &&
-                        tag.Value.Year == DateTime.Now.Year))
+                        tag.Value.Year == DateTime.Now.Year && NaechsteNummerTimeStamp.Value.Year == DateTime.Now.Year))
                     return NaechsteNummer;
                 return ErhalteLetzteNummerDesBereichs(tag.Value, WelleNex.Kassabuch.ResetStyle.ResetStyleItemSource[ResetStyle] == Strings.MONATLICH);
             }
@@ -180,6 +181,8 @@ namespace WelleNex.DbModel.TableDescription
 
             foreach (var eintrag in StaticTables.KassenbuchEintraege.Collection)
             {
+                if (eintrag.ID_KassenbuchKasse != ID)
+                    continue;
                 if (!eintrag.Datum.HasValue)
                     continue;
                 if (eintrag.Datum.Value.Year != tag.Year)
