@@ -129,7 +129,7 @@ namespace WelleNex.DbModel.TableDescription
             {
                 IEnumerable<PropertyInfo> propertiesWithAttributes = dbItem.GetType().GetProperties().Where(x => x.CanRead && x.CanWrite && DalBase.IsDataBaseSupportedType(x.PropertyType));
                 foreach (PropertyInfo propertieswithAttributes in propertiesWithAttributes)
-                    propertieswithAttributes.SetValue(this, propertieswithAttributes.GetValue(dbItem));
+                    GetType().GetProperty(propertieswithAttributes.Name)?.SetValue(this, propertieswithAttributes.GetValue(dbItem));
 
                 return true;
             }
