@@ -78,7 +78,7 @@ namespace WelleNex.DbModel.TableDescription
             KommentarAlt = Kommentar;
             IdDistributorAlt = ID_Distributor;
             IdCustomerAlt = ID_Customer;
-            IdProductAlt = id < 1 ? ID_Product : id;
+            ID_Product = IdProductAlt = id < 1 ? ID_Product : id;
             PreisAlt = Preis;
             ArtikelNummerAlt = ArtikelNummer;
         }
