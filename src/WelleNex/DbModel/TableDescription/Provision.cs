@@ -153,7 +153,7 @@ namespace WelleNex.DbModel.TableDescription
             {
                 QuickEdited = true;
                 Provisionsbetrag = value ?? 0;
-                if (Provisionsbetrag != 0)
+                if (Provisionsbetrag != 0 && Rechnung != null && Rechnung.SummeNetto != 0)
                 {
                     Prozent = Provisionsbetrag / Rechnung.SummeNetto * 100;
                 }
@@ -170,7 +170,7 @@ namespace WelleNex.DbModel.TableDescription
                 QuickEdited = true;
                 Prozent = value ?? 0;
 
-                Provisionsbetrag = (Rechnung.SummeNetto * Prozent) / 100;
+                if (Rechnung != null) Provisionsbetrag = (Rechnung.SummeNetto * Prozent) / 100;
             }
         }
 
