@@ -82,7 +82,7 @@ namespace WelleNex.Dokumente
                     {
                         decimal gewichtetRabattNetto = 0;
                         if (dokument.RabattNetto!=0) gewichtetRabattNetto = dokument.RabattNetto*gewichtung;
-                        if (dokument.RabattProzent!=0) gewichtetRabattNetto = (dokument.RabattProzent/100)*summeDesDokumentes*gewichtung;
+                        if (dokument.RabattProzent!=0) gewichtetRabattNetto += (dokument.RabattProzent/100)*summeDesDokumentes*gewichtung;
                         if (dokument.IsBrutto)
                         {
                             aufteilung.BruttoBetrag -= System.Math.Round(gewichtetRabattNetto, DecimalPlaces, System.MidpointRounding.AwayFromZero);
@@ -101,7 +101,7 @@ namespace WelleNex.Dokumente
                     {
                         decimal gewichteterZuschlagNetto = 0;
                         if (dokument.ZuschlagNetto!=0) gewichteterZuschlagNetto = dokument.ZuschlagNetto*gewichtung;
-                        if (dokument.ZuschlagProzent!=0) gewichteterZuschlagNetto = (dokument.ZuschlagProzent/100)*summeDesDokumentes*gewichtung;
+                        if (dokument.ZuschlagProzent!=0) gewichteterZuschlagNetto += (dokument.ZuschlagProzent/100)*summeDesDokumentes*gewichtung;
                         if (dokument.IsBrutto)
                         {
                             aufteilung.BruttoBetrag += System.Math.Round(gewichteterZuschlagNetto, DecimalPlaces, System.MidpointRounding.AwayFromZero);
