@@ -20,7 +20,8 @@ namespace WelleNex.Druckvorlagen
         public static int SetLayoutBreite(string druckvorlage, int breite = 0)
         {
             InitLL();
-            OpenLL(druckvorlage);
+            if (!OpenLL(druckvorlage))
+                return aktuelleBreite;
             if (proj.Regions[0] != null)
             {
                 if (breite > 0 && breite * 1000 <= 297010)
@@ -40,7 +41,8 @@ namespace WelleNex.Druckvorlagen
         public static int SetLayoutHoehe(string druckvorlage, int hoehe = 0)
         {
             InitLL();
-            OpenLL(druckvorlage);
+            if (!OpenLL(druckvorlage))
+                return aktuelleHoehe;
             if (proj.Regions[0] != null)
             {
                 if (hoehe > 0 && hoehe * 1000 <= 297010)
@@ -82,7 +84,8 @@ namespace WelleNex.Druckvorlagen
             try
             {
                 InitLL();
-                OpenLL(druckvorlage);
+                if (!OpenLL(druckvorlage))
+                    return;
                 if (proj.Regions[0] == null)
                     return;
                 proj.Regions[0].Paper.Format = ErhalteBonId();
@@ -115,8 +118,9 @@ namespace WelleNex.Druckvorlagen
                     LlDomAccessMode.ReadWrite, true);        
                 return true;
             }
-            catch
+            catch (Exception ex)
             {
+                Logger.Information("Druckvorlage konnte nicht geöffnet werden: " + ex.ToString());
                 return false;
             }
         }
