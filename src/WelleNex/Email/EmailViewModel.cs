@@ -488,6 +488,7 @@ namespace WelleNex.Email
             if (CheckBeforeSend())
             {
                 // Send message
+                var gesendet = false;
                 var m = new MailMessage();
                 try
                 {
@@ -499,7 +500,7 @@ namespace WelleNex.Email
                     {
                         if (Instance.MailTo.Split(';').Count() > 1)
                         {
-                            foreach (var to in Instance.MailTo.Split(';').ToList())
+                            foreach (var to in Instance.MailTo.Split(';').Where(x => !string.IsNullOrWhiteSpace(x)).ToList())
                             {
                                 m.To.Add(to);
                             }
@@ -513,7 +514,7 @@ namespace WelleNex.Email
                         {
                             if (Instance.MailCc.Split(';').Count() > 1)
                             {
-                                foreach (var cc in Instance.MailCc.Split(';').ToList())
+                                foreach (var cc in Instance.MailCc.Split(';').Where(x => !string.IsNullOrWhiteSpace(x)).ToList())
                                 {
                                     m.CC.Add(cc);
                                 }
@@ -528,7 +529,7 @@ namespace WelleNex.Email
                         {
                             if (Instance.MailBcc.Split(';').Count() > 1)
                             {
-                                foreach (var bcc in Instance.MailBcc.Split(';').ToList())
+                                foreach (var bcc in Instance.MailBcc.Split(';').Where(x => !string.IsNullOrWhiteSpace(x)).ToList())
                                 {
                                     m.Bcc.Add(bcc);
                                 }
@@ -553,18 +554,25 @@ namespace WelleNex.Email
                     m.IsBodyHtml = false;
                     m.Body = Instance.MailMessageText;
 
-                    EmailHandler.SendEmail(m, Instance.AnhangListe.ToList(), false);
+                    gesendet = EmailHandler.SendEmail(m, Instance.AnhangListe.ToList(), false);
                     m.Dispose();
 
-                    CloseCommand.Execute(null);
+                    if (gesendet)
+                    {
+                        CloseCommand.Execute(null);
+                    }
                 }
                 catch (Exception ex)
                 {
                     Logger.Error(ex.StackTrace);
+                    MessageBox.Show(ex.Message);
                 }
                 finally
                 {
-                    SendMailView.Instance.Close();
+                    if (gesendet)
+                    {
+                        SendMailView.Instance.Close();
+                    }
                 }
             }
         }
@@ -798,6 +806,12 @@ namespace WelleNex.Email
 
             if (SignaturUmbenennen(SignaturName, dateiPfad))
             {
+                if (EmailHandler.DateiNameHatSonderzeichen(SignaturName))
+                {
+                    MessageBox.Show(Strings.SIGNATURNAME_DARF_KEINE_SONDERZEICHEN);
+                    return;
+                }
+
                 sigPfad = Path.Combine(Path.GetDirectoryName(dateiPfad), SignaturName + ".txt");
                 EntferneSignatur(dateiPfad);
             }
@@ -930,7 +944,12 @@ namespace WelleNex.Email
             foreach (var satz in siebKriterienDatumMinus)
             {
                 var satz2 = satz.Remove(0, satz.IndexOf("###DATUM+", StringComparison.Ordinal) + "###DATUM+".Length);
-                var satz3 = satz2.Remove(satz2.IndexOf("###", StringComparison.Ordinal));
+                var ende = satz2.IndexOf("###", StringComparison.Ordinal);
+                if (ende < 0)
+                {
+                    continue;
+                }
+                var satz3 = satz2.Remove(ende);
                 var satz4 = "###DATUM+" + satz3 + "###";
                 if (!wortliste.Contains(satz4))
                 {
@@ -940,7 +959,12 @@ namespace WelleNex.Email
             foreach (var satz in siebKriterienDatumPlus)
             {
                 var satz2 = satz.Remove(0, satz.IndexOf("###DATUM-", StringComparison.Ordinal) + "###DATUM-".Length);
-                var satz3 = satz2.Remove(satz2.IndexOf("###", StringComparison.Ordinal));
+                var ende = satz2.IndexOf("###", StringComparison.Ordinal);
+                if (ende < 0)
+                {
+                    continue;
+                }
+                var satz3 = satz2.Remove(ende);
                 var satz4 = "###DATUM-" + satz3 + "###";
                 if (!wortliste.Contains(satz4))
                 {
