@@ -407,7 +407,7 @@ namespace WelleNex.Extensions
                 TableDescription.SkontoZuweisung zweisung;
                 if (_dokumentId == 0)
                 {
-                    zweisung = StaticTables.SkontoZuweisung.Collection.FirstOrDefault(x => x.Index == zuweisung.Index && zuweisung.ID_Customer == x.ID_Customer);
+                    zweisung = StaticTables.SkontoZuweisung.Collection.FirstOrDefault(x => x.Index == zuweisung.Index && zuweisung.ID_Customer == x.ID_Customer && x.ID_DokumentRechnung == 0);
                 }
                 else
                 {
