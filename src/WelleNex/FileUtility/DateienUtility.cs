@@ -85,6 +85,11 @@ namespace WelleNex.FileUtility
 
             var targetPath = GetDirectoryPathById(rootpath, newId);
 
+            if (oldId == newId)
+            {
+                return;
+            }
+
             if (Directory.Exists(targetPath))
             {
                 Directory.Delete(targetPath, true);
