@@ -41,7 +41,7 @@ namespace WelleNex.FileUtility
         /// </summary>
         public string GetDefaultPath()
         {
-            var path = _defaultPathDescriptor.GetDefaultPath();
+            var path = _defaultPathDescriptor?.GetDefaultPath();
             if (!IsPathValid(path))
             {
                 return string.Empty;
@@ -56,7 +56,7 @@ namespace WelleNex.FileUtility
         {
             if(IsPathValid(path))
             {
-                _defaultPathDescriptor.SetDefaultPath(path);
+                _defaultPathDescriptor?.SetDefaultPath(path);
             }
         }
     }
