@@ -184,7 +184,7 @@ namespace WelleNex.FileUtility
 
             } while (ueberordner != null);
 
-            var ergebnis = liste.Aggregate(neuerPfad, (akt, obj) => Path.Combine(akt, (ohnename ? string.Empty : obj.Name)));
+            var ergebnis = liste.Aggregate(neuerPfad, (akt, obj) => Path.Combine(akt, (ohnename && obj == this ? string.Empty : obj.Name)));
 
             return ergebnis;
         }
