@@ -151,7 +151,7 @@ namespace WelleNex.Home
 
         private void ButtonNeuerKassier_Click(object sender, RoutedEventArgs e)
         {
-            NeuerKassier();
+            if (NurAdmin()) NeuerKassier();
         }
 
         private void ButtonMitarbeiter_Click(object sender, RoutedEventArgs e)
