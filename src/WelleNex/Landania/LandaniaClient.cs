@@ -122,8 +122,8 @@ namespace WelleNex.Landania
 
         private string GetAktCode(InkassoAkt akt)
         {
-            var url = new System.Uri(akt.Dokumente.FirstOrDefault().URL);
-            return url != null ? Path.ChangeExtension(Path.GetFileName(url.LocalPath), ".xml") : "fileNameNotFound.xml";
+            var dokument = akt.Dokumente.FirstOrDefault();
+            return dokument != null ? Path.ChangeExtension(Path.GetFileName(new System.Uri(dokument.URL).LocalPath), ".xml") : "fileNameNotFound.xml";
         }
 
         #endregion
