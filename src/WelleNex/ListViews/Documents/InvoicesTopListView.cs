@@ -156,6 +156,11 @@ namespace WelleNex.ListViews.Documents
                 var newone = (DokumentRechnung)origin.Clone();
                 if (InvoicesListView.Instance.SelectedRechnung.Status == DokStatus.Bezahlt)
                 {
+                    if (origin.Payments.Any(x => x.IdRegKassenbewegung > 0))
+                    {
+                        MessageBox.Show("Diese Rechnung beinhaltet eine Registrierkassenzahlung und darf nicht mehr bearbeitet werden?");
+                        return;
+                    }
                     if (origin.Payments.Count > 1)
                     {
                         var result = MessageBox.Show("Es gibt mehr als eine Zahlung zu dieser Rechnung. Möchten Sie alle Zahlungen löschen?", "Warnung", MessageBoxButton.OKCancel);
