@@ -213,7 +213,13 @@ namespace WelleNex.Wizard
             if (!BefuelleKabuEintraege())
                 return;
 
+            var anzahlRegKasseEintraege = NewDocument.ListeRegKasseneintraegeNochZuSpeichern?.Count ?? 0;
             BefuelleRegKasseEintraege(typ, null, IstRegistrierkassa);
+            if (IstRegistrierkassa && typ != RegKasseZahlArt.Keine && (NewDocument.ListeRegKasseneintraegeNochZuSpeichern?.Count ?? 0) == anzahlRegKasseEintraege)
+            {
+                NewDocument.ListeKassenbuchEintraegeNochZuSpeichern?.RemoveAll(x => x.PaymentListIndex == NewDocument.Payments.Count());
+                return;
+            }
 
             string typstr;
 
@@ -236,6 +242,14 @@ namespace WelleNex.Wizard
 
             NewDocument.Payments.Add(NewPayment);
             Save(null);
+
+            PropertyChangedEventManager.RemoveHandler(NewPayment, PaymentChangedHandler, string.Empty);
+            NewPayment = new Payment
+            {
+                Betrag = NewDocument.OffeneBetrag,
+                Bemerkungen = Zahlungsart,
+            };
+            PropertyChangedEventManager.AddHandler(NewPayment, PaymentChangedHandler, string.Empty);
 
             Kommentar = string.Empty;
         }
@@ -392,7 +406,17 @@ namespace WelleNex.Wizard
 
         private void RemovePayment()
         {
+            var index = NewDocument.Payments.IndexOf(_paymentToRemove);
             NewDocument.Payments.Remove(_paymentToRemove);
+            if (index >= 0)
+            {
+                if (NewDocument.ListeKassenbuchEintraegeNochZuSpeichern != null)
+                    foreach (var eintrag in NewDocument.ListeKassenbuchEintraegeNochZuSpeichern.Where(x => x.PaymentListIndex > index))
+                        eintrag.PaymentListIndex--;
+                if (NewDocument.ListeRegKasseneintraegeNochZuSpeichern != null)
+                    foreach (var eintrag in NewDocument.ListeRegKasseneintraegeNochZuSpeichern.Where(x => x.HilfsIndexAnzahlung > index))
+                        eintrag.HilfsIndexAnzahlung--;
+            }
             IstBezahlt = false;
             Save(null);
         }
@@ -434,7 +458,12 @@ namespace WelleNex.Wizard
                         // Wurde der Eintrag bereits gespeichert, muss er dennoch storniert werden.
                         var storno = StaticTables.Kassenbewegungen.Collection.FirstOrDefault(x => x.ID == _paymentToRemove.IdRegKassenbewegung);
                         if(storno != null)
+                        {
+                            var anzahlRegKasseEintraege = NewDocument.ListeRegKasseneintraegeNochZuSpeichern?.Count ?? 0;
                             BefuelleRegKasseEintraege(storno.BewegungTyp, _paymentToRemove.Betrag, true);
+                            if (storno.BewegungTyp != RegKasseZahlArt.Keine && (NewDocument.ListeRegKasseneintraegeNochZuSpeichern?.Count ?? 0) == anzahlRegKasseEintraege)
+                                return;
+                        }
                     }
                     RemovePayment();
                 }
