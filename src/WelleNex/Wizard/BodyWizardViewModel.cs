@@ -40,6 +40,7 @@ namespace WelleNex.Wizard
         private Dokument _newDocument;
         private DokumentRechnungWiederholung _newDocumentWiederholung;
         private bool _wiederholungGeaendert;
+        private string _gespeicherterBetreff;
         private DokumentRechnung _lagerStand;
         private EventHandler _saveExecuted;
         private EventHandler _customerChanged;
@@ -415,7 +416,7 @@ namespace WelleNex.Wizard
 
             var istNeu = dokument.ID <= 0;
             var betreffGeaendert = istNeu || SelectedDocument == null || SelectedDocument.Betreff == null
-                                   || SelectedDocument.Betreff.Value != dokument.Betreff.Value;
+                                   || (_gespeicherterBetreff ?? SelectedDocument.Betreff.Value) != dokument.Betreff.Value;
             if (betreffGeaendert && !ohneRueckfrage && dokument.CheckForDoubleNumber(DokumentArtVon(dokument))
                 && MessageBox.Show(string.Format("{0}: {1}\n{2}", Strings.DOPPELTE_NUMMER, dokument.Betreff.Value, Strings.DOKUMENT_SPEICHERN_FRAGE),
                                    Strings.DOPPELTE_NUMMER, MessageBoxButton.YesNo, MessageBoxImage.Warning) != MessageBoxResult.Yes)
@@ -455,6 +456,7 @@ namespace WelleNex.Wizard
                 SpeichereKopierLog(dokument);
 
                 SelectedDocument = dokument;
+                _gespeicherterBetreff = dokument.Betreff.Value;
                 var handler = _saveExecuted;
                 if (handler != null)
                 {
@@ -528,6 +530,7 @@ namespace WelleNex.Wizard
                 _newDocumentWiederholung = null;
             }
             _wiederholungGeaendert = false;
+            _gespeicherterBetreff = null;
             _lagerStand = rechnung != null && rechnung.ID > 0 ? Lagerstand(rechnung) : null;
             _letzterSchritt = BodyWizardViewContent.General;
             NewDocument = dokument;
