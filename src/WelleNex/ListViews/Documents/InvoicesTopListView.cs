@@ -380,7 +380,7 @@ namespace WelleNex.ListViews.Documents
             {
                 return;
             }
-            var pdf = System.IO.Path.Combine(FileUtility.Paths.TempMailOrdner.AbsoluterPfad, rechnung.Betreff.Value + ".pdf");
+            var pdf = System.IO.Path.Combine(FileUtility.Paths.TempMailOrdner.AbsoluterPfad, string.Join("_", (rechnung.Betreff.Value + "").Split(System.IO.Path.GetInvalidFileNameChars())) + ".pdf");
             if (!new DokumentEinzelnViewModel(rechnung).WizardView.SpeicherePdf(pdf, Einstellungen.Settings.Instance.SaveAsPDFA))
             {
                 MessageBox.Show("Die Rechnung konnte nicht als PDF gespeichert werden.", "Inkasso");
