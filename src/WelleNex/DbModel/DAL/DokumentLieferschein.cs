@@ -24,6 +24,8 @@ namespace WelleNex.DbModel.DAL
             return table.Checksum();
         }
 
+        private static readonly object workerLock = BackgroundWorkerHandler.StartSperre;
+
         public static ObservableCollection<DbModel.TableDescription.DokumentLieferschein> GetHigherIdThen(int x)
         {
             return table.Get("ID > " + x);
@@ -112,12 +114,15 @@ namespace WelleNex.DbModel.DAL
             bgwAnfragePositions.DoWork += (sender, args) => {
                 try
                 {
-                    while (BackgroundWorkerHandler.IsAnyWorkerActive)
+                    lock (workerLock)
                     {
-                        Thread.Sleep(250);
-                    }
+                        while (BackgroundWorkerHandler.IsAnyWorkerActive)
+                        {
+                            Thread.Sleep(250);
+                        }
 
-                    BackgroundWorkerHandler.Activate();
+                        BackgroundWorkerHandler.Activate();
+                    }
                 
                     foreach (var position in lieferschein.Positionen.Where(position => position != null))
                     {
@@ -128,6 +133,7 @@ namespace WelleNex.DbModel.DAL
                 catch (Exception e)
                 {
                     Logger.Warning("BGW-TC - DAL.DokumentLieferschein " + lieferschein.Betreff + "Fehler: " + e);
+                    ExceptionHandler.Handler.HandleException(e);
                 }
             };
 
@@ -144,12 +150,15 @@ namespace WelleNex.DbModel.DAL
                 {
                     try
                     {
-                        while (BackgroundWorkerHandler.IsAnyWorkerActive)
+                        lock (workerLock)
                         {
-                            Thread.Sleep(250);
-                        }
+                            while (BackgroundWorkerHandler.IsAnyWorkerActive)
+                            {
+                                Thread.Sleep(250);
+                            }
 
-                        BackgroundWorkerHandler.Activate();
+                            BackgroundWorkerHandler.Activate();
+                        }
 
                         foreach (var oLogentry in lieferschein.ActionLog.Where(dokActionLog => dokActionLog != null && dokActionLog.Source_ID_DokumentLieferschein == lieferschein.ID)
                             )
