@@ -29,7 +29,7 @@ namespace WelleNex.DbModel.DAL
 
         public static WelleNex.DbModel.TableDescription.KassenbuchungMwst First(int id)
         {
-            var e = Tabelle.Get();
+            var e = Tabelle.GetId(id);
             var ret = e.Any() ? e[0] : null;
             return ret;
         }

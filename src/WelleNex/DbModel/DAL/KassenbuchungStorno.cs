@@ -36,7 +36,7 @@ namespace WelleNex.DbModel.DAL
         ///#CongressCopy: true
         public static TableDescription.KassenbuchungStorno First(int id)
         {
-            var obskunden = Tabelle.Get(null);
+            var obskunden = Tabelle.GetId(id);
             var ret = obskunden.Any() ? obskunden[0] : null;
             return ret;
         }

@@ -37,7 +37,7 @@ namespace WelleNex.DbModel.DAL
         ///#CongressCopy: true
         public static TableDescription.KassenbuchungZahlung First(int id)
         {
-            var obskunden = Tabelle.Get(null);
+            var obskunden = Tabelle.GetId(id);
             var ret = obskunden.Any() ? obskunden[0] : null;
             return ret;
         }
