@@ -101,11 +101,12 @@ namespace WelleNex.DbModel.DAL
         /// <returns></returns>
         public static int UpdateInsert(WelleNex.DbModel.TableDescription.Kassenbewegung element,bool datumsupdate)
         {
+            WelleNex.DbModel.TableDescription.Kassenbewegung entfernen = null;
             try
             {
                 if (element.ID > 0)
                 {
-                    var entfernen = StaticTables.Kassenbewegungen.Collection.FirstOrDefault(x => x.ID == element.ID);
+                    entfernen = StaticTables.Kassenbewegungen.Collection.FirstOrDefault(x => x.ID == element.ID);
                     if (entfernen != null)
                     {
                         StaticTables.Kassenbewegungen.Collection.Remove(entfernen);
@@ -135,6 +136,10 @@ namespace WelleNex.DbModel.DAL
             catch (Exception e)
             {
                 Logger.Warning("Kassenbewegung Datenbankeintrag fehlgeschlagen: " + e);
+                if (entfernen != null && !StaticTables.Kassenbewegungen.Collection.Contains(entfernen))
+                {
+                    StaticTables.Kassenbewegungen.Collection.Add(entfernen);
+                }
             }
             return 0;
         }

@@ -61,11 +61,12 @@ namespace WelleNex.DbModel.DAL
         /// <returns></returns>
         public static int UpdateInsert(WelleNex.DbModel.TableDescription.Kassenbuchung element, bool datumsupdate)
         {
+            WelleNex.DbModel.TableDescription.Kassenbuchung entfernen = null;
             try
             {
                 if (element.ID > 0)
                 {
-                    var entfernen = StaticTables.Kassenbuchungen.Collection.FirstOrDefault(x => x.ID == element.ID);
+                    entfernen = StaticTables.Kassenbuchungen.Collection.FirstOrDefault(x => x.ID == element.ID);
                     if (entfernen != null)
                     {
                         StaticTables.Kassenbuchungen.Collection.Remove(entfernen);
@@ -97,6 +98,10 @@ namespace WelleNex.DbModel.DAL
             catch (Exception e)
             {
                 Logger.Warning("Kassenbuchung Datenbankeintrag fehlgeschlagen: " + e);
+                if (entfernen != null && !StaticTables.Kassenbuchungen.Collection.Contains(entfernen))
+                {
+                    StaticTables.Kassenbuchungen.Collection.Add(entfernen);
+                }
             }
             return 0;
         }
