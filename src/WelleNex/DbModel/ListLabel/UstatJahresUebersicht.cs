@@ -20,6 +20,7 @@ namespace WelleNex.DbModel.ListLabel
             var yearsKassenbuchungen = new List<DateTime>(kassenbuchungen.GroupBy(g => g.Datum.Year).Select(cl => new DateTime(cl.FirstOrDefault().Datum.Year, 1, 1)).ToList());
 
             years.AddRange(yearsKassenbuchungen);
+            years.AddRange(einnahmen.Select(s => s.Datum).Concat(eingangsRechnungenZahlungen.Select(s => s.Datum)).Concat(kassenbuchungenZahlungen.Select(s => s.Datum)).Concat(kassenbuchungenGutschriften.Select(s => s.Datum)).Select(d => new DateTime(d.Year, 1, 1)));
 
             years = (from y in years group y by y.Year into s select new DateTime(s.FirstOrDefault().Year, 1, 1)).OrderByDescending(o => o.Year).ToList();
 

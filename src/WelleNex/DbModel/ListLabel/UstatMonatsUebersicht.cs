@@ -20,6 +20,7 @@ namespace WelleNex.DbModel.ListLabel
             var yearsKassenbuchungen = new List<DateTime>(kassenbuchungen.GroupBy(g => new { y = g.Datum.Year, m = g.Datum.Month }).Select(cl => new DateTime(cl.FirstOrDefault().Datum.Year, cl.FirstOrDefault().Datum.Month, 1)).OrderByDescending(o => o.Date).ToList());
 
             years.AddRange(yearsKassenbuchungen);
+            years.AddRange(einnahmen.Select(s => s.Datum).Concat(eingangsRechnungenZahlungen.Select(s => s.Datum)).Concat(kassenbuchungenZahlungen.Select(s => s.Datum)).Concat(kassenbuchungenGutschriften.Select(s => s.Datum)).Select(d => new DateTime(d.Year, d.Month, 1)));
 
             years = (from g in years group g by new { y = g.Year, m = g.Month } into s select new DateTime(s.FirstOrDefault().Year, s.FirstOrDefault().Month, 1)).OrderByDescending(o => o.Date).ToList();
 
