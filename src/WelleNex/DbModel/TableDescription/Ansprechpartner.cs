@@ -88,6 +88,7 @@ namespace WelleNex.DbModel.TableDescription
                 if (_idDistributors != value)
                 {
                     _idDistributors = value;
+                    _distributors = null;
                     OnPropertyChanged("ID_Distributor");
                 }
             }
@@ -102,6 +103,7 @@ namespace WelleNex.DbModel.TableDescription
                 if (_idCarriers != value)
                 {
                     _idCarriers = value;
+                    _carriers = null;
                     OnPropertyChanged("ID_Carrier");
                 }
             }
@@ -200,6 +202,7 @@ namespace WelleNex.DbModel.TableDescription
                 if (_idCustomers != value)
                 {
                     _idCustomers = value;
+                    _customers = null;
                     OnPropertyChanged("ID_Customer");
                 }
             }

@@ -166,6 +166,7 @@ namespace WelleNex.DbModel.TableDescription
             {
                 if (_idCustomers == value) return;
                 _idCustomers = value;
+                _customers = null;
                 OnPropertyChanged("ID_Customer");
                 OnPropertyChanged("Bearbeitet");
             }
@@ -186,6 +187,7 @@ namespace WelleNex.DbModel.TableDescription
             {
                 if (_idDistributors == value) return;
                 _idDistributors = value;
+                _distributors = null;
                 OnPropertyChanged("ID_Distributor");
                 OnPropertyChanged("Bearbeitet");
             }
@@ -206,6 +208,7 @@ namespace WelleNex.DbModel.TableDescription
             {
                 if (_idProducts == value) return;
                 _idProducts = value;
+                _products = null;
                 OnPropertyChanged("ID_Product");
                 OnPropertyChanged("Bearbeitet");
             }

@@ -31,6 +31,7 @@ namespace WelleNex.DbModel.TableDescription
             {
                 if (value == _idEmployee) return;
                 _idEmployee = value;
+                _employee = null;
                 OnPropertyChanged("ID_Employee");
             }
         }
@@ -42,6 +43,7 @@ namespace WelleNex.DbModel.TableDescription
             {
                 if (value == _idDokumentRechnung) return;
                 _idDokumentRechnung = value;
+                _rechnung = null;
                 OnPropertyChanged("ID_DokumentRechnung");
             }
         }
