@@ -820,7 +820,7 @@ namespace WelleNex.DbModel.TableDescription {
 
         public override object Clone() {
             var clonedObject = MemberwiseClone();
-            ((Customer)clonedObject).Nummer = new NumberString(Nummer.Value);
+            ((Customer)clonedObject).Nummer = Nummer == null ? null : new NumberString(Nummer.Value);
             return clonedObject;
         }
 

@@ -452,7 +452,7 @@ namespace WelleNex.DbModel.TableDescription
         public override object Clone()
         {
             var obj = MemberwiseClone() as Distributor;
-            obj.Nummer = new NumberString(Nummer.Value);
+            obj.Nummer = Nummer == null ? null : new NumberString(Nummer.Value);
             return obj;
         }
 

@@ -1023,7 +1023,7 @@ namespace WelleNex.DbModel.TableDescription
         public override object Clone()
         {
             object cloned = MemberwiseClone();
-            ((Dokument)cloned).Betreff = new NumberString(Betreff.Value);
+            ((Dokument)cloned).Betreff = Betreff == null ? null : new NumberString(Betreff.Value);
             return cloned;
         }
 
