@@ -57,6 +57,20 @@ namespace WelleNex.Tests
         }
 
         [Fact]
+        public void GeloeschteAusgabeLaesstKeinePositionenZurueck()
+        {
+            var rechnung = Rechnung("AUS-DEL", new DateTime(2004, 6, 6), 175m, "Bank");
+            Assert.Null(Ausgabenbuchung.Speichern(rechnung, "Büro Huber"));
+            var id = rechnung.ID;
+
+            Eingangsrechnung.Delete(rechnung);
+
+            Assert.Null(Eingangsrechnung.GetOne(id));
+            Assert.DoesNotContain(EingangsrechnungPosition.Get(), x => x.ID_Eingangsrechnung == id);
+            Assert.DoesNotContain(EingangsrechnungZahlung.Get(), x => x.ID_Eingangsrechnung == id);
+        }
+
+        [Fact]
         public void OhneRechnungsstellerOderMitTeilzahlungBeiZweiSteuersaetzenInsKassenbuchWirdNichtGespeichert()
         {
             var ohneSteller = Rechnung("AUS-OHNE", new DateTime(2004, 3, 3), 0m, null);

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using WelleNex.DbModel.DAL;
 using WelleNex.Dokumente;
@@ -14,6 +15,15 @@ namespace WelleNex.Tests
     /// </summary>
     public class DokumentTests
     {
+        [Fact]
+        public void DatumsplatzhalterImTextWirdErsetztEinUnvollstaendigerBleibtStehen()
+        {
+            Testumgebung.Datenbank();
+            var rechnung = new Db.DokumentRechnung { ExtraText = "Zahlbar bis ###DATUM+14###, Skonto bis ###DATUM+7" };
+
+            Assert.Equal("Zahlbar bis " + DateTime.Now.AddDays(14).ToShortDateString() + ", Skonto bis ###DATUM+7", rechnung.ExtraText);
+        }
+
         [Fact]
         public void AngebotMitPositionenBekommtDieNummerAusDemNummernkreis()
         {

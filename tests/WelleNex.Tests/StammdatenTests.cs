@@ -88,6 +88,8 @@ namespace WelleNex.Tests
             File.WriteAllText(plan, "anders");
             Assert.Throws<IOException>(() => DateienUtility.AddFile(plan, stamm, 0));
             var artikel = new Db.Product { Name = "Regal" };
+            DateienUtility.MoveFiles(0, 0, stamm);
+            Assert.True(File.Exists(Path.Combine(temp, "Foto.jpg")));
             Product.UpdateInsertDelete(artikel, false, true);
             DateienUtility.MoveFiles(0, artikel.ID, stamm);
 

@@ -55,6 +55,20 @@ namespace WelleNex.Tests
             Assert.Equal(100m, steuer.NettoBetrag);
         }
 
+        [Fact]
+        public void BesteArtikelZaehlenDenKassenverkaufVomLetztenTagDesZeitraums()
+        {
+            var artikel = new Db.Product { Name = "Tagesartikel", SalesPrice = 3m };
+            Product.UpdateInsertDelete(artikel, false, false);
+            var beleg = new Db.Kassenbuchung { BuchungTyp = RegKasseTyp.Beleg, BuchungStatus = RegKasseStatus.Bezahlt };
+            Kassenbuchung.UpdateInsert(beleg, true);
+            KassenbuchungPosition.UpdateInsert(new Db.KassenbuchungPosition { IdKassenbuchung = beleg.ID, IdProdukt = artikel.ID, Name = "Tagesartikel", Menge = 2, Preis = 3m, Summe = 6m, Mwst = 20m });
+
+            var statistik = new UstatProduct(DateTime.Today.AddDays(-7), DateTime.Today, 0, null, PrintViewPrintType.BesteArtikel);
+
+            Assert.Equal(2, statistik.ProdukteBeste.Single(x => x.ID_Product == artikel.ID).Stueckzahl);
+        }
+
         private static void Rechnung(Db.Customer kunde, string betreff, int status, decimal brutto, decimal offen, DateTime? datum, decimal netto = 0)
         {
             var rechnung = new Db.DokumentRechnung

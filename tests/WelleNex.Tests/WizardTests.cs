@@ -220,6 +220,12 @@ namespace WelleNex.Tests
             Assert.Equal(13m, geladen.Provisionsbetrag);
             Assert.Equal(5m, geladen.Prozent);
             Assert.Same(rechnung, geladen.Rechnung);
+
+            var leer = new Db.DokumentRechnung(true) { KundeName = "Leer" };
+            Speichern(leer);
+            var ohneBetrag = new Db.Provision { ID_DokumentRechnung = leer.ID, ID_Employee = mitarbeiter.ID };
+            ohneBetrag.CalculatedProvisionsBetrag = 10;
+            Assert.Equal(0m, ohneBetrag.Prozent);
         }
 
         [Fact]
