@@ -759,7 +759,7 @@ namespace WelleNex.Common {
           }
 
           var rechnung =
-            Rechnungen.Collection.FirstOrDefault(x => x.Status != 2 && x.ID == rechId);
+            Rechnungen.Collection.FirstOrDefault(x => x.Status != ListViews.Documents.DokStatus.Storno && x.ID == rechId);
 
           if(rechnung == null) {
             continue;

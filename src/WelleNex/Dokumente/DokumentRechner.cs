@@ -60,11 +60,11 @@ namespace WelleNex.Dokumente
 
                 if (dokument.IsBrutto)
                 {
-                    aufteilung.BruttoBetrag += System.Math.Round(position.SummeBrutto, 2, System.MidpointRounding.AwayFromZero);
+                    aufteilung.BruttoBetrag += System.Math.Round(position.SummeBrutto, DecimalPlaces, System.MidpointRounding.AwayFromZero);
                 }
                 else
                 {
-                    aufteilung.NettoBetrag += System.Math.Round(position.SummeNettoUngerundet, 2, System.MidpointRounding.AwayFromZero);
+                    aufteilung.NettoBetrag += System.Math.Round(position.SummeNettoUngerundet, DecimalPlaces, System.MidpointRounding.AwayFromZero);
                 }
             }
 

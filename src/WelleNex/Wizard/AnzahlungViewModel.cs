@@ -154,10 +154,10 @@ namespace WelleNex.Wizard
 
         public bool IstBezahlt
         {
-            get { return NewDocument.Status == 1; }
+            get { return NewDocument.Status == ListViews.Documents.DokStatus.Bezahlt; }
             set
             {
-                NewDocument.Status = value ? 1 : 3; // 1: vollständig bezahlt, 3: teilweise bezahlt 
+                NewDocument.Status = value ? ListViews.Documents.DokStatus.Bezahlt : ListViews.Documents.DokStatus.TeilweiseBezahlt; // 1: vollständig bezahlt, 3: teilweise bezahlt 
                 
                 if(value && NewDocument.OffeneBetrag > (NewPayment.Betrag+NewPayment.Skonto))
                 {

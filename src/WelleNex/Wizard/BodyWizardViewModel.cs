@@ -366,7 +366,7 @@ namespace WelleNex.Wizard
 
             rechnung.Payments = new ObservableCollection<Payment>(dokument.Payments);
             // "teilweise bezahlt" ohne eine Zahlung ist "nicht bezahlt"
-            rechnung.Status = dokument.Status == 3 && !dokument.Payments.Any() ? (int)StatusBezahlt.NochNichtBezahlt : dokument.Status;
+            rechnung.Status = dokument.Status == ListViews.Documents.DokStatus.TeilweiseBezahlt && !dokument.Payments.Any() ? (int)StatusBezahlt.NochNichtBezahlt : dokument.Status;
             rechnung.ListeKassenbuchEintraegeNochZuSpeichern = dokument.ListeKassenbuchEintraegeNochZuSpeichern;
             rechnung.ListeRegKasseneintraegeNochZuSpeichern = dokument.ListeRegKasseneintraegeNochZuSpeichern;
             rechnung.CalculateSummen();

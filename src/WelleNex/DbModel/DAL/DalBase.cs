@@ -642,7 +642,7 @@ namespace WelleNex.DbModel.DAL
         private static void SQL_delete(String table, String where)
         {
             int iversion;
-            if (Settings.Instance.IstNetzwerkModus && int.TryParse(Settings.Instance.DbVersion, out iversion) && iversion > 36)
+            if (Settings.Instance.IstNetzwerkModus && int.TryParse(Settings.Instance.DbVersion, out iversion) && iversion > DBUpdate.DbUpdateInfo.CurrentDbVersion)
             {
                 throw new Exception("Die aktuelle Programmversion ist zu niedrig. Update ist notwendig!");
             }
@@ -652,7 +652,7 @@ namespace WelleNex.DbModel.DAL
         public static void SQL_insert_update(String table, int id, String[] columns, object[] bindParams, out int newId)
         {
             int iversion;
-            if (Settings.Instance.IstNetzwerkModus && int.TryParse(Settings.Instance.DbVersion, out iversion) && iversion > 36)
+            if (Settings.Instance.IstNetzwerkModus && int.TryParse(Settings.Instance.DbVersion, out iversion) && iversion > DBUpdate.DbUpdateInfo.CurrentDbVersion)
             {
                 throw new Exception("Die aktuelle Programmversion ist zu niedrig. Update ist notwendig!");
             }

@@ -44,7 +44,7 @@ namespace WelleNex.DbModel.ListLabel
             switch (_type)
             {
                 case PrintViewPrintType.DokumenteAusgangsrechnungen:
-                    dummy = AusgangsRechnungen.Where(w => w.ID != 0 && w.Status != 2).SelectMany(s => s.MwStAufteilung).GroupBy(g => g.MwStSatz).Select(n => new UstatDocumentMwStAufteilung
+                    dummy = AusgangsRechnungen.Where(w => w.ID != 0 && w.Status != ListViews.Documents.DokStatus.Storno).SelectMany(s => s.MwStAufteilung).GroupBy(g => g.MwStSatz).Select(n => new UstatDocumentMwStAufteilung
                     {
                         MwStSatz = n.FirstOrDefault().MwStSatz,
                         MwStBetrag = n.Sum(s => s.MwStBetrag),
