@@ -64,7 +64,7 @@ namespace WelleNex.Apps.Kasse
         public List<ProductPrice> ErhalteAlleSpezifischePreise()
         {
             //Zuerst preise vom kunden holen
-            List<ProductPrice> prices = ((IEnumerable<ProductPrice>)ProductPrices.Collection)
+            List<ProductPrice> prices = ProductPrices.Collection
                 .Where(x => Id > 0 && x.ID_Customer == Id).ToList();
             return prices;
         }

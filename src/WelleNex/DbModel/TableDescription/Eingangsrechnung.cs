@@ -444,7 +444,7 @@ namespace WelleNex.DbModel.TableDescription
             get { return _buchungsnummer; }
             set
             {
-                if ((object)_buchungsnummer != (object)value)
+                if (_buchungsnummer != value)
                 {
                     _buchungsnummer = value;
                     OnPropertyChanged("Buchungsnummer");
@@ -530,7 +530,7 @@ namespace WelleNex.DbModel.TableDescription
         public object Clone()
         {
             var cloned = MemberwiseClone();
-            if ((object)Buchungsnummer != null)
+            if (Buchungsnummer != null)
                 ((Eingangsrechnung)cloned).Buchungsnummer = new NumberString(Buchungsnummer.Value);
             return cloned;
         }

@@ -456,7 +456,7 @@ namespace WelleNex.DbModel.TableDescription
                     else
                     {
                         Netto = oriep;
-                        Brutto = (decimal)(oriep * (1 + (orimwst / 100)));
+                        Brutto = oriep * (1 + (orimwst / 100));
                     }
                 }
                 if (kkmwst) Brutto = Netto;
