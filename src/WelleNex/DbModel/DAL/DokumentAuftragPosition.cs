@@ -32,10 +32,10 @@ namespace WelleNex.DbModel.DAL
 		}
 
 
-		public static void Delete(TableDescription.DokumentAuftragPosition oDokumentAuftragPositionen)
+		public static void Delete(TableDescription.DokumentAuftragPosition position)
 		{
-			oDokumentAuftragPositionen._DELETE = true;
-			UpdateInsertDelete(oDokumentAuftragPositionen);
+			position._DELETE = true;
+			UpdateInsertDelete(position);
 		}
 
 		public static int UpdateInsertDelete(TableDescription.DokumentAuftragPosition position)

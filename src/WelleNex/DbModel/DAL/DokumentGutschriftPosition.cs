@@ -28,10 +28,10 @@ namespace WelleNex.DbModel.DAL
             return table.Get(where);
         }
 
-        public static void Delete(DbModel.TableDescription.DokumentGutschriftPosition oDokumentAuftragPositionen)
+        public static void Delete(DbModel.TableDescription.DokumentGutschriftPosition position)
         {
-            oDokumentAuftragPositionen._DELETE = true;
-            UpdateInsertDelete(oDokumentAuftragPositionen);
+            position._DELETE = true;
+            UpdateInsertDelete(position);
         }
 
         public static int UpdateInsertDelete(DbModel.TableDescription.DokumentGutschriftPosition position)

@@ -30,10 +30,10 @@ namespace WelleNex.DbModel.DAL
             return table.Get(where);
         }
 
-        public static void Delete(DbModel.TableDescription.DokumentLieferscheinPosition oDokumentAuftragPositionen)
+        public static void Delete(DbModel.TableDescription.DokumentLieferscheinPosition position)
         {
-            oDokumentAuftragPositionen._DELETE = true;
-            UpdateInsertDelete(oDokumentAuftragPositionen);
+            position._DELETE = true;
+            UpdateInsertDelete(position);
         }
 
         public static int UpdateInsertDelete(DbModel.TableDescription.DokumentLieferscheinPosition position)

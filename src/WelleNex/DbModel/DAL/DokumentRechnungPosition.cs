@@ -39,10 +39,10 @@ namespace WelleNex.DbModel.DAL
             return table.Get(where);
         }
 
-        public static void Delete(DbModel.TableDescription.DokumentRechnungPosition oDokumentAuftragPositionen)
+        public static void Delete(DbModel.TableDescription.DokumentRechnungPosition position)
         {
-            oDokumentAuftragPositionen._DELETE = true;
-            UpdateInsertDelete(oDokumentAuftragPositionen);
+            position._DELETE = true;
+            UpdateInsertDelete(position);
         }
 
         public static int UpdateInsertDelete(DbModel.TableDescription.DokumentRechnungPosition position)

@@ -29,18 +29,18 @@ namespace WelleNex.DbModel.DAL
             return new ObservableCollection<DbModel.TableDescription.DokumentRechnungWiederholung>(dataTableCollection);
         }
 
-        public static void Delete(DbModel.TableDescription.DokumentRechnungWiederholung oDokumentAuftragPositionen)
+        public static void Delete(DbModel.TableDescription.DokumentRechnungWiederholung dokumentRechnungWiederholung)
         {
-            oDokumentAuftragPositionen._DELETE = true;
-            UpdateInsertDelete(oDokumentAuftragPositionen);
+            dokumentRechnungWiederholung._DELETE = true;
+            UpdateInsertDelete(dokumentRechnungWiederholung);
         }
 
-        public static int UpdateInsertDelete(DbModel.TableDescription.DokumentRechnungWiederholung oDokumentAuftragPositionen)
+        public static int UpdateInsertDelete(DbModel.TableDescription.DokumentRechnungWiederholung dokumentRechnungWiederholung)
         {
-            if (oDokumentAuftragPositionen == null) return 0;
+            if (dokumentRechnungWiederholung == null) return 0;
 
-            DalBase.UpdateInsertDelete(table.TableName, oDokumentAuftragPositionen);
-            return oDokumentAuftragPositionen.ID;
+            DalBase.UpdateInsertDelete(table.TableName, dokumentRechnungWiederholung);
+            return dokumentRechnungWiederholung.ID;
         }
 
         public static DbModel.TableDescription.DokumentRechnungWiederholung GetOne(int id)

@@ -38,18 +38,18 @@ namespace WelleNex.DbModel.DAL
             return new ObservableCollection<DbModel.TableDescription.EingangsrechnungPosition>(dataTableCollection);
         }
 
-        public static void Delete(DbModel.TableDescription.EingangsrechnungPosition oDokumentAuftragPositionen)
+        public static void Delete(DbModel.TableDescription.EingangsrechnungPosition eingangsrechnungPosition)
         {
-            oDokumentAuftragPositionen._DELETE = true;
-            UpdateInsertDelete(oDokumentAuftragPositionen);
+            eingangsrechnungPosition._DELETE = true;
+            UpdateInsertDelete(eingangsrechnungPosition);
         }
 
-        public static int UpdateInsertDelete(DbModel.TableDescription.EingangsrechnungPosition oDokumentAuftragPositionen)
+        public static int UpdateInsertDelete(DbModel.TableDescription.EingangsrechnungPosition eingangsrechnungPosition)
         {
-            if (oDokumentAuftragPositionen == null) return 0;
+            if (eingangsrechnungPosition == null) return 0;
 
-            DalBase.UpdateInsertDelete(table.TableName, oDokumentAuftragPositionen);
-            return oDokumentAuftragPositionen.ID;
+            DalBase.UpdateInsertDelete(table.TableName, eingangsrechnungPosition);
+            return eingangsrechnungPosition.ID;
         }
 
         public static DbModel.TableDescription.EingangsrechnungPosition GetOne(int id)

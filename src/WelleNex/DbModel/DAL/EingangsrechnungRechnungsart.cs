@@ -39,20 +39,20 @@ namespace WelleNex.DbModel.DAL
            return new ObservableCollection<WelleNex.DbModel.TableDescription.EingangsrechnungRechnungsart>(ret);
        }
 
-    public static void Delete(WelleNex.DbModel.TableDescription.EingangsrechnungRechnungsart oDokumentAuftragPositionen)
+    public static void Delete(WelleNex.DbModel.TableDescription.EingangsrechnungRechnungsart eingangsrechnungRechnungsart)
        {
-           oDokumentAuftragPositionen._DELETE = true;
-           UpdateInsertDelete(oDokumentAuftragPositionen);
+           eingangsrechnungRechnungsart._DELETE = true;
+           UpdateInsertDelete(eingangsrechnungRechnungsart);
        }
 
-    public static int UpdateInsertDelete(WelleNex.DbModel.TableDescription.EingangsrechnungRechnungsart oDokumentAuftragPositionen)
+    public static int UpdateInsertDelete(WelleNex.DbModel.TableDescription.EingangsrechnungRechnungsart eingangsrechnungRechnungsart)
        {
-           if (oDokumentAuftragPositionen == null)
+           if (eingangsrechnungRechnungsart == null)
            {
                return 0;
            }
-           DalBase.UpdateInsertDelete(table.TableName, oDokumentAuftragPositionen);
-           return oDokumentAuftragPositionen.ID;
+           DalBase.UpdateInsertDelete(table.TableName, eingangsrechnungRechnungsart);
+           return eingangsrechnungRechnungsart.ID;
        }
 
     public static WelleNex.DbModel.TableDescription.EingangsrechnungRechnungsart GetOne(int id)

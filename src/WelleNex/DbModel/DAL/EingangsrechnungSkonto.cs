@@ -39,20 +39,20 @@ namespace WelleNex.DbModel.DAL
         return new ObservableCollection<WelleNex.DbModel.TableDescription.EingangsrechnungSkonto>(ret);
     }
 
-    public static void Delete(WelleNex.DbModel.TableDescription.EingangsrechnungSkonto oDokumentAuftragPositionen)
+    public static void Delete(WelleNex.DbModel.TableDescription.EingangsrechnungSkonto eingangsrechnungSkonto)
     {
-        oDokumentAuftragPositionen._DELETE = true;
-        UpdateInsertDelete(oDokumentAuftragPositionen);
+        eingangsrechnungSkonto._DELETE = true;
+        UpdateInsertDelete(eingangsrechnungSkonto);
     }
 
-    public static int UpdateInsertDelete(WelleNex.DbModel.TableDescription.EingangsrechnungSkonto oDokumentAuftragPositionen)
+    public static int UpdateInsertDelete(WelleNex.DbModel.TableDescription.EingangsrechnungSkonto eingangsrechnungSkonto)
     {
-        if (oDokumentAuftragPositionen == null)
+        if (eingangsrechnungSkonto == null)
         {
             return 0;
         }
-        DalBase.UpdateInsertDelete(table.TableName, oDokumentAuftragPositionen);
-        return oDokumentAuftragPositionen.ID;
+        DalBase.UpdateInsertDelete(table.TableName, eingangsrechnungSkonto);
+        return eingangsrechnungSkonto.ID;
     }
 
     public static string TableName()

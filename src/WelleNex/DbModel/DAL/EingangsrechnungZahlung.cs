@@ -39,20 +39,20 @@ namespace WelleNex.DbModel.DAL
         return new ObservableCollection<WelleNex.DbModel.TableDescription.EingangsrechnungZahlung>(ret);
     }
 
-    public static void Delete(WelleNex.DbModel.TableDescription.EingangsrechnungZahlung oDokumentAuftragPositionen)
+    public static void Delete(WelleNex.DbModel.TableDescription.EingangsrechnungZahlung eingangsrechnungZahlung)
     {
-        oDokumentAuftragPositionen._DELETE = true;
-        UpdateInsertDelete(oDokumentAuftragPositionen);
+        eingangsrechnungZahlung._DELETE = true;
+        UpdateInsertDelete(eingangsrechnungZahlung);
     }
 
-    public static int UpdateInsertDelete(WelleNex.DbModel.TableDescription.EingangsrechnungZahlung oDokumentAuftragPositionen)
+    public static int UpdateInsertDelete(WelleNex.DbModel.TableDescription.EingangsrechnungZahlung eingangsrechnungZahlung)
     {
-        if (oDokumentAuftragPositionen == null)
+        if (eingangsrechnungZahlung == null)
         {
             return 0;
         }
-        DalBase.UpdateInsertDelete(table.TableName, oDokumentAuftragPositionen);
-        return oDokumentAuftragPositionen.ID;
+        DalBase.UpdateInsertDelete(table.TableName, eingangsrechnungZahlung);
+        return eingangsrechnungZahlung.ID;
     }
 
     public static string TableName()

@@ -39,10 +39,10 @@ namespace WelleNex.DbModel.DAL
            return new ObservableCollection<WelleNex.DbModel.TableDescription.KassenbuchKasse>(ret);
        }
 
-    public static void Delete(WelleNex.DbModel.TableDescription.KassenbuchKasse oDokumentAuftragPositionen)
+    public static void Delete(WelleNex.DbModel.TableDescription.KassenbuchKasse kasse)
        {
-           oDokumentAuftragPositionen._DELETE = true;
-           UpdateInsertDelete(oDokumentAuftragPositionen);
+           kasse._DELETE = true;
+           UpdateInsertDelete(kasse);
        }
 
     public static int UpdateInsertDelete(WelleNex.DbModel.TableDescription.KassenbuchKasse kasse)

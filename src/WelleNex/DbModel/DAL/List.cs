@@ -38,10 +38,10 @@ namespace WelleNex.DbModel.DAL
 
         ///#Summary: löscht den Eintrag true in _DELETE des Datensatzes aus der Tabelle und dann richtig löschen
         ///#CongressCopy: false
-        public static void Delete(TableDescription.List oDokumentAuftragPositionen)
+        public static void Delete(TableDescription.List listentry)
         {
-            oDokumentAuftragPositionen._DELETE = true;
-            UpdateInsertDelete(oDokumentAuftragPositionen);
+            listentry._DELETE = true;
+            UpdateInsertDelete(listentry);
         }
 
         #endregion

@@ -29,10 +29,10 @@ namespace WelleNex.DbModel.DAL
             return new System.Collections.ObjectModel.ObservableCollection<WelleNex.DbModel.TableDescription.Setting>(DalBase.SQL_select<WelleNex.DbModel.TableDescription.Setting>("SELECT * FROM " + table.TableName));
         }
 
-        public static void Delete(WelleNex.DbModel.TableDescription.Setting oDokumentAuftragPositionen)
+        public static void Delete(WelleNex.DbModel.TableDescription.Setting setting)
         {
-            oDokumentAuftragPositionen._DELETE = true;
-            UpdateInsertDelete(oDokumentAuftragPositionen);
+            setting._DELETE = true;
+            UpdateInsertDelete(setting);
         }
 
         public static int UpdateInsertDelete(WelleNex.DbModel.TableDescription.Setting setting, bool dontCheck = false)

@@ -29,18 +29,18 @@ namespace WelleNex.DbModel.DAL
             return new System.Collections.ObjectModel.ObservableCollection<WelleNex.DbModel.TableDescription.StandardText>(DalBase.SQL_select<WelleNex.DbModel.TableDescription.StandardText>("SELECT * FROM " + table.TableName));
         }
 
-        public static void Delete(WelleNex.DbModel.TableDescription.StandardText oDokumentAuftragPositionen)
+        public static void Delete(WelleNex.DbModel.TableDescription.StandardText standardText)
         {
-            oDokumentAuftragPositionen._DELETE = true;
-            UpdateInsertDelete(oDokumentAuftragPositionen);
+            standardText._DELETE = true;
+            UpdateInsertDelete(standardText);
         }
 
-        public static int UpdateInsertDelete(WelleNex.DbModel.TableDescription.StandardText oDokumentAuftragPositionen)
+        public static int UpdateInsertDelete(WelleNex.DbModel.TableDescription.StandardText standardText)
         {
-            if (oDokumentAuftragPositionen == null)
+            if (standardText == null)
                 return 0;
-            DalBase.UpdateInsertDelete(table.TableName, oDokumentAuftragPositionen, false);
-            return oDokumentAuftragPositionen.ID;
+            DalBase.UpdateInsertDelete(table.TableName, standardText, false);
+            return standardText.ID;
         }
 
         public static WelleNex.DbModel.TableDescription.StandardText GetOne(int id)

@@ -29,18 +29,18 @@ namespace WelleNex.DbModel.DAL
             return new System.Collections.ObjectModel.ObservableCollection<WelleNex.DbModel.TableDescription.Umsatzstatistikuva>(DalBase.SQL_select<WelleNex.DbModel.TableDescription.Umsatzstatistikuva>("SELECT * FROM " + table.TableName));
         }
 
-        public static void Delete(WelleNex.DbModel.TableDescription.Umsatzstatistikuva oDokumentAuftragPositionen)
+        public static void Delete(WelleNex.DbModel.TableDescription.Umsatzstatistikuva umsatzstatistikuva)
         {
-            oDokumentAuftragPositionen._DELETE = true;
-            UpdateInsertDelete(oDokumentAuftragPositionen);
+            umsatzstatistikuva._DELETE = true;
+            UpdateInsertDelete(umsatzstatistikuva);
         }
 
-        public static int UpdateInsertDelete(WelleNex.DbModel.TableDescription.Umsatzstatistikuva oDokumentAuftragPositionen)
+        public static int UpdateInsertDelete(WelleNex.DbModel.TableDescription.Umsatzstatistikuva umsatzstatistikuva)
         {
-            if (oDokumentAuftragPositionen == null)
+            if (umsatzstatistikuva == null)
                 return 0;
-            DalBase.UpdateInsertDelete(table.TableName, oDokumentAuftragPositionen, false);
-            return oDokumentAuftragPositionen.ID;
+            DalBase.UpdateInsertDelete(table.TableName, umsatzstatistikuva, false);
+            return umsatzstatistikuva.ID;
         }
     }
 }

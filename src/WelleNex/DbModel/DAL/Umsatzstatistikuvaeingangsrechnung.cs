@@ -29,18 +29,18 @@ namespace WelleNex.DbModel.DAL
             return new System.Collections.ObjectModel.ObservableCollection<WelleNex.DbModel.TableDescription.Umsatzstatistikuvaeingangsrechnung>(DalBase.SQL_select<WelleNex.DbModel.TableDescription.Umsatzstatistikuvaeingangsrechnung>("SELECT * FROM " + table.TableName));
         }
 
-        public static void Delete(WelleNex.DbModel.TableDescription.Umsatzstatistikuvaeingangsrechnung oDokumentAuftragPositionen)
+        public static void Delete(WelleNex.DbModel.TableDescription.Umsatzstatistikuvaeingangsrechnung umsatzstatistikuvaeingangsrechnung)
         {
-            oDokumentAuftragPositionen._DELETE = true;
-            UpdateInsertDelete(oDokumentAuftragPositionen);
+            umsatzstatistikuvaeingangsrechnung._DELETE = true;
+            UpdateInsertDelete(umsatzstatistikuvaeingangsrechnung);
         }
 
-        public static int UpdateInsertDelete(WelleNex.DbModel.TableDescription.Umsatzstatistikuvaeingangsrechnung oDokumentAuftragPositionen)
+        public static int UpdateInsertDelete(WelleNex.DbModel.TableDescription.Umsatzstatistikuvaeingangsrechnung umsatzstatistikuvaeingangsrechnung)
         {
-            if (oDokumentAuftragPositionen == null)
+            if (umsatzstatistikuvaeingangsrechnung == null)
                 return 0;
-            DalBase.UpdateInsertDelete(table.TableName, oDokumentAuftragPositionen, false);
-            return oDokumentAuftragPositionen.ID;
+            DalBase.UpdateInsertDelete(table.TableName, umsatzstatistikuvaeingangsrechnung, false);
+            return umsatzstatistikuvaeingangsrechnung.ID;
         }
     }
 }

@@ -29,18 +29,18 @@ namespace WelleNex.DbModel.DAL
             return new System.Collections.ObjectModel.ObservableCollection<WelleNex.DbModel.TableDescription.Umsatzstatistikuvarechnung>(DalBase.SQL_select<WelleNex.DbModel.TableDescription.Umsatzstatistikuvarechnung>("SELECT * FROM " + table.TableName));
         }
 
-        public static void Delete(WelleNex.DbModel.TableDescription.Umsatzstatistikuvarechnung oDokumentAuftragPositionen)
+        public static void Delete(WelleNex.DbModel.TableDescription.Umsatzstatistikuvarechnung umsatzstatistikuvarechnung)
         {
-            oDokumentAuftragPositionen._DELETE = true;
-            UpdateInsertDelete(oDokumentAuftragPositionen);
+            umsatzstatistikuvarechnung._DELETE = true;
+            UpdateInsertDelete(umsatzstatistikuvarechnung);
         }
 
-        public static int UpdateInsertDelete(WelleNex.DbModel.TableDescription.Umsatzstatistikuvarechnung oDokumentAuftragPositionen)
+        public static int UpdateInsertDelete(WelleNex.DbModel.TableDescription.Umsatzstatistikuvarechnung umsatzstatistikuvarechnung)
         {
-            if (oDokumentAuftragPositionen == null)
+            if (umsatzstatistikuvarechnung == null)
                 return 0;
-            DalBase.UpdateInsertDelete(table.TableName, oDokumentAuftragPositionen, false);
-            return oDokumentAuftragPositionen.ID;
+            DalBase.UpdateInsertDelete(table.TableName, umsatzstatistikuvarechnung, false);
+            return umsatzstatistikuvarechnung.ID;
         }
     }
 }
