@@ -36,15 +36,15 @@ namespace WelleNex.DbModel.DAL
             return informationen.SingleOrDefault();
         }
 
-        public static void Delete(TableDescription.DatensatzInformation ansprechpartner)
+        public static void Delete(TableDescription.DatensatzInformation datensatzInformation)
         {
-            ansprechpartner._DELETE = true;
-            UpdateInsertDelete(ansprechpartner);
+            datensatzInformation._DELETE = true;
+            UpdateInsertDelete(datensatzInformation);
         }
 
-        public static int UpdateInsertDelete(TableDescription.DatensatzInformation ansprechpartner)
+        public static int UpdateInsertDelete(TableDescription.DatensatzInformation datensatzInformation)
         {
-            return table.UpdateInsertDelete(ansprechpartner);
+            return table.UpdateInsertDelete(datensatzInformation);
         }
     }
 }

@@ -50,10 +50,10 @@ namespace WelleNex.DbModel.DAL
             return table.Get();
         }
 
-        public static void Delete(TableDescription.Distributor carriers)
+        public static void Delete(TableDescription.Distributor distributor)
         {
-            carriers._DELETE = true;
-            UpdateInsertDelete(carriers);
+            distributor._DELETE = true;
+            UpdateInsertDelete(distributor);
         }
 
         public static ObservableCollection<TableDescription.Distributor> Get(int id)
