@@ -37,8 +37,8 @@ namespace WelleNex.DbModel.DAL
         ///#CongressCopy: true
         public static TableDescription.KassenbuchungPosition First(int id)
         {
-            var obskunden = Tabelle.GetId(id);
-            var ret = obskunden.Any() ? obskunden[0] : null;
+            var eintraege = Tabelle.GetId(id);
+            var ret = eintraege.Any() ? eintraege[0] : null;
             return ret;
         }
 

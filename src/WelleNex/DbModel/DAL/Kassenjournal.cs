@@ -36,8 +36,8 @@ namespace WelleNex.DbModel.DAL
         ///#CongressCopy: true
         public static TableDescription.Kassenjournal First()
         {
-            var obskunden = Tabelle.Get(null);
-            var ret = obskunden.Any() ? obskunden.FirstOrDefault() : null;
+            var eintraege = Tabelle.Get(null);
+            var ret = eintraege.Any() ? eintraege.FirstOrDefault() : null;
             return ret;
         }
 
@@ -46,8 +46,8 @@ namespace WelleNex.DbModel.DAL
         ///#CongressCopy: true
         public static TableDescription.Kassenjournal Last()
         {
-            var obskunden = Tabelle.Get(null);
-            var ret = obskunden.Any() ? obskunden.LastOrDefault() : null;
+            var eintraege = Tabelle.Get(null);
+            var ret = eintraege.Any() ? eintraege.LastOrDefault() : null;
             return ret;
         }
 

@@ -38,8 +38,8 @@ namespace WelleNex.DbModel.DAL
         ///#CongressCopy: true
         public static TableDescription.Kassenkassa First(int id)
         {
-            var obskunden = Tabelle.Get(null);
-            var ret = obskunden.FirstOrDefault(x => x.ID == id);
+            var eintraege = Tabelle.Get(null);
+            var ret = eintraege.FirstOrDefault(x => x.ID == id);
             return ret;
         }
 
@@ -48,8 +48,8 @@ namespace WelleNex.DbModel.DAL
         ///#CongressCopy: true
         public static TableDescription.Kassenkassa First()
         {
-            var obskunden = Tabelle.Get(null);
-            var ret = (obskunden.Any() ? obskunden[0] : null);
+            var eintraege = Tabelle.Get(null);
+            var ret = (eintraege.Any() ? eintraege[0] : null);
             return ret;
         }
 

@@ -44,8 +44,8 @@ namespace WelleNex.DbModel.DAL
         ///#CongressCopy: true
         public static TableDescription.Kassentag First()
         {
-            var obskunden = Tabelle.Get(null);
-            var ret = obskunden.Any() ? obskunden[0] : null;
+            var eintraege = Tabelle.Get(null);
+            var ret = eintraege.Any() ? eintraege[0] : null;
             return ret;
         }
 
@@ -54,8 +54,8 @@ namespace WelleNex.DbModel.DAL
         ///#CongressCopy: true
         public static TableDescription.Kassentag Last()
         {
-            var obskunden = Tabelle.Get(null);
-            var ret = obskunden.Any() ? obskunden[obskunden.Count - 1] : null;
+            var eintraege = Tabelle.Get(null);
+            var ret = eintraege.Any() ? eintraege[eintraege.Count - 1] : null;
             return ret;
         }
 
