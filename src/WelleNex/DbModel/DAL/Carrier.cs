@@ -33,11 +33,11 @@ namespace WelleNex.DbModel.DAL
         /// <summary>
         /// Delete sets "DELETE" to true in Db 
         /// </summary>
-        /// <param name="carriers"></param>
-        public static void Delete(WelleNex.DbModel.TableDescription.Carrier carriers)
+        /// <param name="carrier"></param>
+        public static void Delete(WelleNex.DbModel.TableDescription.Carrier carrier)
         {
-            carriers._DELETE = true;
-            UpdateInsertDelete(carriers);
+            carrier._DELETE = true;
+            UpdateInsertDelete(carrier);
         }
 
         public static ObservableCollection<Db.Carrier> Get(int id)
