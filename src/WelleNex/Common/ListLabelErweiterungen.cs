@@ -726,7 +726,6 @@ namespace WelleNex.Common {
         lila.Variables.Add("Produkt.NichtVerfuegbar", Convert.ToBoolean(artdata.Rows[0]["Unavailability"]));
         lila.Variables.Add("Produkt.NichtVerfuegbarSeit", WennDatumNull(artdata.Rows[0], "UnavailabilityDate"));
         lila.Variables.Add("Produkt.NichtRabattierfaehig", Convert.ToBoolean(artdata.Rows[0]["Undiscountable"]));
-        lila.Variables.Add("Produkt.NichtVerfuegbarSeit", WennDatumNull(artdata.Rows[0], "UnavailabilityDate"));
         lila.Variables.Add("Produkt.RegistrierungsDatum", WennDatumNull(artdata.Rows[0], "TimeStamp"));
 
         lila.Variables.Add("Produkt.Kommentar", artdata.Rows[0]["ShortComment"]);
