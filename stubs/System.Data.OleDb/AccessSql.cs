@@ -73,7 +73,6 @@ namespace System.Data.OleDb
 			s = Regex.Replace(s, @"\bDELETE\s+\*\s+FROM\b", "DELETE FROM", Ic);
 			s = Regex.Replace(s, @"\bSELECT\s+@@IDENTITY\b", "SELECT last_insert_rowid()", Ic);
 			s = Regex.Replace(s, @"#([^#\r\n]+)#", d => DateLiteral(d, literals));
-			s = Regex.Replace(s, @"\[(\w+)\.(\w+)\]", "[$1].[$2]");
 			// Access joins text with + ; where a + stands beside a text literal it is a join of text.
 			s = Regex.Replace(s, "(\u0002)\\s*\\+", "$1 ||");
 			s = Regex.Replace(s, "\\+\\s*(\u0001)", "|| $1");
