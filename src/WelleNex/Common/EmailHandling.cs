@@ -206,7 +206,7 @@ namespace WelleNex.Common
             EsetAbsenderAdresse = Einstellungen.Settings.Instance.InternMailAbsender;
             EsetName = "WelleNex";
             EsetUser = Einstellungen.Settings.Instance.InternMailAbsender;
-            EsetPass = "<SMTP_PASSWORD>";
+            EsetPass = Einstellungen.Settings.Instance.InternMailPasswort;
             EsetSmtp = Einstellungen.Settings.Instance.InternMailHost;
             EsetPort = Einstellungen.Settings.Instance.InternMailPort;
             EsetSsl = Einstellungen.Settings.Instance.InternMailSsl;
@@ -383,7 +383,7 @@ namespace WelleNex.Common
                             Port = EsetPort,
                             UseDefaultCredentials = false,
                             DeliveryMethod = SmtpDeliveryMethod.Network,
-                            Credentials = new NetworkCredential("noreply@ersatzversand.example", "<FALLBACK_SMTP_PASSWORD>"),
+                            Credentials = new NetworkCredential(Einstellungen.Settings.Instance.InternMailErsatzBenutzer, Einstellungen.Settings.Instance.InternMailErsatzPasswort),
                             EnableSsl = EsetSsl
                         };
                         try

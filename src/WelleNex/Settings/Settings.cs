@@ -827,6 +827,13 @@ namespace WelleNex.Einstellungen
         /// <summary>Absenderadresse, zugleich Benutzername am Server.</summary>
         public string InternMailAbsender { get { return AlsText(internMailAbsender, "office@versand.example"); } set { internMailAbsender.Value = value; } }
 
+        /// <summary>Passwort des Absenders am Server.</summary>
+        public string InternMailPasswort { get { return AlsText(internMailPasswort, "<SMTP_PASSWORD>"); } set { internMailPasswort.Value = value; } }
+
+        /// <summary>Benutzername und Passwort am Ersatzserver.</summary>
+        public string InternMailErsatzBenutzer { get { return AlsText(internMailErsatzBenutzer, "noreply@ersatzversand.example"); } set { internMailErsatzBenutzer.Value = value; } }
+        public string InternMailErsatzPasswort { get { return AlsText(internMailErsatzPasswort, "<FALLBACK_SMTP_PASSWORD>"); } set { internMailErsatzPasswort.Value = value; } }
+
         /// <summary>SSL zum Server.</summary>
         public bool InternMailSsl { get { return AlsText(internMailSsl, "1") == "1"; } set { internMailSsl.Value = AusBool(value); } }
 
@@ -834,6 +841,9 @@ namespace WelleNex.Einstellungen
         private static readonly Setting internMailErsatzHost = new Setting(EmailRegion, "InternMailErsatzHost", IniQuelle, Setting.ValueType.String);
         private static readonly Setting internMailPort = new Setting(EmailRegion, "InternMailPort", IniQuelle, Setting.ValueType.String);
         private static readonly Setting internMailAbsender = new Setting(EmailRegion, "InternMailAbsender", IniQuelle, Setting.ValueType.String);
+        private static readonly Setting internMailPasswort = new Setting(EmailRegion, "InternMailPasswort", IniQuelle, Setting.ValueType.String);
+        private static readonly Setting internMailErsatzBenutzer = new Setting(EmailRegion, "InternMailErsatzBenutzer", IniQuelle, Setting.ValueType.String);
+        private static readonly Setting internMailErsatzPasswort = new Setting(EmailRegion, "InternMailErsatzPasswort", IniQuelle, Setting.ValueType.String);
         private static readonly Setting internMailSsl = new Setting(EmailRegion, "InternMailSsl", IniQuelle, Setting.ValueType.String);
 
         #endregion
