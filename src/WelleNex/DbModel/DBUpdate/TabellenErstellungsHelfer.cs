@@ -33,6 +33,8 @@ namespace WelleNex.DbModel.DBUpdate
 					istTyp = "INTEGER"; break;
 				case DbSpaltenTyp.JaNein: 
 					istTyp = "YESNO"; break;
+				case DbSpaltenTyp.Text25: 
+					istTyp = "TEXT(25)"; break;
 				case DbSpaltenTyp.Text255: 
 					istTyp = "TEXT(255)"; break;
 			}
