@@ -115,6 +115,11 @@ namespace WelleNex.Tests
             Assert.Equal(240m, decimal.Parse(xml.Element("Forderung").Value));
             Assert.Equal(new Uri(pdf).AbsoluteUri, xml.Element("Dokument").Element("URL").Value);
             Assert.Equal("orders@collection-agency.example", Settings.Instance.InkassoEmpfaenger);
+
+            xml.Element("EMail").Remove();
+            var gelesen = Landania.InkassoAkt.FromXML(xml);
+            Assert.Equal("Huber", gelesen.Nachname);
+            Assert.Equal(string.Empty, gelesen.EMail);
         }
 
         [Fact]

@@ -20,7 +20,7 @@ namespace WelleNex.Landania
                 XMLNameAttribute atr = (pinfo.GetCustomAttributes(typeof(XMLNameAttribute), false).OfType<XMLNameAttribute>()).First();
                 Console.WriteLine(atr.Name);
                 var arrayBuild = node.Descendants(atr.Name);
-                if (!atr.IsComplex || arrayBuild.Any())
+                if (arrayBuild.Any())
                 {
                     var targetNode = arrayBuild.First();
 
