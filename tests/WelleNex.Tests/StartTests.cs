@@ -113,6 +113,8 @@ namespace WelleNex.Tests
             Assert.False(HashHandling.Verifiziere("geheim!1", hash, HashHandling.HashAlgorithmus.Sha256));
             Assert.False(HashHandling.Verifiziere("Geheim!1", hash, HashHandling.HashAlgorithmus.Sha1));
             Assert.False(HashHandling.Verifiziere("Geheim!1", string.Empty, HashHandling.HashAlgorithmus.Sha256));
+            var teile = hash.Split('$');
+            Assert.NotEqual(Convert.ToHexStringLower(System.Security.Cryptography.SHA256.HashData(Encoding.UTF8.GetBytes(teile[1] + "Geheim!1"))), teile[2]);
         }
 
         [Fact]

@@ -8,7 +8,8 @@ namespace WelleNex.Common
     /// Gesalzene Hashes für Passwörter und Bestätigungscodes, dazu zufällige Zeichenfolgen.
     /// Ein Hash wird in der Form "algorithmus$salz$hash" gespeichert (z.B. "sha1$q0Ez...==$3f2a..."):
     /// Algorithmus und Salz stehen im gespeicherten Wert, so kann Verifiziere ihn ohne weitere Angaben prüfen.
-    /// Der Hash ist der Hex-Wert (Kleinbuchstaben) über die UTF-8-Bytes von Salz + Text.
+    /// Der Hash ist der Hex-Wert (Kleinbuchstaben) von PBKDF2 mit dem Algorithmus über die UTF-8-Bytes von Text und Salz,
+    /// gestreckt über <see cref="Iterationen"/> Durchläufe, damit ein bekannt gewordener Hash nicht billig durchprobiert werden kann.
     /// </summary>
     public static class HashHandling
     {
@@ -26,6 +27,7 @@ namespace WelleNex.Common
 
         private const char Trennzeichen = '$';
         private const int SalzBytes = 16;
+        private const int Iterationen = 100000;
 
         /// <summary>
         /// Zeichen für Codes und Passwörter, die per Email verschickt und abgetippt werden (ohne 0/O, 1/l/I).
@@ -100,13 +102,14 @@ namespace WelleNex.Common
 
         private static string BerechneHash(string text, string salz, HashAlgorithmus algorithmus)
         {
-            byte[] daten = Encoding.UTF8.GetBytes(salz + (text ?? string.Empty));
+            byte[] daten = Encoding.UTF8.GetBytes(text ?? string.Empty);
+            byte[] salzDaten = Encoding.UTF8.GetBytes(salz);
             switch (algorithmus)
             {
                 case HashAlgorithmus.Sha1:
-                    return Convert.ToHexStringLower(SHA1.HashData(daten));
+                    return Convert.ToHexStringLower(Rfc2898DeriveBytes.Pbkdf2(daten, salzDaten, Iterationen, HashAlgorithmName.SHA1, 20));
                 case HashAlgorithmus.Sha256:
-                    return Convert.ToHexStringLower(SHA256.HashData(daten));
+                    return Convert.ToHexStringLower(Rfc2898DeriveBytes.Pbkdf2(daten, salzDaten, Iterationen, HashAlgorithmName.SHA256, 32));
                 default:
                     throw new ArgumentOutOfRangeException("algorithmus");
             }
